@@ -1,0 +1,25 @@
+using System;
+using Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders;
+using Quest.Schema.Common.ModelLoad.Declarations.ParentSearchers;
+using Quest.Schema.Common.Interfaces.Snapshot.Data;
+using Quest.Schema.Common.Interfaces.Model;
+using Quest.Schema.MSSQL.Interfaces;
+using Quest.Schema.MSSQL.Snapshot;
+using Quest.Schema.MSSQL.Snapshot.Fields;
+using LoadConditions = Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.Common.Interfaces.Snapshot.SnapshotLoadTypes>>>;
+using ModelConditions = Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>>;
+
+namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoaders
+{
+	sealed class ObjectLoaderSchemas : CommonObjectLoaderWithExtension<LoadConditions, ModelConditions, PropertyHolderContext, FieldIndexes, LoadContext>
+	{
+		public override ILoadModelObject LoadObject(DataReader<FieldIndexes> reader, LoadContext context, ParentSearchContext searchContext)
+		{
+			var result = base.LoadObject(reader, context, searchContext);
+
+			ObjectLoaderDatabasePrincipalOnly8.CreateOwner(reader.GetValue<int>(Schemas.id), result, context);
+
+			return result;
+		}
+	}
+}

@@ -1,0 +1,22 @@
+namespace Quest.Schema.MSSQL.ModelLoad {
+    using Quest.Schema.Common.Interfaces;
+    using Quest.Schema.Common.Interfaces.Snapshot;
+    using Quest.Schema.Common.ModelLoad;
+    using Quest.Schema.MSSQL.ModelLoad.Dependencies.DependSetGenerators;
+    using Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.SetGenerators;
+    using Quest.Shared;
+
+    public static class DependencyInjectionInitializer {
+        static DependencyInjectionInitializer() {
+            GlobalServices.Register<ModelLoadService, ModelLoadServiceMSSQL>(ProviderPlatforms.MSSQL);
+            GlobalServices.Get<PreInitializationService>(ProviderPlatforms.MSSQL).Register(
+                divisor => PropertyLoaderGenerator.Initialize(), 
+                divisor => ScriptLoaderGenerator.Initialize(), 
+                divisor => DependLoaderGenerator.Initialize());
+        }
+
+        public static void Initialize() {
+            
+        }
+    }
+}
