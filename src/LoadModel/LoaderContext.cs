@@ -25,7 +25,7 @@ using Quest.Schema.MSSQL.Interfaces.Divisors;
 using Quest.Schema.MSSQL.Declarations.Model;
 using Quest.Schema.MSSQL.Snapshot;
 using Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.ExtraObjects;
-using Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.SetGenerators;
+using static Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.SetGenerators;
 
 using Quest.Shared.MSSQL.Helper;
 

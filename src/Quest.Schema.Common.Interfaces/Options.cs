@@ -75,3 +75,19 @@ namespace Quest.Schema.Common.Interfaces.Options
         }
     }
 }
+
+namespace Quest.Schema.Common.Interfaces
+{
+    /// <summary>The options of a model load that every platform has.</summary>
+    public static class CommonOptions
+    {
+        public static class Model
+        {
+            public static class Load
+            {
+                /// <summary>The host asks to keep the model's objects in memory.</summary>
+                public static readonly Options.OptionInfo<bool> StoreInMemory = new Options.OptionInfo<bool>("StoreInMemory", true);
+            }
+        }
+    }
+}

@@ -7,7 +7,7 @@ namespace Quest.Schema.MSSQL.ModelLoad {
     using Quest.Schema.MSSQL.Interfaces;
     using Quest.Schema.MSSQL.Interfaces.Dependencies;
     using Quest.Schema.MSSQL.ModelLoad.Dependencies;
-    using Quest.Schema.MSSQL.ModelLoad.Dependencies.DependSetGenerators;
+    using static Quest.Schema.MSSQL.ModelLoad.Dependencies.DependSetGenerators;
     using Quest.Schema.MSSQL.ModelLoad.LoadModel;
     using Quest.Schema.MSSQL.Snapshot;
     using Quest.Shared;

@@ -2,8 +2,8 @@ namespace Quest.Schema.MSSQL.ModelLoad {
     using Quest.Schema.Common.Interfaces;
     using Quest.Schema.Common.Interfaces.Snapshot;
     using Quest.Schema.Common.ModelLoad;
-    using Quest.Schema.MSSQL.ModelLoad.Dependencies.DependSetGenerators;
-    using Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.SetGenerators;
+    using static Quest.Schema.MSSQL.ModelLoad.Dependencies.DependSetGenerators;
+    using static Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.SetGenerators;
     using Quest.Shared;
 
     public static class DependencyInjectionInitializer {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using IEnumerator = System.Collections.IEnumerator;
 using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.Model;
@@ -9,12 +10,8 @@ using Quest.Schema.Common.Interfaces.Tree.Search;
 using Quest.Schema.Common.Interfaces.Dependencies;
 using Quest.Schema.Common.ModelLoad.Dependencies.Declarations.BodyParsers;
 using Quest.Schema.Common.ModelLoad.Dependencies.Declarations.Loaders;
-using Quest.Schema.Common.ModelLoad.Dependencies.Parsers.DDL;
-using Quest.Schema.MSSQL.Declarations.ParserComponents.Extractors;
 using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.MSSQL.Interfaces.ObjectProperties;
-using Quest.Schema.MSSQL.Interfaces.ObjectProperties.PropertyValues;
-using Quest.Schema.MSSQL.Interfaces.Parser;
 using Quest.Schema.MSSQL.ModelLoad.Dependencies.Declarations.BodyParsers;
 using Quest.Shared;
 using Quest.Shared.Collections;
@@ -169,6 +166,13 @@ namespace Quest.Schema.MSSQL.ModelLoad.Dependencies.Declarations
 
         public static class Index
         {
+            /// <summary>The dependencies of an index on its columns.</summary>
+            public static Func<List<IndexColumn>, IPropertyHolder, DependLoadContext, IEnumerable<Depend>> ParseIndexedColumns(uint dependTypeFlags, Common.Interfaces.ObjectProperties.PropertyInfo<List<IndexColumn>> property)
+            {
+                var loader = new DependFromPropertyLoader<IndexColumn, DependLoadContext>(dependTypeFlags, property, GetDirectLink);
+                return (value, holder, context) => value.SelectMany(column => loader.Load(column, holder, context));
+            }
+
             #region Методы: Private static
 
             private static DirectLink GetDirectLink(IndexColumn value, DependLoadContext context)

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.Declarations;
-using Quest.Schema.Common.Interfaces.ModelBuilder.Object;
 using Quest.Schema.Common.Interfaces.Options;
 using Quest.Schema.Common.ModelLoad.Load.Declarations.ParentSearchers.ParentClasses;
 using Quest.Schema.Common.ModelLoad.Load.Declarations.PropertyLoadMethods;

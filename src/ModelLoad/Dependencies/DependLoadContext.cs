@@ -8,7 +8,7 @@ using Quest.Schema.Common.ModelLoad.Dependencies.Declarations.Types;
 using Quest.Schema.Common.ObjectProperties.Collection.Common;
 using Quest.Schema.Common.Types.Properties.Common;
 using Quest.Schema.MSSQL.Interfaces;
-using Quest.Schema.MSSQL.Interfaces.ObjType;
+using static Quest.Schema.MSSQL.Interfaces.ObjType;
 using Quest.Schema.MSSQL.Interfaces.SystemTypes;
 using Quest.Shared.MSSQL.Types;
 using Quest.Shared.Memorizing;
@@ -28,7 +28,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Dependencies
 
 		private readonly ObjectCache<NativeTypes, DirectLink> m_systemTypes;
 		public DependLoadContext(IDependLoadModel<PropertyHolderContext> model,
-			PropertySet<ItemType<PropertyHolderContext, DependLoadContext>, IProperty<PropertyHolderContext, DependLoadContext>, PropertyDeclarationCollection<IProperty<PropertyHolderContext, DependLoadContext>, PropertyHolderContext>> set)
+			PropertySet<Common.ModelLoad.Dependencies.Declarations.Types.ItemType<PropertyHolderContext, DependLoadContext>, IProperty<PropertyHolderContext, DependLoadContext>, PropertyDeclarationCollection<IProperty<PropertyHolderContext, DependLoadContext>, PropertyHolderContext>> set)
 			: base(model, set)
 		{
 			m_systemTypes = new ObjectCache<NativeTypes, DirectLink>(type => Model.GetDirectLink(Model.HolderContext.SystemTypes.GetDescriptor(type).Content.SearchLevelsString, true));

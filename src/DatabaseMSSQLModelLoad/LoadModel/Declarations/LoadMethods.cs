@@ -10,10 +10,9 @@ using Quest.Schema.Common.ModelLoad.Load.Declarations.PropertyLoadMethods;
 using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.MSSQL.Interfaces.Enums;
 using Quest.Schema.MSSQL.Interfaces.Messages;
-using Quest.Schema.MSSQL.Interfaces.ObjProperty;
+using static Quest.Schema.MSSQL.Interfaces.ObjProperty;
 using Quest.Schema.MSSQL.Interfaces.SystemTypes;
 using Quest.Schema.MSSQL.Snapshot;
-using Quest.Schema.MSSQL.Snapshot.Structure;
 using Quest.Shared.MSSQL.Types;
 using VersionToServerEngineEditionLoadDivisor = Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>>;
 
@@ -329,8 +328,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             static ITypesFieldIndexes GetFieldIndexes(ScriptInfo script)
             {
                 if (script == Quest.Schema.MSSQL.Snapshot.Declarations.LoadScripts.Infos.CLRTypes)
-                    return Fields.CLRTypes;
-                return Fields.SQLTypes;
+                    return Fields.CLRTypes.Instance;
+                return Fields.SQLTypes.Instance;
             }
             public static PropertyValue<NativeTypes> CLR_SystemType(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
             {

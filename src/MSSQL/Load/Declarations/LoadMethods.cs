@@ -7,7 +7,6 @@ using Quest.Schema.Common.Interfaces.Snapshot.Data.Structure;
 using Quest.Schema.Common.Interfaces.Tree.Search;
 using Quest.Schema.Common.ModelLoad.Load.Declarations.PropertyLoadMethods;
 using Quest.Schema.MSSQL.Interfaces;
-using Quest.Schema.MSSQL.Interfaces.Disposable.Building.Objects.MapObject.MetaSQL;
 using Quest.Schema.MSSQL.Interfaces.Enums;
 using Quest.Schema.MSSQL.Interfaces.ObjectProperties;
 using Quest.Schema.MSSQL.Snapshot;

@@ -10,7 +10,7 @@ using Quest.Schema.Common.ModelLoad.Dependencies.Declarations.Types;
 using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.MSSQL.Interfaces.Divisors;
 using Quest.Schema.MSSQL.Interfaces.Dependencies;
-using Quest.Schema.MSSQL.ModelLoad.Dependencies.Declarations.DependMethods;
+using static Quest.Schema.MSSQL.ModelLoad.Dependencies.Declarations.DependMethods;
 using Tree = Quest.Schema.Common.Interfaces.Tree;
 
 namespace Quest.Schema.MSSQL.ModelLoad.Dependencies
@@ -204,7 +204,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Dependencies
             Fill(index, 69u, ObjProperty.Infos.DependedKey);
             Fill(index, ObjProperty.Infos.PrimaryXmlIndex);
             index.SetMethod(ObjProperty.Infos.IndexedColumns,
-                            Index.ParseIndexedColumns(DefaultTypeFlags, ObjProperty.Infos.IndexedColumns));
+                            Declarations.DependMethods.Index.ParseIndexedColumns(DefaultTypeFlags, ObjProperty.Infos.IndexedColumns));
             Fill(index, ObjProperty.Infos.IncludedColumns);
 
             CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> statistic = generator.GetCommonObject(ObjType.Infos.Statistic);

@@ -1,4 +1,3 @@
-using Quest.Schema.Common.Base;
 using Quest.Schema.Common.Interfaces.Declarations;
 using Quest.Schema.Common.Interfaces.Types;
 using Quest.Schema.Common.Types.Interfaces.Types;

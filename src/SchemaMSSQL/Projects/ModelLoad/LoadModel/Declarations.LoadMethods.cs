@@ -1,4 +1,5 @@
 using System;
+using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.ObjectProperties;
 using Quest.Schema.Common.Interfaces.ObjectProperties.PropertyValues;
 using Quest.Schema.Common.Interfaces.Snapshot.Data;
@@ -6,14 +7,10 @@ using Quest.Schema.Common.Interfaces.Scripts;
 using Quest.Schema.Common.Interfaces.Tree;
 using Quest.Schema.Common.Interfaces.Tree.Search;
 using Quest.Schema.Common.ModelLoad.Load.Declarations.PropertyLoadMethods;
-using Quest.Schema.Common.Parser.Syntax;
-using Quest.Schema.Common.Parser.Syntax.Visitor;
-using Quest.Schema.MSSQL.DatabaseScripts;
 using Quest.Schema.MSSQL.Declarations;
 using Quest.Schema.MSSQL.Interfaces;
-using Quest.Schema.MSSQL.Interfaces.Declarations.PropertyHolder;
 using Quest.Schema.MSSQL.Interfaces.Enums;
-using Quest.Schema.MSSQL.Interfaces.ObjType;
+using static Quest.Schema.MSSQL.Interfaces.ObjType;
 using Quest.Schema.MSSQL.ModelLoad.Dependencies;
 using Quest.Schema.MSSQL.Snapshot;
 

@@ -1,6 +1,5 @@
 namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 {
-    using Quest.Schema.Common.ModelLoad.LoadModel.Declarations;
     using Quest.Schema.Common.ObjectProperties;
     using Quest.Schema.Common.Types.Interfaces.Properties.Strategy.ContextEnabledMethod;
     using Quest.Schema.MSSQL.Declarations.ObjectProperties;

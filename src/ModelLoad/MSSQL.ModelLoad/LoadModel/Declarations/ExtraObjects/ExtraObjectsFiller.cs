@@ -4,7 +4,7 @@ using Quest.Schema.Common.Interfaces ;
 using Quest.Schema.Common.Interfaces.Declarations ;
 using Quest.Schema.MSSQL.Interfaces ;
 using Quest.Schema.MSSQL.Interfaces.Divisors ;
-using Conditions = Quest.Schema.MSSQL.Interfaces.Divisors.LoadDivisors.Conditions;
+using static Quest.Schema.MSSQL.Interfaces.Divisors.LoadDivisors;
 using LoadCondition = Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.Common.Interfaces.Snapshot.SnapshotLoadTypes>>>;
 using Condition = Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>>;
 

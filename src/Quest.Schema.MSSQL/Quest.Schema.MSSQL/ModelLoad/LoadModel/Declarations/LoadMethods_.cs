@@ -5,27 +5,16 @@ using Quest.Schema.Common.Interfaces.ObjectProperties;
 using Quest.Schema.Common.Interfaces.ObjectProperties.PropertyValues;
 using Quest.Schema.Common.Interfaces.Scripts;
 using Quest.Schema.Common.Interfaces.Snapshot.Data;
-using Quest.Schema.Common.Interfaces.Snapshot.Framework;
 using Quest.Schema.Common.Interfaces.Tree.Search;
 using Quest.Schema.Common.ModelLoad;
 using Quest.Schema.Common.ModelLoad.Load;
 using Quest.Schema.Common.Model;
 using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.Common.Parser;
-using Quest.Schema.MSSQL.Interfaces.LoadError;
-using Quest.Schema.MSSQL.Interfaces.ObjectProperties.PropertyValues;
-using Quest.Schema.MSSQL.ModelLoad.Load.Declarations;
 using Quest.Schema.MSSQL.Snapshot;
-using Quest.Schema.MSSQL.Snapshot.Framework;
-using Quest.Schema.MSSQL.TransactSql;
 using Quest.Shared;
 using Quest.Shared.MSSQL;
 using Quest.Schema.MSSQL.Snapshot.Fields;
-using Quest.Schema.Common.Parser.Handlers.Keywords;
-using Quest.Schema.Common.Parser.Handlers.Keywords.ObjectTypes.Dependency;
-using Quest.Schema.Common.Model.ObjectInfo.Dependency;
-using Quest.Schema.MSSQL.Interfaces.Snapshot.Framework.Services;
-using Quest.Schema.MSSQL.Interfaces.Snapshot.Framework.StoredProceduresInternal;
 
 namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 {

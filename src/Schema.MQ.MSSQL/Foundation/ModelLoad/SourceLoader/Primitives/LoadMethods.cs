@@ -1,26 +1,16 @@
 using System;
 
-using Quest.Schema.Common.ModelLoad.Load.Primitives.DDLName;
-using Quest.Schema.Common.ModelLoad.Load.Primitives.MetaData;
-using Quest.Schema.Common.ModelLoad.Load.Primitives.ObjectDDL;
-using Quest.Schema.Common.ModelLoad.Load.Primitives.ObjectProperties;
-using Quest.Schema.Common.ModelLoad.Load.Primitives.ObjectReferences;
 using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.Model;
-using Quest.Schema.Common.Interfaces.ObjectDDL;
 using Quest.Schema.Common.Interfaces.ObjectProperties.PropertyValues;
+using Quest.Schema.Common.Interfaces.Snapshot.Data;
 using Quest.Schema.Common.Interfaces.Snapshot.Data.Structure;
-using Quest.Schema.Common.Interfaces.Tree.Keys;
-using Quest.Schema.Common.Interfaces.Tree.ListLevels;
 using Quest.Schema.Common.Interfaces.Tree.Search;
-using Quest.Schema.MSSQL.ModelLoad.LoadObjectDDL;
 using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.MSSQL.Interfaces.Enums;
 using Quest.Schema.MSSQL.Interfaces.ObjectProperties;
 using Quest.Schema.MSSQL.Snapshot;
 using Quest.Schema.MSSQL.Interfaces.Utils.Languages;
-using Quest.Schema.Common.Utils.StringExtensions;
-using Quest.Schema.MSSQL.ModelLoad.LoadModel.Properties;
 
 using Quest.Shared.MSSQL.Types;
 using Quest.Schema.Common.Interfaces.Messaging;

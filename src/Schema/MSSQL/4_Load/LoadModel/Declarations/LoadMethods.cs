@@ -2,20 +2,15 @@ using System;
 using Quest.Schema.Common;
 using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.Model;
-using Quest.Schema.Common.Interfaces.Parser.Search;
 using Quest.Schema.Common.Interfaces.ObjectProperties.PropertyValues;
 using Quest.Schema.Common.Interfaces.Scripts;
 using Quest.Schema.Common.Interfaces.Snapshot.Data;
-using Quest.Schema.Common.Interfaces.Snapshot.Loader;
 using Quest.Schema.Common.Interfaces.Tree;
 using Quest.Schema.Common.Interfaces.Tree.Search;
 using Quest.Schema.Common.ModelLoad.Load;
 using Quest.Schema.Common.ModelLoad.Load.Declarations.PropertyLoadMethods;
 using Quest.Schema.Common.Parser;
 using Quest.Schema.MSSQL.Interfaces;
-using Quest.Schema.MSSQL.Interfaces.Tree;
-using Quest.Schema.MSSQL.Interfaces.Server;
-using Quest.Schema.MSSQL.ModelLoad.SnapshotStorage;
 using Quest.Schema.MSSQL.Snapshot;
 namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations {
 #region Attribute Load Methods

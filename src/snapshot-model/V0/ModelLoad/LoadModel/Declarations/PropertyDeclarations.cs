@@ -8,6 +8,7 @@ using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.MSSQL.Interfaces.Divisors;
 using Quest.Schema.MSSQL.Interfaces.Enums;
 using Quest.Schema.MSSQL.Interfaces.Utils;
+using Languages = Quest.Schema.MSSQL.Interfaces.Utils.Languages;
 using Quest.Shared.MSSQL.Types;
 
 namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations

@@ -15,7 +15,7 @@ using PLM = Quest.Schema.Common.ModelLoad.Load.Declarations.PropertyLoadMethods;
 namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 {
 
-	internal abstract class LoadMethods : PLM.LoadMethods<IC::TwoPartDivisor<IC::IntervalDivisor<Version>, IC::ArrayDivisor<IMI::ServerEngineEditions>>, IMI::PropertyHolderContext, FieldIndexes, LoadContext>
+	internal abstract partial class LoadMethods : PLM.LoadMethods<IC::TwoPartDivisor<IC::IntervalDivisor<Version>, IC::ArrayDivisor<IMI::ServerEngineEditions>>, IMI::PropertyHolderContext, FieldIndexes, LoadContext>
 	{
 		#region Column Properties
 		public static PropertyValue<string> Column_Body_AllAllMore9(ISD::DataReader<FieldIndexes> reader, LoadContext context, IC::Scripts.ScriptInfo script)

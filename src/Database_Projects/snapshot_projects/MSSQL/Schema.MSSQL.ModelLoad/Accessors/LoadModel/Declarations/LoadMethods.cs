@@ -2,11 +2,12 @@ using System;
 using Quest.Schema.Common.Interfaces.ObjectProperties.PropertyValues;
 using Quest.Schema.Common.Interfaces.Snapshot.Data;
 using Quest.Schema.Common.Interfaces.Snapshot.Data.Structure;
-using Quest.Schema.Common.Interfaces.Tree.Search.Levels;
+using Quest.Schema.Common.Interfaces.Tree.Search;
 using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.MSSQL.Interfaces.Enums;
-using Quest.Schema.MSSQL.Interfaces.Utils.Converters;
+using static Quest.Schema.MSSQL.Interfaces.Utils.Converters;
 using Quest.Schema.MSSQL.Snapshot;
+using Messages = Quest.Schema.MSSQL.Interfaces.Messages;
 using Quest.Shared.MSSQL.Helper;
 using Quest.Shared.MSSQL.Types;
 

@@ -1,7 +1,6 @@
 using System;
 using Quest.Schema.Common.Interfaces.Model;
 using Quest.Schema.Common.Interfaces.Snapshot.Data;
-using Quest.Schema.Common.Model.ObjectProperties.PropertyValues;
 using Quest.Schema.Common.Interfaces.Tree;
 using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.MSSQL.Interfaces.Utils.Languages;
@@ -11,7 +10,6 @@ using Quest.Schema.MSSQL.ModelLoad.LoadModel;
 using Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations;
 using Quest.Schema.Common.Interfaces.Snapshot.Data.Structure;
 using Quest.Schema.Common.Interfaces.ObjectProperties.PropertyValues;
-using Quest.Schema.Common.Interfaces.Tree.ChangeTracking;
 using Quest.Schema.Common.Interfaces.Tree.Search;
 
 namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations

@@ -7,10 +7,6 @@ using Quest.Schema.Common.Interfaces.Tree;
 using Quest.Schema.Common.Interfaces.Tree.Search;
 using Quest.Schema.Common.ModelLoad.Load.Declarations.PropertyLoadMethods;
 using Quest.Schema.MSSQL.Interfaces;
-using Quest.Schema.MSSQL.Interfaces.Database.FullText;
-using Quest.Schema.MSSQL.Interfaces.Database.Functions;
-using Quest.Schema.MSSQL.Interfaces.Database.Tables;
-using Quest.Schema.MSSQL.Interfaces.DB;
 using Quest.Schema.MSSQL.Interfaces.Enums;
 using Quest.Schema.MSSQL.Interfaces.Utils.Languages;
 using Quest.Schema.MSSQL.Snapshot;
@@ -19,17 +15,6 @@ using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.Snapshot;
 using Quest.Schema.Common;
 using Quest.Schema.Common.Model;
-using Quest.Schema.Common.Snapshot.Fields;
-using Quest.Schema.Common.Model.ObjectProperties;
-using Quest.Schema.MSSQL.Interfaces.Database.Routines;
-using Quest.Schema.MSSQL.Model.Database.Routines;
-using Quest.Schema.MSSQL.Model.Database.Tables;
-using CheckConstraint = Quest.Schema.MSSQL.Interfaces.Database.Tables.CheckConstraint;
-using ForeignKey = Quest.Schema.MSSQL.Interfaces.Database.Tables.ForeignKey;
-using Import = Quest.Schema.MSSQL.Model.Database.Adhoc.Import;
-using Internal = Quest.Schema.MSSQL.Model.Database.Adhoc.Internal;
-using Signature = Quest.Schema.MSSQL.Interfaces.Database.Signature;
-using UniquenessConstraint = Quest.Schema.MSSQL.Interfaces.Database.Tables.UniquenessConstraint;
 
 namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 {
