@@ -5,7 +5,6 @@ using Quest.Schema.Common.Interfaces.Model;
 using Quest.Schema.Common.Interfaces.Scripts;
 using Quest.Schema.Common.Interfaces.Snapshot;
 using Quest.Schema.Common.Interfaces.Snapshot.Data;
-using Quest.Schema.Common.Interfaces.Snapshot.Data.Structure.Fields;
 using Quest.Schema.Common.ModelLoad.Declarations.ParentSearchers;
 using Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders;
 using Quest.Schema.MSSQL.Interfaces;

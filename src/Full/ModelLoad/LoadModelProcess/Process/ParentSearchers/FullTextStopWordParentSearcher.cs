@@ -1,3 +1,4 @@
+using System;
 using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.Model;
 using Quest.Schema.Common.Interfaces.Tree;
@@ -10,7 +11,6 @@ using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.MSSQL.Interfaces.Enums;
 using Quest.Schema.MSSQL.Interfaces.Utils;
 using Quest.Schema.MSSQL.Interfaces.Utils.Languages;
-using Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ParentSearchPairs;
 using Quest.Schema.MSSQL.Snapshot;
 using Quest.Shared;
 

@@ -8,7 +8,6 @@ using Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders;
 using Quest.Schema.Common.ModelLoad.Declarations.ParentSearchers;
 using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.MSSQL.Snapshot;
-using Quest.Schema.MSSQL.Snapshot.Structure;
 using Quest.Schema.MSSQL.Interfaces.Enums;
 using LoadDivisor = Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.Common.Interfaces.Snapshot.SnapshotLoadTypes>>>;
 using ServerDivisor = Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>>;
@@ -68,7 +67,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 	sealed class ObjectLoaderDDLTriggerEvents : ObjectLoaderTriggerEvents
 	{
 		public ObjectLoaderDDLTriggerEvents()
-			: base(Fields.AllDDLTriggersEvents)
+			: base(Fields.AllDDLTriggersEvents.Instance)
 		{
 		}
 	}
@@ -76,7 +75,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 	sealed class ObjectLoaderDMLTriggerEvents : ObjectLoaderTriggerEvents
 	{
 		public ObjectLoaderDMLTriggerEvents()
-			: base(Fields.AllDMLTriggersEvents)
+			: base(Fields.AllDMLTriggersEvents.Instance)
 		{
 		}
 	}

@@ -4,7 +4,6 @@ using Quest.Schema.Common.Interfaces.Tree.Search;
 using Quest.Schema.Common.ModelLoad.Load.Declarations.ParentSearchers;
 using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.MSSQL.Snapshot;
-using Quest.Schema.MSSQL.Snapshot.Structure;
 using ServerDivisor = Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>>;
 
 namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ParentSearchers

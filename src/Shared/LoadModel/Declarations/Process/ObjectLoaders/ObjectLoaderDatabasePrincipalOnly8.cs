@@ -13,7 +13,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 	{
 		public static void CreateOwner(int id, ILoadModelObject holder, LoadContext context)
 		{
-			ILoadModelObject obj = context.Model.Add(ObjKind.User, (UInt32)SQLObjType.sql_user, holder.Name);
+			ILoadModelObject obj = context.Model.Add(3, 34078720, holder.Name);
 
 			obj.Properties.SetProperty<SearchLevels>(ObjProperty.Infos.OwnerHolder, holder.GetSearchLink());
 			obj.SaveProperties();

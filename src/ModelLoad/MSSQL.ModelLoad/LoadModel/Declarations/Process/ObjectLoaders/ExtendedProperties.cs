@@ -11,7 +11,6 @@ using Quest.Schema.Common.ModelLoad.Declarations.PropertyLoaders;
 using Quest.Schema.Common.ModelLoad.Load.Declarations.ParentSearchers;
 using Quest.Schema.Common.ObjectProperties.Collection.Common;
 using Quest.Schema.Common.Types.Properties.Common;
-using Quest.Schema.Common.Types.WithItemTypes;
 using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.MSSQL.Interfaces.Messages;
 using Quest.Schema.MSSQL.Snapshot;

@@ -20,7 +20,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ParentSear
 
         public FederationDistributionMemberSearcher()
         {
-            m_federationSearcher = Searchers.GetParentSearcher(Quest.Schema.MSSQL.Snapshot.Fields.FederationDistributionMembers, ObjType.Infos.Federation);
+            m_federationSearcher = Searchers.GetParentSearcher(Quest.Schema.MSSQL.Snapshot.Fields.FederationDistributionMembers.Instance, ObjType.Infos.Federation);
         }
 
         public override void GetParent(DataReader<FieldIndexes> reader, LoadContext context, ParentSearchContext searchContext)

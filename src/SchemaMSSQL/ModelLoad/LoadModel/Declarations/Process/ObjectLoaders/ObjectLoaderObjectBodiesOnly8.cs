@@ -21,7 +21,6 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
     using Quest.Schema.Common.ModelLoad.Load.Declarations.ParentSearchers;
     using Quest.Schema.Common.ObjectProperties.Collection.Common;
     using Quest.Schema.Common.Types.Properties.Common;
-    using Quest.Schema.Common.Types.WithItemTypes;
     using Quest.Schema.MSSQL.Interfaces;
     using Quest.Schema.MSSQL.Interfaces.ObjectProperties;
     using Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ParentSearchers;
@@ -136,8 +135,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
         {
             base.InternalInitialize(set, idLoader, nameLoader, parentSearcher, extraExtension);
             m_set = set;
-            m_procedureSearcher = Searchers.GetParentSearcher(Fields.ObjectBodies, ObjType.Infos.Procedure);
-            m_columnSearcher = Searchers.GetMinorIdSearcher(Fields.ObjectBodies, ObjType.Infos.Column);
+            m_procedureSearcher = Searchers.GetParentSearcher(Fields.ObjectBodies.Instance, ObjType.Infos.Procedure);
+            m_columnSearcher = Searchers.GetMinorIdSearcher(Fields.ObjectBodies.Instance, ObjType.Infos.Column);
         }
 
         private PropertyDeclarationCollection<IProperty<TwoPartDivisor<IntervalDivisor<Version>, ArrayDivisor<ServerEngineEditions>>,

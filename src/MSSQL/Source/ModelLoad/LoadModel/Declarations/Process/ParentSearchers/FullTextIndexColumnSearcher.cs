@@ -3,11 +3,9 @@ using System.Linq;
 using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.Snapshot.Data;
 using Quest.Schema.Common.Interfaces.Tree;
-using Quest.Schema.Common.Interfaces.Tree.Hierarchy;
 using Quest.Schema.Common.ModelLoad.Declarations.ParentSearchers;
 using Quest.Schema.Common.ModelLoad.Load.Declarations.ParentSearchers;
 using Quest.Schema.MSSQL.Interfaces;
-using Quest.Schema.MSSQL.Interfaces.Divisors.Common;
 using Quest.Schema.MSSQL.Snapshot;
 using MsSqlObjectLoadDivisor = Quest.Schema.Common.Interfaces.TwoPartDivisor<
     Quest.Schema.Common.Interfaces.IntervalDivisor<global::System.Version>,

@@ -5,21 +5,12 @@ using Quest.Schema.Common.Interfaces.Snapshot;
 using Quest.Schema.Common.Interfaces.Snapshot.Data;
 using Quest.Schema.Common.Model;
 using Quest.Schema.Common.ModelLoad;
-using Quest.Schema.Common.ModelLoad.Declarations.Descriptions;
 using Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders;
 using Quest.Schema.Common.ModelLoad.Declarations.ParentSearchers;
 using Quest.Schema.Common.ModelLoad.Declarations.PropertyLoaders;
-using Quest.Schema.Common.ModelLoad.Load.Model;
-using Quest.Schema.Common.ModelLoad.Snapshot.Interpreters;
-using Quest.Schema.Common.Snapshot.Exceptions;
 using Quest.Schema.Common.Snapshot.Structure;
-using Quest.Schema.Common.Utility;
 using Quest.Schema.MSSQL.Interfaces;
-using Quest.Schema.MSSQL.Interfaces.Conditions;
 using Quest.Schema.MSSQL.Interfaces.Divisors;
-using Quest.Schema.MSSQL.Interfaces.ExtendedProperties;
-using Quest.Schema.MSSQL.Interfaces.ForeignKeys;
-using Quest.Schema.MSSQL.Interfaces.ReferenceItemVariables;
 using Quest.Schema.MSSQL.Snapshot;
 using MsSqlObjectLoadDivisor = Quest.Schema.Common.Interfaces.TwoPartDivisor<
     Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>,

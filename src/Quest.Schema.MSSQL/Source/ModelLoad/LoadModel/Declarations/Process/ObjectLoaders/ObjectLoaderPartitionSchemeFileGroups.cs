@@ -4,24 +4,12 @@ using Quest.Schema.Common.Interfaces.Model;
 using Quest.Schema.Common.Interfaces.Scripts;
 using Quest.Schema.Common.Interfaces.Snapshot;
 using Quest.Schema.Common.Interfaces.Snapshot.Data;
-using Quest.Schema.Common.Interfaces.Tree.Hierarchy;
 using Quest.Schema.Common.Interfaces.Tree.Search;
 using Quest.Schema.Common.ModelLoad;
-using Quest.Schema.Common.ModelLoad.Declarations.Descriptions;
 using Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders;
 using Quest.Schema.Common.ModelLoad.Declarations.ParentSearchers;
-using Quest.Schema.Common.ModelLoad.Load.Model;
-using Quest.Schema.Common.ModelLoad.Snapshot.Interpreters;
-using Quest.Schema.Common.Snapshot.Exceptions;
 using Quest.Schema.Common.Snapshot.Structure;
-using Quest.Schema.Common.Utility;
 using Quest.Schema.MSSQL.Interfaces;
-using Quest.Schema.MSSQL.Interfaces.Defaults;
-using Quest.Schema.MSSQL.Interfaces.Divisors.Common;
-using Quest.Schema.MSSQL.Interfaces.PartitionSchemesFileGroups;
-using Quest.Schema.MSSQL.Interfaces.Tables;
-using Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.ObjectLoaders.Common.Context;
-using Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoaders.Common;
 using Quest.Schema.MSSQL.Snapshot;
 using MsSqlObjectLoadDivisor = Quest.Schema.Common.Interfaces.TwoPartDivisor<
     Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>,

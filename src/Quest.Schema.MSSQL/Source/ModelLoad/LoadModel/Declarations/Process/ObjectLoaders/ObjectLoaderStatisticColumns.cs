@@ -9,13 +9,9 @@ using Quest.Schema.Common.Interfaces.Tree.Search;
 using Quest.Schema.Common.ModelLoad;
 using Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders;
 using Quest.Schema.Common.ModelLoad.Declarations.ParentSearchers;
-using Quest.Schema.Common.Snapshot.Exceptions;
 using Quest.Schema.Common.Snapshot.Structure;
-using Quest.Schema.Common.Utility;
 using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.MSSQL.Interfaces.Divisors;
-using Quest.Schema.MSSQL.Interfaces.ForeignKeys;
-using Quest.Schema.MSSQL.Interfaces.Statistics;
 using MsSqlObjectLoadDivisor = Quest.Schema.Common.Interfaces.TwoPartDivisor<
     Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>,
     Quest.Schema.Common.Interfaces.TwoPartDivisor<
@@ -26,11 +22,8 @@ using MsSqlPropertyDivisor = Quest.Schema.Common.Interfaces.TwoPartDivisor<
     Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>>;
 using PropertyHolderContext = Quest.Schema.MSSQL.Interfaces.PropertyHolderContext;
 using Quest.Schema.Common.Model;
-using Quest.Schema.Common.ModelLoad.Declarations.Descriptions;
 using Quest.Schema.Common.ModelLoad.Declarations.PropertyLoaders;
-using Quest.Schema.Common.ModelLoad.Load.Model;
 using Quest.Schema.MSSQL.Snapshot;
-using Quest.Schema.Common.ModelLoad.Snapshot.Interpreters;
 
 namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoaders {
     /// <summary>

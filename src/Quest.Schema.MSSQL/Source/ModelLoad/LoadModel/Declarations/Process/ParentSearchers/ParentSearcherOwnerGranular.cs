@@ -4,15 +4,9 @@ using Quest.Schema.Common.Interfaces.Model;
 using Quest.Schema.Common.Interfaces.Tree;
 using Quest.Schema.Common.Interfaces.Tree.Search;
 using Quest.Schema.Common.ModelLoad;
-using Quest.Schema.Common.ModelLoad.Declarations.Descriptions;
 using Quest.Schema.Common.ModelLoad.Load.Declarations.ParentSearchers;
-using Quest.Schema.Common.ModelLoad.Load.Model;
 using Quest.Schema.Common.Snapshot.Structure;
-using Quest.Schema.Common.Utility;
 using Quest.Schema.MSSQL.Interfaces;
-using Quest.Schema.MSSQL.Interfaces.Divisors.Common;
-using Quest.Schema.MSSQL.Interfaces.ServerLogins;
-using Quest.Schema.MSSQL.Interfaces.SystemEntities;
 using Quest.Schema.MSSQL.Snapshot;
 using MsSqlObjectLoadDivisor = Quest.Schema.Common.Interfaces.TwoPartDivisor<
     Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>,

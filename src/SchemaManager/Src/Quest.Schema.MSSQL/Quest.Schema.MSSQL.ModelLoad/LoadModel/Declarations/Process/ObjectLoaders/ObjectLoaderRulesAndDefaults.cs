@@ -8,9 +8,7 @@ using Quest.Schema.Common.ModelLoad.Declarations.PropertyLoaders;
 using Quest.Schema.Common.ObjectProperties.Collection.Common;
 using Quest.Schema.Common.Types.Properties.Common;
 using Quest.Schema.MSSQL.Interfaces;
-using Quest.Schema.MSSQL.Interfaces.Semantics;
 using Quest.Schema.MSSQL.Snapshot;
-using Quest.Schema.MSSQL.Snapshot.Structures;
 
 namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoaders
 {
@@ -20,8 +18,6 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 	using Quest.Schema.Common.Interfaces.Scripts;
 	using Quest.Schema.Common.Interfaces.Snapshot;
 	using Quest.Schema.Common.Interfaces.Snapshot.Data;
-	using Quest.Schema.Common.Types.Properties.Common.Parent;
-	using Quest.Schema.Common.Types.Properties.Platform;
 	using Quest.Shared.Processing;
 	
 	class ObjectLoaderRulesAndDefaults : bridge::ObjectLoader<TwoPartDivisor<IntervalDivisor<Version>, TwoPartDivisor<ArrayDivisor<ServerEngineEditions>, ArrayDivisor<SnapshotLoadTypes>>>, TwoPartDivisor<IntervalDivisor<Version>, ArrayDivisor<ServerEngineEditions>>, PropertyHolderContext, FieldIndexes, LoadContext>

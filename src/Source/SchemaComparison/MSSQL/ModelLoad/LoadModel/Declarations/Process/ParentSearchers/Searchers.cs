@@ -6,8 +6,6 @@ using Quest.Schema.Common.Interfaces.Types;
 using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.MSSQL.Snapshot;
 using System;
-using Quest.Schema.Common.Interfaces.SupportTypes;
-using Quest.Schema.MSSQL.Interfaces.SupportTypes;
 
 namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ParentSearchers
 {

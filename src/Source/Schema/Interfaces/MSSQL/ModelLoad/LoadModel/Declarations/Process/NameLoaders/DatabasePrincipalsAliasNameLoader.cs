@@ -12,7 +12,6 @@ using Quest.Schema.MSSQL.Interfaces;
 
 using Quest.Schema.MSSQL.Snapshot;
 
-using Fields = Quest.Schema.MSSQL.Snapshot.Fields;
 
 namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.NameLoaders
 {
