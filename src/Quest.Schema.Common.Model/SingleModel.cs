@@ -109,6 +109,12 @@ namespace Quest.Schema.Common.Model
             return item;
         }
 
+        /// <summary>Gives an object the type index its properties complete.</summary>
+        internal void SetTypeIndex(ILoadModelObject obj, int typeIndex)
+        {
+            ((ModelItem)obj).TypeIndex = typeIndex;
+        }
+
         /// <summary>Removes the object (and its children) from the model.</summary>
         public void DropByLink(int link)
         {
@@ -266,7 +272,7 @@ namespace Quest.Schema.Common.Model
             get { return Index; }
         }
 
-        public int TypeIndex { get; }
+        public int TypeIndex { get; internal set; }
 
         public byte Level { get; }
 

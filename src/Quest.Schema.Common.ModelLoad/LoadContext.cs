@@ -146,7 +146,7 @@ namespace Quest.Schema.Common.ModelLoad
             Model.AddLoadMessage(message);
         }
 
-        /// <summary>Runs the action when the current script is loaded (for values that name objects of later rows).</summary>
+        /// <summary>Runs the action when the snapshot's scripts are loaded (for values that name objects of later rows or scripts).</summary>
         public void AddAfterScriptLoad(Action<LoadContext<TDivisor, THolderContext>> action)
         {
             m_afterScriptLoad.Add(action);

@@ -92,8 +92,8 @@ namespace Quest.Schema.Common.ModelLoad
     }
 
     /// <summary>
-    /// Runs a load: for each snapshot, the main objects, the extra objects before, each script not left out (with the
-    /// actions deferred to the end of each), the broken objects, the extra objects after; then the dependency pass.
+    /// Runs a load: for each snapshot, the main objects, the extra objects before, each script not left out, the actions
+    /// deferred until the scripts are loaded, the broken objects, the extra objects after; then the dependency pass.
     /// </summary>
     public abstract class ModelLoadManager<TLoadDivisor, TDependDivisor, TDivisor, THolderContext, TFieldIndexes, TContext, TDependContext>
         where TContext : LoadContext<TDivisor, THolderContext>
@@ -143,8 +143,8 @@ namespace Quest.Schema.Common.ModelLoad
                 if (LoaderContext.DebugStop(loader) && Debugger.IsAttached)
                     Debugger.Break();
                 loader.Load(callback, snapshot, context);
-                context.RunAfterScriptLoad();
             }
+            context.RunAfterScriptLoad();
             foreach (var broken in context.TakeBrokenObjects())
             {
                 LoaderContext.PreProcessBrokenObject(broken, context);

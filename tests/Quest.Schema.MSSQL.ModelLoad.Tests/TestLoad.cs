@@ -62,7 +62,13 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
 
         public static ITreeItem<string> Database(this ISingleModel model)
         {
-            return model.Server().Children.Single();
+            return model.Server().Children.Single(item => (item.TypeIndex & ~0xFFFF) == ObjType.Infos.Database.Index);
+        }
+
+        /// <summary>The item a reference property names.</summary>
+        public static ITreeItem<string> Target(this ISingleModel model, SearchLevels levels)
+        {
+            return ((ILoadModel<PropertyHolderContext>)model).GetTreeItem(levels);
         }
 
         /// <summary>The item of the path under the database (names, each of the given type or search type).</summary>

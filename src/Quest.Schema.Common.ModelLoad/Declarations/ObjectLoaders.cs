@@ -135,7 +135,10 @@ namespace Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders
             return MainType.Index.Index | ExtraExtension;
         }
 
-        /// <summary>The flow of a plain row: parent, check, ids, name, type index; the object is added, keyed by its ids, and filled.</summary>
+        /// <summary>
+        /// The flow of a plain row: parent, check, ids, name; the object is added (current while the extension properties
+        /// complete its type index), keyed by its ids and filled.
+        /// </summary>
         protected ILoadModelObject CreateObject(DataReader<TFieldIndexes> reader, TContext context, ParentSearchContext searchContext)
         {
             ParentSearcher.GetParent(reader, context, searchContext);
@@ -147,9 +150,10 @@ namespace Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders
             string name = NameLoader.GetName(reader, context, ScriptInfo, searchContext);
             if (name == null)
                 return null;
-            int typeIndex = GetTypeIndex(reader, context);
-            var itemType = MainType.ItemTypes[typeIndex];
-            var obj = context.Model.Add(searchContext.Parent, itemType.Index, name);
+            var obj = context.Model.Add(searchContext.Parent, MainType.Index.Index | ExtraExtension, name);
+            context.CurrentObj = obj;
+            var itemType = MainType.ItemTypes[GetTypeIndex(reader, context)];
+            context.Model.SetTypeIndex(obj, itemType.Index);
             if (ids != null)
                 context.AddObjectToIdDictionary(obj.Item, ids);
             FillObject(reader, obj, context, GetPropertyLoaders(itemType));

@@ -283,9 +283,6 @@ namespace Quest.Schema.Common.ModelLoad.Declarations.PropertyLoaders
                 var loaders = GetDeclarations(m_loaders, type).Where(loader => loader.Condition.IsTrue(divisor)).ToList();
                 var contextEnabled = GetDeclarations(m_contextEnabled, type).Where(method => method.Condition.IsTrue(divisor)).ToList();
                 var itemTypeIndexes = GetItemTypes(type, divisor).ToList();
-                foreach (var loader in loaders.Where(loader => loader.ItemTypes.Any(item => !itemTypeIndexes.Contains(item))))
-                    throw new InvalidOperationException(string.Format("The load method of {0}.{1} is for an item type that {2} does not have", type, loader.Property, divisor));
-
                 var itemTypes = new ItemTypeCollection<ItemType<IProperty<TDivisor, THolderContext, TFieldIndexes, TContext>, PropertyDeclarationCollection<IProperty<TDivisor, THolderContext, TFieldIndexes, TContext>, THolderContext>>>(type.Name);
                 var declared = new HashSet<PropertyInfo>();
                 foreach (var itemTypeIndex in itemTypeIndexes)

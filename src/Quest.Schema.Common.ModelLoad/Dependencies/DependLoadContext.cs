@@ -22,6 +22,9 @@ namespace Quest.Schema.Common.ModelLoad.Dependencies
     public abstract class DependLoadContext<THolderContext, TSelf>
         where TSelf : DependLoadContext<THolderContext, TSelf>
     {
+        /// <summary>The tree level of the objects in a database child (schema objects): an object depends on what its parts depend on.</summary>
+        private const byte ObjectLevel = 5;
+
         private readonly PropertySet<Declarations.Types.ItemType<THolderContext, TSelf>, IProperty<THolderContext, TSelf>, PropertyDeclarationCollection<IProperty<THolderContext, TSelf>, THolderContext>> m_set;
 
         protected DependLoadContext(IDependLoadModel<THolderContext> model,
@@ -68,6 +71,8 @@ namespace Quest.Schema.Common.ModelLoad.Dependencies
             else
             {
                 FillFromProperties(itemType, item);
+                if (item.Level < ObjectLevel)
+                    return;
                 var owner = Model.GetObject(item);
                 foreach (var child in item.Children)
                     owner.Depends.Above.AddRange(Model.GetObject(child).Depends.Above.Where(depend => !ReferenceEquals(depend.Target.Item, item) && !owner.Depends.Above.Contains(depend)));

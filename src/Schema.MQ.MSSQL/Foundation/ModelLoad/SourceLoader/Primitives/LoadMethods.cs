@@ -122,10 +122,23 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 
 			if (ReferenceEquals(principal, null))
 			{
+				// certificates and asymmetric keys load before the principals that own them
+				var objLink = context.CurrentObj.Link;
+				var objLevels = context.CurrentObj.GetSearchLevels();
+				context.AddAfterScriptLoad(loadContext => {
+					var owner = loadContext.GetObjectById(ServerObjectTypes.DatabasePrincipal, id);
+					if (ReferenceEquals(owner, null))
+					{
 				context.AddMessage(new Message(SourcesLoader.LoadAuthorizationPrincipalFailed)
 				{
-					{ CommonMsgArguments.Obj, context.CurrentObj.GetSearchLevels() },
+					{ CommonMsgArguments.Obj, objLevels },
 					{ CommonMsgArguments.Id, id } 
+				});
+						return;
+					}
+					var obj = loadContext.Model.GetObjectByLink(objLink);
+					obj.Properties.SetProperty(ObjProperty.Infos.AuthorizationPrincipal, owner.GetSearchLink());
+					obj.SaveProperties();
 				});
 				return null;
 			}

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using Quest.Schema.Common.Interfaces.Declarations;
+using Quest.Schema.Common.Interfaces.ObjectProperties;
 using Quest.Schema.Common.Interfaces.Tree.Search;
+using Quest.Schema.Common.Interfaces.Types;
 using Quest.Schema.Common.ModelLoad.Declarations.PropertyLoaders;
 using Quest.Schema.Common.Types.Interfaces.Properties.Common.Generators;
 using Quest.Schema.MSSQL.Interfaces;
@@ -20,176 +23,97 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             /// <summary>The properties that only some item types of a main type have.</summary>
             public static void FillItemTypes<TDvsr>(ILoadDivisorConditions<TDvsr> conditions, IPropertyTypeSetGenerator<TDvsr> generator)
             {
-                var typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Column, 5);
-                typeSetter.AddProperty<string>(conditions.All.All.More8, ObjProperty.Infos.Collation);
-                typeSetter.AddProperty<bool>(conditions.All.All.More9, ObjProperty.Infos.IsNullable);
-                typeSetter.AddProperty<short>(conditions.All.All.More8, ObjProperty.Infos.Length);
-                typeSetter.AddProperty<byte>(conditions.All.All.More8, ObjProperty.Infos.Precision);
-                typeSetter.AddProperty<byte>(conditions.All.All.More8, ObjProperty.Infos.Scale);
+                Add(generator, ObjType.Infos.Column, conditions.All.All.More8, ObjProperty.Infos.Collation, 5, 6, 3);
+                Add(generator, ObjType.Infos.Column, conditions.All.All.More9, ObjProperty.Infos.IsNullable, 5);
+                Add(generator, ObjType.Infos.Column, conditions.All.All.More8, ObjProperty.Infos.Length, 5, 6, 3);
+                Add(generator, ObjType.Infos.Column, conditions.All.All.More8, ObjProperty.Infos.Precision, 5, 6, 3);
+                Add(generator, ObjType.Infos.Column, conditions.All.All.More8, ObjProperty.Infos.Scale, 5, 6, 3);
+                Add(generator, ObjType.Infos.Column, conditions.All.ExceptAzure.More10, ObjProperty.Infos.Default, 12);
+                Add(generator, ObjType.Infos.Column, conditions.All.ExceptAzure.More10, ObjProperty.Infos.Length, 12, 9);
+                Add(generator, ObjType.Infos.Column, conditions.All.ExceptAzure.More8, ObjProperty.Infos.Rule, 6, 3);
+                Add(generator, ObjType.Infos.Column, conditions.All.All.More8, ObjProperty.Infos.Default, 3);
+                Add(generator, ObjType.Infos.Column, conditions.All.ExceptAzure.More8, ObjProperty.Infos.IsRowGUID, 3);
+                Add(generator, ObjType.Infos.Column, conditions.All.ExceptAzure.More9, ObjProperty.Infos.IsXMLDocument, 3);
+                Add(generator, ObjType.Infos.Column, conditions.All.ExceptAzure.More9, ObjProperty.Infos.XmlCollection, 3);
+                Add(generator, ObjType.Infos.Column, conditions.All.ExceptAzure.More10, ObjProperty.Infos.Collation, 9);
+                Add(generator, ObjType.Infos.Column, conditions.All.ExceptAzure.More10, ObjProperty.Infos.IsXMLDocument, 9);
+                Add(generator, ObjType.Infos.Column, conditions.All.ExceptAzure.More10, ObjProperty.Infos.Precision, 9);
+                Add(generator, ObjType.Infos.Column, conditions.All.ExceptAzure.More10, ObjProperty.Infos.Scale, 9);
+                Add(generator, ObjType.Infos.Column, conditions.All.ExceptAzure.More10, ObjProperty.Infos.XmlCollection, 9);
 
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Column, 12);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More10, ObjProperty.Infos.Default);
-                typeSetter.AddProperty<short>(conditions.All.ExceptAzure.More10, ObjProperty.Infos.Length);
+                Add(generator, ObjType.Infos.DDLTrigger, conditions.All.ExceptAzure.More9, ObjProperty.Infos.ExecutePrincipal, 64);
+                Add(generator, ObjType.Infos.DDLTrigger, conditions.All.All.More9, ObjProperty.Infos.ExecutePrincipal, 128);
 
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Column, 6);
-                typeSetter.AddProperty<string>(conditions.All.All.More8, ObjProperty.Infos.Collation);
-                typeSetter.AddProperty<short>(conditions.All.All.More8, ObjProperty.Infos.Length);
-                typeSetter.AddProperty<byte>(conditions.All.All.More8, ObjProperty.Infos.Precision);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More8, ObjProperty.Infos.Rule);
-                typeSetter.AddProperty<byte>(conditions.All.All.More8, ObjProperty.Infos.Scale);
+                Add(generator, ObjType.Infos.DMLTrigger, conditions.All.ExceptAzure.More9, ObjProperty.Infos.ExecutePrincipal, 64);
+                Add(generator, ObjType.Infos.DMLTrigger, conditions.All.All.More9, ObjProperty.Infos.ExecutePrincipal, 128);
 
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Column, 3);
-                typeSetter.AddProperty<string>(conditions.All.All.More8, ObjProperty.Infos.Collation);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.All.More8, ObjProperty.Infos.Default);
-                typeSetter.AddProperty<bool>(conditions.All.ExceptAzure.More8, ObjProperty.Infos.IsRowGUID);
-                typeSetter.AddProperty<bool>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.IsXMLDocument);
-                typeSetter.AddProperty<short>(conditions.All.All.More8, ObjProperty.Infos.Length);
-                typeSetter.AddProperty<byte>(conditions.All.All.More8, ObjProperty.Infos.Precision);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More8, ObjProperty.Infos.Rule);
-                typeSetter.AddProperty<byte>(conditions.All.All.More8, ObjProperty.Infos.Scale);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.XmlCollection);
+                Add(generator, ObjType.Infos.Function, conditions.All.ExceptAzure.More9, ObjProperty.Infos.AuthorizationPrincipal, 69, 67);
+                Add(generator, ObjType.Infos.Function, conditions.All.ExceptAzure.More9, ObjProperty.Infos.ExecutePrincipal, 69, 67);
+                Add(generator, ObjType.Infos.Function, conditions.All.All.More9, ObjProperty.Infos.AuthorizationPrincipal, 133, 131);
+                Add(generator, ObjType.Infos.Function, conditions.All.All.More9, ObjProperty.Infos.ExecutePrincipal, 133, 131);
 
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Column, 9);
-                typeSetter.AddProperty<string>(conditions.All.ExceptAzure.More10, ObjProperty.Infos.Collation);
-                typeSetter.AddProperty<bool>(conditions.All.ExceptAzure.More10, ObjProperty.Infos.IsXMLDocument);
-                typeSetter.AddProperty<short>(conditions.All.ExceptAzure.More10, ObjProperty.Infos.Length);
-                typeSetter.AddProperty<byte>(conditions.All.ExceptAzure.More10, ObjProperty.Infos.Precision);
-                typeSetter.AddProperty<byte>(conditions.All.ExceptAzure.More10, ObjProperty.Infos.Scale);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More10, ObjProperty.Infos.XmlCollection);
+                Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More11, ObjProperty.Infos.Dataspace, 20);
+                Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More8, ObjProperty.Infos.Dataspace, 3, 6, 9, 5);
+                Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More10, ObjProperty.Infos.Dataspace, 18, 17);
+                Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More11, ObjProperty.Infos.Level1Grid, 18, 17);
+                Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More11, ObjProperty.Infos.Level2Grid, 18, 17);
+                Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More11, ObjProperty.Infos.Level3Grid, 18, 17);
+                Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More11, ObjProperty.Infos.Level4Grid, 18, 17);
 
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.DDLTrigger, 64);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.ExecutePrincipal);
+                Add(generator, ObjType.Infos.Parameter, conditions.All.ExceptAzure.More9, ObjProperty.Infos.IsXMLDocument, 6, 3, 5);
+                Add(generator, ObjType.Infos.Parameter, conditions.All.All.More8, ObjProperty.Infos.Length, 6, 3, 5);
+                Add(generator, ObjType.Infos.Parameter, conditions.All.All.More8, ObjProperty.Infos.Precision, 6, 3, 5);
+                Add(generator, ObjType.Infos.Parameter, conditions.All.All.More8, ObjProperty.Infos.Scale, 6, 3, 5);
+                Add(generator, ObjType.Infos.Parameter, conditions.All.ExceptAzure.More9, ObjProperty.Infos.XmlCollection, 6, 3, 5);
+                Add(generator, ObjType.Infos.Parameter, conditions.All.All.More9, ObjProperty.Infos.DefaultValue, 3);
 
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.DDLTrigger, 128);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.All.More9, ObjProperty.Infos.ExecutePrincipal);
+                Add(generator, ObjType.Infos.Procedure, conditions.All.ExceptAzure.More9, ObjProperty.Infos.AuthorizationPrincipal, 67);
+                Add(generator, ObjType.Infos.Procedure, conditions.All.ExceptAzure.More9, ObjProperty.Infos.ExecutePrincipal, 67);
+                Add(generator, ObjType.Infos.Procedure, conditions.All.All.More9, ObjProperty.Infos.AuthorizationPrincipal, 131, 133);
+                Add(generator, ObjType.Infos.Procedure, conditions.All.All.More9, ObjProperty.Infos.ExecutePrincipal, 131, 133);
 
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.DMLTrigger, 64);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.ExecutePrincipal);
+                Add(generator, ObjType.Infos.ServerPrincipal, conditions.All.ExceptAzure.More9, ObjProperty.Infos.IsPasswordExpired, 259, 515);
 
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.DMLTrigger, 128);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.All.More9, ObjProperty.Infos.ExecutePrincipal);
+                Add(generator, ObjType.Infos.Table, conditions.All.ExceptAzure.More10, ObjProperty.Infos.FilestreamDataspace, 3);
+                Add(generator, ObjType.Infos.Table, conditions.All.ExceptAzure.More9, ObjProperty.Infos.LargeValueTypesOutOfRow, 3);
+                Add(generator, ObjType.Infos.Table, conditions.All.ExceptAzure.More8, ObjProperty.Infos.LOBDataspace, 3);
+                Add(generator, ObjType.Infos.Table, conditions.All.ExceptAzure.More8, ObjProperty.Infos.TextInRowLimit, 3);
+                Add(generator, ObjType.Infos.Table, conditions.All.SQLAzureFederation.More11, ObjProperty.Infos.FederatedColumn, 3);
+                Add(generator, ObjType.Infos.Table, conditions.All.SQLAzureFederation.More11, ObjProperty.Infos.FederatedDistribution, 3);
 
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Function, 69);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.AuthorizationPrincipal);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.ExecutePrincipal);
+                Add(generator, ObjType.Infos.Type, conditions.All.All.More8, ObjProperty.Infos.Collation, 389, 645, 387);
+                Add(generator, ObjType.Infos.Type, conditions.All.All.More8, ObjProperty.Infos.Length, 389, 645);
+                Add(generator, ObjType.Infos.Type, conditions.All.All.More8, ObjProperty.Infos.Precision, 389, 645);
+                Add(generator, ObjType.Infos.Type, conditions.All.All.More8, ObjProperty.Infos.Scale, 389, 645);
+                Add(generator, ObjType.Infos.Type, conditions.All.ExceptAzure.More8, ObjProperty.Infos.Default, 645);
+                Add(generator, ObjType.Infos.Type, conditions.All.ExceptAzure.More8, ObjProperty.Infos.Rule, 645);
 
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Function, 67);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.AuthorizationPrincipal);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.ExecutePrincipal);
+                Add(generator, ObjType.Infos.ServerPrincipal, conditions.All.ExceptAzure.More9, ObjProperty.Infos.AsymmetricKeyName, 266, 522);
+                Add(generator, ObjType.Infos.ServerPrincipal, conditions.All.ExceptAzure.More9, ObjProperty.Infos.CertificateName, 268, 524);
+                Add(generator, ObjType.Infos.ServerPrincipal, conditions.All.ExceptAzure.More9, ObjProperty.Infos.CredentialName, 259, 515, 261, 517);
+                Add(generator, ObjType.Infos.ServerPrincipal, conditions.All.ExceptAzure.More8, ObjProperty.Infos.DenyWindowsLogin, 261, 517);
+                Add(generator, ObjType.Infos.ServerPrincipal, conditions.All.ExceptAzure.More9, ObjProperty.Infos.MustChangePassword, 259, 515);
+                Add(generator, ObjType.Infos.ServerPrincipal, conditions.All.ExceptAzure.More9, ObjProperty.Infos.PasswordExpirationEnabled, 259, 515);
+                Add(generator, ObjType.Infos.ServerPrincipal, conditions.All.ExceptAzure.More9, ObjProperty.Infos.PasswordPolicyEnforced, 259, 515);
 
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Function, 133);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.All.More9, ObjProperty.Infos.AuthorizationPrincipal);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.All.More9, ObjProperty.Infos.ExecutePrincipal);
-
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Function, 131);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.All.More9, ObjProperty.Infos.AuthorizationPrincipal);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.All.More9, ObjProperty.Infos.ExecutePrincipal);
-
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Index, 20);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More11, ObjProperty.Infos.Dataspace);
-
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Index, 3);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More8, ObjProperty.Infos.Dataspace);
-
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Index, 6);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More8, ObjProperty.Infos.Dataspace);
-
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Index, 18);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More10, ObjProperty.Infos.Dataspace);
-                typeSetter.AddProperty<SpatialGridDensities>(conditions.All.ExceptAzure.More11, ObjProperty.Infos.Level1Grid);
-                typeSetter.AddProperty<SpatialGridDensities>(conditions.All.ExceptAzure.More11, ObjProperty.Infos.Level2Grid);
-                typeSetter.AddProperty<SpatialGridDensities>(conditions.All.ExceptAzure.More11, ObjProperty.Infos.Level3Grid);
-                typeSetter.AddProperty<SpatialGridDensities>(conditions.All.ExceptAzure.More11, ObjProperty.Infos.Level4Grid);
-
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Index, 17);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More10, ObjProperty.Infos.Dataspace);
-                typeSetter.AddProperty<SpatialGridDensities>(conditions.All.ExceptAzure.More11, ObjProperty.Infos.Level1Grid);
-                typeSetter.AddProperty<SpatialGridDensities>(conditions.All.ExceptAzure.More11, ObjProperty.Infos.Level2Grid);
-                typeSetter.AddProperty<SpatialGridDensities>(conditions.All.ExceptAzure.More11, ObjProperty.Infos.Level3Grid);
-                typeSetter.AddProperty<SpatialGridDensities>(conditions.All.ExceptAzure.More11, ObjProperty.Infos.Level4Grid);
-
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Index, 9);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More8, ObjProperty.Infos.Dataspace);
-
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Index, 5);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More8, ObjProperty.Infos.Dataspace);
-
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Parameter, 6);
-                typeSetter.AddProperty<bool>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.IsXMLDocument);
-                typeSetter.AddProperty<short>(conditions.All.All.More8, ObjProperty.Infos.Length);
-                typeSetter.AddProperty<byte>(conditions.All.All.More8, ObjProperty.Infos.Precision);
-                typeSetter.AddProperty<byte>(conditions.All.All.More8, ObjProperty.Infos.Scale);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.XmlCollection);
-
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Parameter, 3);
-                typeSetter.AddProperty<string>(conditions.All.All.More9, ObjProperty.Infos.DefaultValue);
-                typeSetter.AddProperty<bool>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.IsXMLDocument);
-                typeSetter.AddProperty<short>(conditions.All.All.More8, ObjProperty.Infos.Length);
-                typeSetter.AddProperty<byte>(conditions.All.All.More8, ObjProperty.Infos.Precision);
-                typeSetter.AddProperty<byte>(conditions.All.All.More8, ObjProperty.Infos.Scale);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.XmlCollection);
-
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Parameter, 5);
-                typeSetter.AddProperty<bool>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.IsXMLDocument);
-                typeSetter.AddProperty<short>(conditions.All.All.More8, ObjProperty.Infos.Length);
-                typeSetter.AddProperty<byte>(conditions.All.All.More8, ObjProperty.Infos.Precision);
-                typeSetter.AddProperty<byte>(conditions.All.All.More8, ObjProperty.Infos.Scale);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.XmlCollection);
-
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Procedure, 67);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.AuthorizationPrincipal);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.ExecutePrincipal);
-
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Procedure, 131);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.All.More9, ObjProperty.Infos.AuthorizationPrincipal);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.All.More9, ObjProperty.Infos.ExecutePrincipal);
-
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Procedure, 133);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.All.More9, ObjProperty.Infos.AuthorizationPrincipal);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.All.More9, ObjProperty.Infos.ExecutePrincipal);
-
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.ServerPrincipal, 259);
-                typeSetter.AddProperty<bool>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.IsPasswordExpired);
-
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.ServerPrincipal, 515);
-                typeSetter.AddProperty<bool>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.IsPasswordExpired);
-
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Table, 3);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More10, ObjProperty.Infos.FilestreamDataspace);
-                typeSetter.AddProperty<bool>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.LargeValueTypesOutOfRow);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More8, ObjProperty.Infos.LOBDataspace);
-                typeSetter.AddProperty<int>(conditions.All.ExceptAzure.More8, ObjProperty.Infos.TextInRowLimit);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.SQLAzureFederation.More11, ObjProperty.Infos.FederatedColumn);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.SQLAzureFederation.More11, ObjProperty.Infos.FederatedDistribution);
-
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Type, 389);
-                typeSetter.AddProperty<string>(conditions.All.All.More8, ObjProperty.Infos.Collation);
-                typeSetter.AddProperty<short>(conditions.All.All.More8, ObjProperty.Infos.Length);
-                typeSetter.AddProperty<byte>(conditions.All.All.More8, ObjProperty.Infos.Precision);
-                typeSetter.AddProperty<byte>(conditions.All.All.More8, ObjProperty.Infos.Scale);
-
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Type, 645);
-                typeSetter.AddProperty<string>(conditions.All.All.More8, ObjProperty.Infos.Collation);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More8, ObjProperty.Infos.Default);
-                typeSetter.AddProperty<short>(conditions.All.All.More8, ObjProperty.Infos.Length);
-                typeSetter.AddProperty<byte>(conditions.All.All.More8, ObjProperty.Infos.Precision);
-                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More8, ObjProperty.Infos.Rule);
-                typeSetter.AddProperty<byte>(conditions.All.All.More8, ObjProperty.Infos.Scale);
-
-                typeSetter = generator.GetItemTypeSetter(ObjType.Infos.Type, 387);
-                typeSetter.AddProperty<string>(conditions.All.All.More8, ObjProperty.Infos.Collation);
+                Add(generator, ObjType.Infos.DatabasePrincipal, conditions.All.All.More8, ObjProperty.Infos.Login, 259, 515);
+                Add(generator, ObjType.Infos.DatabasePrincipal, conditions.All.All.More8, ObjProperty.Infos.WindowsPrincipalName, 259, 515);
+                Add(generator, ObjType.Infos.DatabasePrincipal, conditions.All.ExceptAzure.More11, ObjProperty.Infos.WindowsPrincipalName, 274, 530);
+                Add(generator, ObjType.Infos.DatabasePrincipal, conditions.All.All.More8, ObjProperty.Infos.AuthorizationPrincipal, 262, 518);
+                Add(generator, ObjType.Infos.DatabasePrincipal, conditions.All.ExceptAzure.More8, ObjProperty.Infos.AuthorizationPrincipal, 529);
+                Add(generator, ObjType.Infos.DatabasePrincipal, conditions.All.All.More9, ObjProperty.Infos.DefaultSchema, 259, 515, 261, 517);
+                Add(generator, ObjType.Infos.DatabasePrincipal, conditions.All.ExceptAzure.More9, ObjProperty.Infos.DefaultSchema, 266, 522, 268, 524);
+                Add(generator, ObjType.Infos.DatabasePrincipal, conditions.All.ExceptAzure.More11, ObjProperty.Infos.DefaultSchema, 265, 521, 274, 530);
+                Add(generator, ObjType.Infos.DatabasePrincipal, conditions.All.ExceptAzure.More9, ObjProperty.Infos.AsymmetricKey, 266, 522);
+                Add(generator, ObjType.Infos.DatabasePrincipal, conditions.All.ExceptAzure.More9, ObjProperty.Infos.Certificate, 268, 524);
+                Add(generator, ObjType.Infos.DatabasePrincipal, conditions.All.ExceptAzure.More11, ObjProperty.Infos.LanguageName, 265, 521, 274, 530);
             }
-        }
-    }
 
-    /// <summary>The load method of each property, per condition and item type.</summary>
-    internal static class PropertyLoadDeclarations
-    {
-        public static class ModelLoader
-        {
-            public static void FillProperties(ILoadDivisorConditions<LoadConditions> conditions,
-                PropertyLoaderTypeSetGenerator<LoadConditions, ModelConditions, PropertyHolderContext, FieldIndexes, LoadContext> generator)
+            /// <summary>Declares a property of some item types of a main type.</summary>
+            private static void Add<TDvsr, T>(IPropertyTypeSetGenerator<TDvsr> generator, TypeInfo type, Condition<TDvsr> condition, PropertyInfo<T> property, params int[] itemTypes)
             {
+                foreach (var itemType in itemTypes)
+                    generator.GetItemTypeSetter(type, itemType).AddProperty(condition, property);
             }
         }
     }

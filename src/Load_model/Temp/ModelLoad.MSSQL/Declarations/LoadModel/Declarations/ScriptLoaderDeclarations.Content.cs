@@ -1,12 +1,22 @@
 using System;
 using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.Snapshot;
+using Quest.Schema.Common.Interfaces.Snapshot.Data.Structure;
+using Quest.Schema.Common.ModelLoad.Declarations.IdLoaders;
+using Quest.Schema.Common.ModelLoad.Declarations.NameLoaders;
+using Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders;
 using Quest.Schema.Common.ModelLoad.Declarations.ScriptLoaders;
 using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.MSSQL.Interfaces.Divisors;
+using Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.NameLoaders;
+using Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoaders;
+using Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ParentSearchers;
 using Quest.Schema.MSSQL.Snapshot;
+using Scripts = Quest.Schema.MSSQL.Snapshot.Declarations.LoadScripts.Infos;
 using LoadConditions = Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.Common.Interfaces.Snapshot.SnapshotLoadTypes>>>;
 using ModelConditions = Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>>;
+using CommonLoader = Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders.CommonObjectLoader<Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.Common.Interfaces.Snapshot.SnapshotLoadTypes>>>, Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>>, Quest.Schema.MSSQL.Interfaces.PropertyHolderContext, Quest.Schema.MSSQL.Snapshot.FieldIndexes, Quest.Schema.MSSQL.ModelLoad.LoadModel.LoadContext>;
+using LoaderWithExtension = Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders.CommonObjectLoaderWithExtension<Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.Common.Interfaces.Snapshot.SnapshotLoadTypes>>>, Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>>, Quest.Schema.MSSQL.Interfaces.PropertyHolderContext, Quest.Schema.MSSQL.Snapshot.FieldIndexes, Quest.Schema.MSSQL.ModelLoad.LoadModel.LoadContext>;
 
 namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 {
@@ -16,6 +26,40 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
         public static void FillScriptLoadersContent(ILoadDivisorConditions<LoadConditions> conditions,
             ScriptLoaderSetGenerator<LoadConditions, ModelConditions, PropertyHolderContext, FieldIndexes, LoadContext> generator)
         {
+            #region Principals, schemas, role members, certificates and keys
+
+            generator.AddLoader(conditions.All.All.More8, Scripts.ServerPrincipals, () => new LoaderWithExtension(), ObjType.Infos.ServerPrincipal,
+                Searchers.ServerSearcher, Name(Fields.ServerPrincipals.name), Id(Fields.ServerPrincipals.id));
+            generator.AddLoader(conditions.All.ExceptAzure.More9, Scripts.DatabaseCertificates, () => new CommonLoader(), ObjType.Infos.Certificate,
+                Searchers.DatabaseSearcher, Name(Fields.DatabaseCertificates.name), Id(Fields.DatabaseCertificates.id));
+            generator.AddLoader(conditions.All.ExceptAzure.More9, Scripts.DatabaseAsymmetricKeys, () => new CommonLoader(), ObjType.Infos.AsymmetricKey,
+                Searchers.DatabaseSearcher, Name(Fields.DatabaseAsymmetricKeys.name), Id(Fields.DatabaseAsymmetricKeys.id));
+            generator.AddLoader(conditions.All.All.Only8, Scripts.DatabasePrincipals, () => new ObjectLoaderDatabasePrincipalOnly8(), ObjType.Infos.DatabasePrincipal,
+                Searchers.DatabaseSearcher, Name(Fields.DatabasePrincipals.name), Id(Fields.DatabasePrincipals.id));
+            generator.AddLoader(conditions.All.All.More9, Scripts.DatabasePrincipals, () => new ObjectLoaderDatabasePrincipalMore9(), ObjType.Infos.DatabasePrincipal,
+                Searchers.DatabaseSearcher, Name(Fields.DatabasePrincipals.name), Id(Fields.DatabasePrincipals.id));
+            generator.AddLoader(conditions.All.All.Only8To9, Scripts.DatabasePrincipalsAliases, () => new LoaderWithExtension(), ObjType.Infos.DatabasePrincipalAlias,
+                Searchers.DatabaseSearcher, new DatabasePrincipalsAliasNameLoader(), Id(Fields.DatabasePrincipalsAliases.id));
+            generator.AddLoader(conditions.FullLoad.All.More8, Scripts.RoleMembers, () => new CommonLoader(), ObjType.Infos.RoleMember,
+                Searchers.GetParentSearcher(Fields.RoleMembers.Instance, ObjType.Infos.DatabasePrincipal), new NameRoleMemberLoader(),
+                Id(Fields.RoleMembers.parent_id, Fields.RoleMembers.id));
+            generator.AddLoader(conditions.GranularLoad.All.More8, Scripts.RoleMembers, () => new CommonLoader(), ObjType.Infos.RoleMember,
+                Searchers.GetParentSearcher(Fields.RoleMembers.Instance, ObjType.Infos.DatabasePrincipal), Name(Fields.RoleMembers.name),
+                Id(Fields.RoleMembers.parent_id, Fields.RoleMembers.id));
+            generator.AddLoader(conditions.All.All.More9, Scripts.Schemas, () => new ObjectLoaderSchemas(), ObjType.Infos.Schema,
+                Searchers.DatabaseSearcher, Name(Fields.Schemas.name), Id(Fields.Schemas.id));
+
+            #endregion
+        }
+
+        private static NameLoader<ModelConditions, PropertyHolderContext, FieldIndexes, LoadContext> Name(Field<string, FieldIndexes> field)
+        {
+            return new NameLoaderByField<ModelConditions, PropertyHolderContext, FieldIndexes, LoadContext>(field);
+        }
+
+        private static IdLoader<ModelConditions, PropertyHolderContext, FieldIndexes, LoadContext> Id(params Field<int, FieldIndexes>[] fields)
+        {
+            return new IdLoaderByFields<ModelConditions, PropertyHolderContext, FieldIndexes, LoadContext>(fields);
         }
     }
 
@@ -25,6 +69,13 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
         public static void FillScripts(ILoadDivisorConditions<LoadConditions> conditions,
             ScriptLoaderSetGenerator<LoadConditions, ModelConditions, PropertyHolderContext, FieldIndexes, LoadContext> generator)
         {
+            generator.AddScript(conditions.All.All.More8, Scripts.ServerPrincipals);
+            generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.DatabaseCertificates);
+            generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.DatabaseAsymmetricKeys);
+            generator.AddScript(conditions.All.All.More8, Scripts.DatabasePrincipals);
+            generator.AddScript(conditions.All.All.Only8To9, Scripts.DatabasePrincipalsAliases);
+            generator.AddScript(conditions.All.All.More8, Scripts.RoleMembers);
+            generator.AddScript(conditions.All.All.More9, Scripts.Schemas);
         }
     }
 }
