@@ -152,7 +152,7 @@ namespace Quest.Schema.Common.Interfaces.Dependencies
 
         public override string ToString()
         {
-            var text = SourceProperty != null ? SourceProperty.Name : Type.ToString();
+            var text = SourceProperty != null ? SourceProperty.Name : Type != 0 ? Type.ToString() : "body";
             return Flags != 0 ? text + " (" + Flags + ")" : text;
         }
     }

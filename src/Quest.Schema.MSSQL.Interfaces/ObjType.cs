@@ -80,6 +80,9 @@ namespace Quest.Schema.MSSQL.Interfaces
             public static readonly TypeInfo BodyContainedObject = new TypeInfo(537919488, "BodyContainedObject", Procedure, Function, View, DMLTrigger,
                 DDLTrigger, Default, Rule, Check, DefaultDRI);
 
+            /// <summary>The defaults: bound defaults in schemas and the DRI defaults of columns.</summary>
+            public static readonly TypeInfo AnyDefault = new TypeInfo(541130752, "AnyDefault", Default, DefaultDRI);
+
             /// <summary>The constraints of a table.</summary>
             public static readonly TypeInfo Constraint = new TypeInfo(538968064, "Constraint", Key, ForeignKey, Check, DefaultDRI);
 
@@ -247,12 +250,13 @@ namespace Quest.Schema.MSSQL.Interfaces
         public const int Schema_for_Schema = 34078720;
         public const int Table_in_Schema = 6291456;
         public const int Index_for_Table = 12582912;
-        public const int Default_in_Database_and_Any_Other_Level = 4259840;
+        public const int Default_in_Database_and_Any_Other_Level = 541130752;
     }
 
     public static class ObjectIndexTypes
     {
-        public const int Default = 4259840;
+        /// <summary>A bound default or a DRI default.</summary>
+        public const int Default = 541130752;
         public const int Rule = 4718592;
         public const int Index = 12582912;
         public const int Principal = 17039360;

@@ -9,6 +9,7 @@ namespace Quest.Schema.MSSQL.ModelLoad {
     public static class DependencyInjectionInitializer {
         static DependencyInjectionInitializer() {
             GlobalServices.Register<ModelLoadService, ModelLoadServiceMSSQL>(ProviderPlatforms.MSSQL);
+            GlobalServices.Register<Common.Parser.ParserService, MSSQL.Parser.ParserServiceMSSQL>(ProviderPlatforms.MSSQL);
             GlobalServices.Get<PreInitializationService>(ProviderPlatforms.MSSQL).Register(
                 divisor => PropertyLoaderGenerator.Initialize(), 
                 divisor => ScriptLoaderGenerator.Initialize(), 

@@ -96,6 +96,8 @@ namespace Quest.Schema.Common.ModelLoad.Dependencies
 
         internal void AddDepend(ILoadModelObject owner, Depend depend)
         {
+            if (depend.Target.Item != null && ReferenceEquals(Model.GetObject(depend.Target.Item), owner))
+                return;
             if (owner.Depends.Above.Any(existing => existing.Target.Equals(depend.Target) && existing.Type == depend.Type))
                 return;
             owner.Depends.Above.Add(depend);

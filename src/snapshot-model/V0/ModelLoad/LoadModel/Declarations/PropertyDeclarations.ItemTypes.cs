@@ -107,6 +107,37 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 Add(generator, ObjType.Infos.DatabasePrincipal, conditions.All.ExceptAzure.More9, ObjProperty.Infos.AsymmetricKey, 266, 522);
                 Add(generator, ObjType.Infos.DatabasePrincipal, conditions.All.ExceptAzure.More9, ObjProperty.Infos.Certificate, 268, 524);
                 Add(generator, ObjType.Infos.DatabasePrincipal, conditions.All.ExceptAzure.More11, ObjProperty.Infos.LanguageName, 265, 521, 274, 530);
+
+                Add(generator, ObjType.Infos.Table, conditions.All.All.More8, ObjProperty.Infos.AnsiNulls, 3);
+                Add(generator, ObjType.Infos.Table, conditions.All.All.More8, ObjProperty.Infos.QuotedIdentifier, 3);
+                Add(generator, ObjType.Infos.Table, conditions.All.All.More8, ObjProperty.Infos.LockOnBulkLoad, 3);
+                Add(generator, ObjType.Infos.Table, conditions.All.All.More10, ObjProperty.Infos.LockEscalation, 3);
+                Add(generator, ObjType.Infos.Table, conditions.All.ExceptAzure.More9, ObjProperty.Infos.HasVarDecimalStorageFormat, 3);
+                Add(generator, ObjType.Infos.Table, conditions.All.ExceptAzure.More11, ObjProperty.Infos.AnsiNulls, 5);
+                Add(generator, ObjType.Infos.Table, conditions.All.ExceptAzure.More11, ObjProperty.Infos.QuotedIdentifier, 5);
+                Add(generator, ObjType.Infos.Table, conditions.All.ExceptAzure.More11, ObjProperty.Infos.LockOnBulkLoad, 5);
+                Add(generator, ObjType.Infos.Table, conditions.All.ExceptAzure.More11, ObjProperty.Infos.LockEscalation, 5);
+                Add(generator, ObjType.Infos.Table, conditions.All.ExceptAzure.More11, ObjProperty.Infos.HasVarDecimalStorageFormat, 5);
+                Add(generator, ObjType.Infos.Table, conditions.All.ExceptAzure.More11, ObjProperty.Infos.FilestreamDataspace, 5);
+                Add(generator, ObjType.Infos.Table, conditions.All.ExceptAzure.More11, ObjProperty.Infos.FileTableCollateFilename, 5);
+                Add(generator, ObjType.Infos.Table, conditions.All.ExceptAzure.More11, ObjProperty.Infos.FileTableDirectory, 5);
+
+                Add(generator, ObjType.Infos.Column, conditions.All.All.More8, ObjProperty.Infos.Body, 5);
+                Add(generator, ObjType.Infos.Column, conditions.All.All.More9, ObjProperty.Infos.IsPersisted, 5);
+                Add(generator, ObjType.Infos.Column, conditions.All.All.More8, ObjProperty.Infos.Seed, 6);
+                Add(generator, ObjType.Infos.Column, conditions.All.All.More8, ObjProperty.Infos.Increment, 6);
+                Add(generator, ObjType.Infos.Column, conditions.All.All.More8, ObjProperty.Infos.IsNullable, 3, 6);
+                Add(generator, ObjType.Infos.Column, conditions.All.All.More10, ObjProperty.Infos.IsNullable, 10);
+                Add(generator, ObjType.Infos.Column, conditions.All.ExceptAzure.More10, ObjProperty.Infos.IsNullable, 9, 12);
+                Add(generator, ObjType.Infos.Column, conditions.All.All.More8, ObjProperty.Infos.IsReplicated, 3, 5, 6);
+                Add(generator, ObjType.Infos.Column, conditions.All.All.More10, ObjProperty.Infos.IsReplicated, 10);
+                Add(generator, ObjType.Infos.Column, conditions.All.ExceptAzure.More10, ObjProperty.Infos.IsReplicated, 9, 12);
+
+                Add(generator, ObjType.Infos.Type, conditions.All.All.More8, ObjProperty.Infos.NativeType, 387, 389, 645);
+                Add(generator, ObjType.Infos.Type, conditions.All.All.More8, ObjProperty.Infos.Type, 387, 389, 645);
+                Add(generator, ObjType.Infos.Type, conditions.All.All.More8, ObjProperty.Infos.IsNullable, 387, 389, 645);
+                Add(generator, ObjType.Infos.Type, conditions.All.All.More9, ObjProperty.Infos.AuthorizationPrincipal, 387, 389, 645);
+                Add(generator, ObjType.Infos.Type, conditions.All.All.More10, ObjProperty.Infos.AuthorizationPrincipal, 646);
             }
 
             /// <summary>Declares a property of some item types of a main type.</summary>

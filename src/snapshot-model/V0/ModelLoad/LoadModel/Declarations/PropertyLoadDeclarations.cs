@@ -17,6 +17,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 PropertyLoaderTypeSetGenerator<LoadConditions, ModelConditions, PropertyHolderContext, FieldIndexes, LoadContext> generator)
             {
                 FillPrincipals(conditions, generator);
+                FillTables(conditions, generator);
             }
         }
     }

@@ -1,7 +1,11 @@
 using System;
 using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.Snapshot;
+using Quest.Schema.Common.Interfaces.Declarations;
+using Quest.Schema.Common.Interfaces.Scripts;
 using Quest.Schema.Common.Interfaces.Snapshot.Data.Structure;
+using Quest.Schema.Common.Interfaces.Types;
+using Quest.Schema.Common.Snapshot.Structure;
 using Quest.Schema.Common.ModelLoad.Declarations.IdLoaders;
 using Quest.Schema.Common.ModelLoad.Declarations.NameLoaders;
 using Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders;
@@ -50,6 +54,51 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 Searchers.DatabaseSearcher, Name(Fields.Schemas.name), Id(Fields.Schemas.id));
 
             #endregion
+
+            #region Tables, columns, types, checks, defaults, rules, synonyms and sequences
+
+            AddOwned(generator, conditions, version => version.ExceptAzure.More9, Scripts.XmlSchemaCollections, () => new CommonLoader(), ObjType.Infos.XmlSchemaCollection,
+                Fields.XmlSchemaCollections.Instance, Fields.XmlSchemaCollections.name, Fields.XmlSchemaCollections.id);
+            AddOwned(generator, conditions, version => version.ExceptAzure.More8, Scripts.RulesAndDefaults, () => new ObjectLoaderRulesAndDefaults(), null,
+                Fields.RulesAndDefaults.Instance, Fields.RulesAndDefaults.name, Fields.RulesAndDefaults.id);
+            AddOwned(generator, conditions, version => version.All.Only8To9, Scripts.SQLTypes, () => new LoaderWithExtension(), ObjType.Infos.Type,
+                Fields.SQLTypes.Instance, Fields.SQLTypes.name, Fields.SQLTypes.id, SQLLanguage);
+            AddOwned(generator, conditions, version => version.All.More10, Scripts.SQLTypes, () => new ObjectLoaderSQLTypes10(), ObjType.Infos.Type,
+                Fields.SQLTypes.Instance, Fields.SQLTypes.name, Fields.SQLTypes.id, SQLLanguage);
+            AddOwned(generator, conditions, version => version.All.More8, Scripts.Tables, () => new LoaderWithExtension(), ObjType.Infos.Table,
+                Fields.Tables.Instance, Fields.Tables.name, Fields.Tables.id);
+            AddOwned(generator, conditions, version => version.All.More9, Scripts.Synonyms, () => new CommonLoader(), ObjType.Infos.Synonym,
+                Fields.Synonyms.Instance, Fields.Synonyms.name, Fields.Synonyms.id);
+            AddOwned(generator, conditions, version => version.ExceptAzure.More11, Scripts.Sequences, () => new CommonLoader(), ObjType.Infos.Sequence,
+                Fields.Sequences.Instance, Fields.Sequences.name, Fields.Sequences.id);
+            generator.AddLoader(conditions.All.All.More8, Scripts.DRIDefaults, () => new CommonLoader(), ObjType.Infos.DefaultDRI,
+                Searchers.GetParentSearcher(Fields.DRIDefaults.Instance, ObjType.Infos.ColumnContainer), Name(Fields.DRIDefaults.name), Id(Fields.DRIDefaults.id));
+            generator.AddLoader(conditions.All.All.Only8, Scripts.Columns, () => new ObjectLoaderColumns8(), ObjType.Infos.Column,
+                Searchers.GetParentSearcher(Fields.Columns.Instance, ObjType.Infos.ColumnContainer), Name(Fields.Columns.name), Id(Fields.Columns.parent_id, Fields.Columns.id));
+            generator.AddLoader(conditions.All.All.More9, Scripts.Columns, () => new ObjectLoaderColumnsMore9(), ObjType.Infos.Column,
+                Searchers.GetParentSearcher(Fields.Columns.Instance, ObjType.Infos.ColumnContainer), Name(Fields.Columns.name), Id(Fields.Columns.parent_id, Fields.Columns.id));
+            generator.AddLoader(conditions.All.All.More8, Scripts.Checks, () => new CommonLoader(), ObjType.Infos.Check,
+                Searchers.GetParentSearcher(Fields.Checks.Instance, ObjType.Infos.ColumnContainer), Name(Fields.Checks.name), Id(Fields.Checks.id));
+
+            #endregion
+        }
+
+        /// <summary>The item bits of the objects of the SQL and of the CLR scripts (their language).</summary>
+        private const int SQLLanguage = 128;
+        private const int CLRLanguage = 64;
+
+        /// <summary>
+        /// Declares a script of objects in schemas (owners): a full load finds the owner by id, a granular load by name
+        /// (making the owner when the snapshot has none of that name).
+        /// </summary>
+        private static void AddOwned<TFieldIndexes>(ScriptLoaderSetGenerator<LoadConditions, ModelConditions, PropertyHolderContext, FieldIndexes, LoadContext> generator,
+            ILoadDivisorConditions<LoadConditions> conditions, Func<IDivisorConditions<LoadConditions>, Condition<LoadConditions>> version, ScriptInfo script,
+            Func<ObjectLoader<LoadConditions, ModelConditions, PropertyHolderContext, FieldIndexes, LoadContext>> objectLoader, TypeInfo type,
+            TFieldIndexes fields, Field<string, FieldIndexes> name, Field<int, FieldIndexes> id, int extraExtension = 0)
+            where TFieldIndexes : IFieldIndexesWithParentId<FieldIndexes>, IFieldIndexesWithParent<FieldIndexes>
+        {
+            generator.AddLoader(version(conditions.FullLoad), script, objectLoader, type, Searchers.GetOwnerSearcher(fields), Name(name), Id(id), extraExtension);
+            generator.AddLoader(version(conditions.GranularLoad), script, objectLoader, type, Searchers.GetOwnerSearcherGranular(fields), Name(name), Id(id), extraExtension);
         }
 
         private static NameLoader<ModelConditions, PropertyHolderContext, FieldIndexes, LoadContext> Name(Field<string, FieldIndexes> field)
@@ -76,6 +125,15 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             generator.AddScript(conditions.All.All.Only8To9, Scripts.DatabasePrincipalsAliases);
             generator.AddScript(conditions.All.All.More8, Scripts.RoleMembers);
             generator.AddScript(conditions.All.All.More9, Scripts.Schemas);
+            generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.XmlSchemaCollections);
+            generator.AddScript(conditions.All.ExceptAzure.More8, Scripts.RulesAndDefaults);
+            generator.AddScript(conditions.All.All.More8, Scripts.SQLTypes);
+            generator.AddScript(conditions.All.All.More8, Scripts.Tables);
+            generator.AddScript(conditions.All.All.More9, Scripts.Synonyms);
+            generator.AddScript(conditions.All.ExceptAzure.More11, Scripts.Sequences);
+            generator.AddScript(conditions.All.All.More8, Scripts.DRIDefaults);
+            generator.AddScript(conditions.All.All.More8, Scripts.Columns);
+            generator.AddScript(conditions.All.All.More8, Scripts.Checks);
         }
     }
 }

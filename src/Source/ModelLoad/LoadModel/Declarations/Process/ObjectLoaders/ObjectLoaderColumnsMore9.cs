@@ -24,8 +24,6 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
                                                     ParentSearchContext searchContext)
         {
             ILoadModelObject result = base.LoadObject(reader, context, searchContext);
-            result.Properties.SetProperty(ObjProperty.Infos.OrderIndex,
-                                          searchContext.GetNextOrderIndexForParent());
             if (BitWorker.ContainsBitMask(result.TypeIndex, 8912901)
                 && BitWorker.ContainsBitMask(result.Item.Parent.TypeIndex, 4325379))
             {
