@@ -150,6 +150,17 @@ namespace Quest.Schema.Common.Interfaces.Dependencies
 
         public bool IsBroken { get; set; }
 
+        public override bool Equals(object obj)
+        {
+            var other = obj as DependType;
+            return other != null && other.Flags == Flags && other.SourceProperty == SourceProperty && other.Type == Type;
+        }
+
+        public override int GetHashCode()
+        {
+            return (int)Flags ^ (int)Type;
+        }
+
         public override string ToString()
         {
             var text = SourceProperty != null ? SourceProperty.Name : Type != 0 ? Type.ToString() : "body";

@@ -304,6 +304,18 @@ namespace Quest.Schema.Common.Interfaces.Tree.Search
             get { return Item == null; }
         }
 
+        /// <summary>Links are equal when they reach the same item (or, broken, name the same path).</summary>
+        public override bool Equals(object obj)
+        {
+            var other = obj as DirectLink;
+            return other != null && (Item != null ? ReferenceEquals(Item, other.Item) : other.Item == null && Path.ToString() == other.Path.ToString());
+        }
+
+        public override int GetHashCode()
+        {
+            return Path.ToString().GetHashCode();
+        }
+
         public override string ToString()
         {
             return Path.ToString();

@@ -66,7 +66,7 @@ namespace Quest.Schema.MSSQL.Parser
         }
 
         /// <summary>The multi-part names of the text: object names (tables, procedures, sequences, types), schema-qualified
-        /// function calls and column references. A text that is no whole statement (a check's condition) gives the names
+        /// function calls (and the column or object a method is called on) and column references. A text that is no whole statement (a check's condition) gives the names
         /// its tokens spell (identifiers joined by dots).</summary>
         public override IEnumerable<QName> GetObjectIdentifiers(string text)
         {
@@ -154,8 +154,10 @@ namespace Quest.Schema.MSSQL.Parser
             public override void Visit(FunctionCall node)
             {
                 var target = node.CallTarget as MultiPartIdentifierCallTarget;
-                if (target != null)
-                    Add(target.MultiPartIdentifier.Identifiers.Concat(new[] { node.FunctionName }));
+                if (target == null)
+                    return;
+                Add(target.MultiPartIdentifier.Identifiers);
+                Add(target.MultiPartIdentifier.Identifiers.Concat(new[] { node.FunctionName }));
             }
         }
     }

@@ -585,7 +585,7 @@ namespace Quest.Schema.MSSQL.Snapshot.Fields
         Field<string, FieldIndexes> IFieldIndexesWithParent<FieldIndexes>.parent => parent;
     }
 
-    public sealed class IndexedColumns : IFieldIndexesWithParentId<FieldIndexes>, IFieldIndexesWithParent<FieldIndexes>
+    public sealed class IndexedColumns : IFieldIndexesWithMinorId<FieldIndexes>, IFieldIndexesWithParent<FieldIndexes>
     {
         public static readonly IndexedColumns Instance = new IndexedColumns();
 
@@ -593,11 +593,13 @@ namespace Quest.Schema.MSSQL.Snapshot.Fields
         public static readonly Field<bool, FieldIndexes> is_descending = new Field<bool, FieldIndexes>("is_descending");
         public static readonly Field<bool, FieldIndexes> is_included_column = new Field<bool, FieldIndexes>("is_included_column");
         public static readonly Field<byte, FieldIndexes> partition_ordinal = new Field<byte, FieldIndexes>("partition_ordinal");
+        public static readonly Field<int, FieldIndexes> minor_id = new Field<int, FieldIndexes>("minor_id");
         public static readonly Field<int, FieldIndexes> parent_id = new Field<int, FieldIndexes>("parent_id");
         public static readonly Field<string, FieldIndexes> name = new Field<string, FieldIndexes>("name");
         public static readonly Field<string, FieldIndexes> parent = new Field<string, FieldIndexes>("parent");
 
         Field<int, FieldIndexes> IFieldIndexesWithParentId<FieldIndexes>.parent_id => parent_id;
+        Field<int, FieldIndexes> IFieldIndexesWithMinorId<FieldIndexes>.minor_id => minor_id;
         Field<string, FieldIndexes> IFieldIndexesWithParent<FieldIndexes>.parent => parent;
     }
 
@@ -1040,7 +1042,7 @@ namespace Quest.Schema.MSSQL.Snapshot.Fields
         Field<string, FieldIndexes> IFieldIndexesWithParent<FieldIndexes>.parent => parent;
     }
 
-    public sealed class SpatialIndexTessellations : IFieldIndexesWithParentId<FieldIndexes>, IFieldIndexesWithParent<FieldIndexes>
+    public sealed class SpatialIndexTessellations : IFieldIndexesWithMinorId<FieldIndexes>, IFieldIndexesWithParent<FieldIndexes>
     {
         public static readonly SpatialIndexTessellations Instance = new SpatialIndexTessellations();
 
@@ -1054,25 +1056,29 @@ namespace Quest.Schema.MSSQL.Snapshot.Fields
         public static readonly Field<short, FieldIndexes> level_3_grid = new Field<short, FieldIndexes>("level_3_grid");
         public static readonly Field<short, FieldIndexes> level_4_grid = new Field<short, FieldIndexes>("level_4_grid");
         public static readonly Field<string, FieldIndexes> tessellation_scheme = new Field<string, FieldIndexes>("tessellation_scheme");
+        public static readonly Field<int, FieldIndexes> minor_id = new Field<int, FieldIndexes>("minor_id");
         public static readonly Field<int, FieldIndexes> id = new Field<int, FieldIndexes>("id");
         public static readonly Field<int, FieldIndexes> parent_id = new Field<int, FieldIndexes>("parent_id");
         public static readonly Field<string, FieldIndexes> name = new Field<string, FieldIndexes>("name");
         public static readonly Field<string, FieldIndexes> parent = new Field<string, FieldIndexes>("parent");
 
         Field<int, FieldIndexes> IFieldIndexesWithParentId<FieldIndexes>.parent_id => parent_id;
+        Field<int, FieldIndexes> IFieldIndexesWithMinorId<FieldIndexes>.minor_id => minor_id;
         Field<string, FieldIndexes> IFieldIndexesWithParent<FieldIndexes>.parent => parent;
     }
 
-    public sealed class StatisticColumns : IFieldIndexesWithParentId<FieldIndexes>, IFieldIndexesWithParent<FieldIndexes>
+    public sealed class StatisticColumns : IFieldIndexesWithMinorId<FieldIndexes>, IFieldIndexesWithParent<FieldIndexes>
     {
         public static readonly StatisticColumns Instance = new StatisticColumns();
 
         public static readonly Field<int, FieldIndexes> id = new Field<int, FieldIndexes>("id");
+        public static readonly Field<int, FieldIndexes> minor_id = new Field<int, FieldIndexes>("minor_id");
         public static readonly Field<int, FieldIndexes> parent_id = new Field<int, FieldIndexes>("parent_id");
         public static readonly Field<string, FieldIndexes> name = new Field<string, FieldIndexes>("name");
         public static readonly Field<string, FieldIndexes> parent = new Field<string, FieldIndexes>("parent");
 
         Field<int, FieldIndexes> IFieldIndexesWithParentId<FieldIndexes>.parent_id => parent_id;
+        Field<int, FieldIndexes> IFieldIndexesWithMinorId<FieldIndexes>.minor_id => minor_id;
         Field<string, FieldIndexes> IFieldIndexesWithParent<FieldIndexes>.parent => parent;
     }
 

@@ -23,7 +23,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.ExtraObjects {
 			        var index = FindStrategies.Key.ReferencedIndex(constraint);
 			        var columns = index.Properties.GetProperty<List<IndexColumn>>(ObjProperty.Infos.IndexedColumns).Value;
                     var levels = context.Model.ResolveLevels(columns.First().Column, false);
-				    if (levels.LastLevel.Index == "steamid") {
+				    if (levels.LastLevel.Index == "stream_id") {
 					    properties.SetProperty(ObjProperty.Infos.FileTableStreamidUniqueConstraintName, constraint.Name);
 				    }
 				    else if (levels.LastLevel.Index == "parent_path_locator") {

@@ -10,6 +10,7 @@ using Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations;
 using Quest.Schema.MSSQL.Snapshot;
 using Quest.Shared.MSSQL.Types;
 using Xunit;
+using static Quest.Schema.MSSQL.ModelLoad.Tests.TestLoad;
 
 namespace Quest.Schema.MSSQL.ModelLoad.Tests
 {
@@ -19,11 +20,6 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
         private static readonly int Object = ObjType.Infos.Object.Index;
         private static readonly int Column = ObjType.Infos.Column.Index;
         private static readonly int Type = ObjType.Infos.Type.Index;
-
-        private static object[] Row(params object[] values)
-        {
-            return values;
-        }
 
         /// <summary>The dbo schema with the system int, nvarchar and xml types, an alias type bound to a rule and a default, and a table of three columns.</summary>
         private static SchemaSnapshot Tables(string version = "10.50.1600", SnapshotLoadTypes loadType = SnapshotLoadTypes.FullLoad)
@@ -52,11 +48,6 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
                         "length", 40, "is_nullable", true, "rule_id", 300, "rule_owner", "dbo", "rule_name", "PhoneRule"),
                     Row("parent_id", 100, "id", 4, "name", "Notes", "type", "S", "type_id", 241, "type_owner", "sys", "type_name", "xml", "system_type_id", 241,
                         "length", -1, "is_nullable", true, "xml_collection_id", 65536, "xml_collection_owner", "dbo", "xml_collection_name", "Notes"));
-        }
-
-        private static T Value<T>(ISingleModel model, ITreeItem<string> item, Common.Interfaces.ObjectProperties.PropertyInfo<T> property)
-        {
-            return model.GetObject(item).Properties.GetProperty(property).Value;
         }
 
         private static ITreeItem<string> Refers(ISingleModel model, ITreeItem<string> item, Common.Interfaces.ObjectProperties.PropertyInfo<Common.Interfaces.Tree.Search.SearchLevels> property)

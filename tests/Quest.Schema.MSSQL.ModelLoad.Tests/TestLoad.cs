@@ -40,6 +40,18 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
             return snapshot;
         }
 
+        /// <summary>A row as field/value pairs.</summary>
+        public static object[] Row(params object[] values)
+        {
+            return values;
+        }
+
+        /// <summary>The value of a property of the item's object.</summary>
+        public static T Value<T>(ISingleModel model, ITreeItem<string> item, Common.Interfaces.ObjectProperties.PropertyInfo<T> property)
+        {
+            return model.GetObject(item).Properties.GetProperty(property).Value;
+        }
+
         /// <summary>Adds a script's rows, each given as field/value pairs.</summary>
         public static SchemaSnapshot With(this SchemaSnapshot snapshot, string script, params object[][] rows)
         {

@@ -194,6 +194,45 @@ namespace Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders
     }
 
     /// <summary>
+    /// A loader of a script whose rows give more properties to objects another script made (the parent searcher finds the
+    /// object itself): only the load methods declared for this script run.
+    /// </summary>
+    public class ObjectPropertiesLoader<TLoadDivisor, TDivisor, THolderContext, TFieldIndexes, TContext> : ObjectLoader<TLoadDivisor, TDivisor, THolderContext, TFieldIndexes, TContext>
+        where TContext : LoadContext<TDivisor, THolderContext>
+    {
+        private PropertySet<ItemType<IProperty<TDivisor, THolderContext, TFieldIndexes, TContext>, PropertyDeclarationCollection<IProperty<TDivisor, THolderContext, TFieldIndexes, TContext>, THolderContext>>,
+            IProperty<TDivisor, THolderContext, TFieldIndexes, TContext>, PropertyDeclarationCollection<IProperty<TDivisor, THolderContext, TFieldIndexes, TContext>, THolderContext>> m_set;
+        private ParentSearcher<TDivisor, THolderContext, TFieldIndexes, TContext> m_searcher;
+
+        protected override void InternalInitialize(
+            PropertySet<ItemType<IProperty<TDivisor, THolderContext, TFieldIndexes, TContext>, PropertyDeclarationCollection<IProperty<TDivisor, THolderContext, TFieldIndexes, TContext>, THolderContext>>,
+                IProperty<TDivisor, THolderContext, TFieldIndexes, TContext>, PropertyDeclarationCollection<IProperty<TDivisor, THolderContext, TFieldIndexes, TContext>, THolderContext>> set,
+            IdLoader<TDivisor, THolderContext, TFieldIndexes, TContext> idLoader, NameLoader<TDivisor, THolderContext, TFieldIndexes, TContext> nameLoader,
+            ParentSearcher<TDivisor, THolderContext, TFieldIndexes, TContext> parentSearcher, int extraExtension)
+        {
+            m_set = set;
+            m_searcher = parentSearcher;
+        }
+
+        public override void LoadObjects(ICanceling cancel, DataReader<TFieldIndexes> reader, TContext context)
+        {
+            var searchContext = new ParentSearchContext(context.Model);
+            while (reader.Read())
+            {
+                if (cancel.IsAborted)
+                    return;
+                m_searcher.GetParent(reader, context, searchContext);
+                ItemType<IProperty<TDivisor, THolderContext, TFieldIndexes, TContext>, PropertyDeclarationCollection<IProperty<TDivisor, THolderContext, TFieldIndexes, TContext>, THolderContext>> itemType;
+                if (searchContext.Parent == null || !m_set.TryGetItemType(searchContext.Parent.TypeIndex, out itemType))
+                    continue;
+                var obj = context.Model.GetObject(searchContext.Parent);
+                FillObject(reader, obj, context, itemType.Properties.Where(property => property.Script == ScriptInfo));
+                obj.SaveProperties();
+            }
+        }
+    }
+
+    /// <summary>
     /// A loader of properties that several consecutive rows give an existing object (columns of an index, parts of a body...):
     /// the single-line properties are loaded from the object's first row, the values of all its rows make the multi-line ones.
     /// </summary>

@@ -55,6 +55,9 @@ namespace Quest.Schema.Common.ModelLoad.Declarations.PropertyLoaders
     {
         PropertyInfo Info { get; }
 
+        /// <summary>The script whose rows the load method reads (null: the rows of any script that loads the object).</summary>
+        ScriptInfo Script { get; }
+
         /// <summary>The value of the current row, or null when the row gives none.</summary>
         IPropertyValue LoadProperty(DataReader<TFieldIndexes> reader, TContext context, ScriptInfo scriptInfo);
     }
@@ -64,17 +67,22 @@ namespace Quest.Schema.Common.ModelLoad.Declarations.PropertyLoaders
     {
         private readonly Func<DataReader<TFieldIndexes>, TContext, ScriptInfo, IPropertyValue> m_method;
 
-        public PropertyLoader(PropertyInfo info, Func<DataReader<TFieldIndexes>, TContext, ScriptInfo, IPropertyValue> method)
+        public PropertyLoader(PropertyInfo info, Func<DataReader<TFieldIndexes>, TContext, ScriptInfo, IPropertyValue> method, ScriptInfo script = null)
         {
             Info = info;
             m_method = method;
+            Script = script;
         }
 
         public PropertyInfo Info { get; }
 
+        public ScriptInfo Script { get; }
+
         public IPropertyValue LoadProperty(DataReader<TFieldIndexes> reader, TContext context, ScriptInfo scriptInfo)
         {
-            return m_method == null ? null : m_method(reader, context, scriptInfo);
+            if (m_method == null || (Script != null && Script != scriptInfo))
+                return null;
+            return m_method(reader, context, scriptInfo);
         }
     }
 
@@ -139,11 +147,18 @@ namespace Quest.Schema.Common.ModelLoad.Declarations.PropertyLoaders
             public void AddLoadMethod<T>(Condition<TLoadDivisor> condition, PropertyInfo<T> property,
                 Func<DataReader<TFieldIndexes>, TContext, ScriptInfo, PropertyValue<T>> method, params int[] itemTypeIndexes)
             {
+                AddLoadMethod(condition, null, property, method, itemTypeIndexes);
+            }
+
+            /// <summary>The method that loads the property from the rows of one script only (a script that fills objects another one made).</summary>
+            public void AddLoadMethod<T>(Condition<TLoadDivisor> condition, ScriptInfo script, PropertyInfo<T> property,
+                Func<DataReader<TFieldIndexes>, TContext, ScriptInfo, PropertyValue<T>> method, params int[] itemTypeIndexes)
+            {
                 List<LoaderDeclaration> loaders;
                 if (!m_generator.m_loaders.TryGetValue(m_type, out loaders))
                     m_generator.m_loaders.Add(m_type, loaders = new List<LoaderDeclaration>());
                 loaders.Add(new LoaderDeclaration(condition, property, itemTypeIndexes,
-                    () => new PropertyLoader<TDivisor, THolderContext, TFieldIndexes, TContext>(property, (reader, context, script) => method(reader, context, script))));
+                    () => new PropertyLoader<TDivisor, THolderContext, TFieldIndexes, TContext>(property, (reader, context, scriptInfo) => method(reader, context, scriptInfo), script)));
             }
         }
 

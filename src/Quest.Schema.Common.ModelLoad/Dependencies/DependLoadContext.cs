@@ -75,9 +75,20 @@ namespace Quest.Schema.Common.ModelLoad.Dependencies
                     return;
                 var owner = Model.GetObject(item);
                 foreach (var child in item.Children)
-                    owner.Depends.Above.AddRange(Model.GetObject(child).Depends.Above.Where(depend => !ReferenceEquals(depend.Target.Item, item) && !owner.Depends.Above.Contains(depend)));
+                    foreach (var depend in Model.GetObject(child).Depends.Above)
+                        if (!IsWithin(depend.Target.Item, item) && !owner.Depends.Above.Any(existing => existing.Target.Equals(depend.Target) && existing.Type.Equals(depend.Type)))
+                            owner.Depends.Above.Add(depend);
                 owner.SaveDepends();
             }
+        }
+
+        /// <summary>Whether the target is the item or one of its parts (a dependency the item has on itself).</summary>
+        private static bool IsWithin(ITreeItem<string> target, ITreeItem<string> item)
+        {
+            for (var current = target; current != null; current = current.Parent)
+                if (ReferenceEquals(current, item))
+                    return true;
+            return false;
         }
 
         /// <summary>Adds the dependencies that the item's properties make (above it, and under their targets).</summary>
@@ -98,7 +109,7 @@ namespace Quest.Schema.Common.ModelLoad.Dependencies
         {
             if (depend.Target.Item != null && ReferenceEquals(Model.GetObject(depend.Target.Item), owner))
                 return;
-            if (owner.Depends.Above.Any(existing => existing.Target.Equals(depend.Target) && existing.Type == depend.Type))
+            if (owner.Depends.Above.Any(existing => existing.Target.Equals(depend.Target) && existing.Type.Equals(depend.Type)))
                 return;
             owner.Depends.Above.Add(depend);
             owner.SaveDepends();

@@ -138,6 +138,23 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 Add(generator, ObjType.Infos.Type, conditions.All.All.More8, ObjProperty.Infos.IsNullable, 387, 389, 645);
                 Add(generator, ObjType.Infos.Type, conditions.All.All.More9, ObjProperty.Infos.AuthorizationPrincipal, 387, 389, 645);
                 Add(generator, ObjType.Infos.Type, conditions.All.All.More10, ObjProperty.Infos.AuthorizationPrincipal, 646);
+
+                Add(generator, ObjType.Infos.Index, conditions.All.All.More8, ObjProperty.Infos.IsClustered, 3, 5, 6, 9);
+                Add(generator, ObjType.Infos.Index, conditions.All.All.More8, ObjProperty.Infos.IsUnique, 5, 6, 9);
+                Add(generator, ObjType.Infos.Index, conditions.All.All.More8, ObjProperty.Infos.IgnoreDupKey, 5, 6, 9);
+                Add(generator, ObjType.Infos.Index, conditions.All.All.More10, ObjProperty.Infos.IndexFilter, 5);
+                Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More9, ObjProperty.Infos.PrimaryXmlIndex, 12);
+                Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More9, ObjProperty.Infos.XmlSecondaryIndexType, 12);
+                Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More10, ObjProperty.Infos.BoundingBoxXMax, 18);
+                Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More10, ObjProperty.Infos.BoundingBoxXMin, 18);
+                Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More10, ObjProperty.Infos.BoundingBoxYMax, 18);
+                Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More10, ObjProperty.Infos.BoundingBoxYMin, 18);
+                Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More10, ObjProperty.Infos.CellsPerObject, 17, 18);
+                Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More10, ObjProperty.Infos.TessellationScheme, 17, 18);
+                Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More10, ObjProperty.Infos.Level1Grid, 17, 18);
+                Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More10, ObjProperty.Infos.Level2Grid, 17, 18);
+                Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More10, ObjProperty.Infos.Level3Grid, 17, 18);
+                Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More10, ObjProperty.Infos.Level4Grid, 17, 18);
             }
 
             /// <summary>Declares a property of some item types of a main type.</summary>

@@ -18,6 +18,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             {
                 FillPrincipals(conditions, generator);
                 FillTables(conditions, generator);
+                FillIndexes(conditions, generator);
             }
         }
     }

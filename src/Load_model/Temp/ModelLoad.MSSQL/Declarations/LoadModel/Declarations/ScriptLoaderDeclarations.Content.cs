@@ -20,6 +20,7 @@ using Scripts = Quest.Schema.MSSQL.Snapshot.Declarations.LoadScripts.Infos;
 using LoadConditions = Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.Common.Interfaces.Snapshot.SnapshotLoadTypes>>>;
 using ModelConditions = Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>>;
 using CommonLoader = Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders.CommonObjectLoader<Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.Common.Interfaces.Snapshot.SnapshotLoadTypes>>>, Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>>, Quest.Schema.MSSQL.Interfaces.PropertyHolderContext, Quest.Schema.MSSQL.Snapshot.FieldIndexes, Quest.Schema.MSSQL.ModelLoad.LoadModel.LoadContext>;
+using PropertiesLoader = Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders.ObjectPropertiesLoader<Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.Common.Interfaces.Snapshot.SnapshotLoadTypes>>>, Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>>, Quest.Schema.MSSQL.Interfaces.PropertyHolderContext, Quest.Schema.MSSQL.Snapshot.FieldIndexes, Quest.Schema.MSSQL.ModelLoad.LoadModel.LoadContext>;
 using LoaderWithExtension = Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders.CommonObjectLoaderWithExtension<Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.Common.Interfaces.Snapshot.SnapshotLoadTypes>>>, Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>>, Quest.Schema.MSSQL.Interfaces.PropertyHolderContext, Quest.Schema.MSSQL.Snapshot.FieldIndexes, Quest.Schema.MSSQL.ModelLoad.LoadModel.LoadContext>;
 
 namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
@@ -81,6 +82,33 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 Searchers.GetParentSearcher(Fields.Checks.Instance, ObjType.Infos.ColumnContainer), Name(Fields.Checks.name), Id(Fields.Checks.id));
 
             #endregion
+
+            #region Indexes, keys, foreign keys and statistics
+
+            generator.AddLoader(conditions.All.All.More8, Scripts.IndexesScript, () => new ObjectLoaderIndexes(), ObjType.Infos.Index,
+                Searchers.GetParentSearcher(Fields.IndexesScript.Instance, ObjType.Infos.ColumnContainer), Name(Fields.IndexesScript.name),
+                Id(Fields.IndexesScript.parent_id, Fields.IndexesScript.id));
+            generator.AddLoader(conditions.All.All.Only8, Scripts.IndexedColumns, () => new ObjectLoaderIndexedColumnsOnly8(), ObjType.Infos.Index,
+                Searchers.GetMinorIdSearcher(Fields.IndexedColumns.Instance, ObjType.Infos.Index));
+            generator.AddLoader(conditions.All.All.More9, Scripts.IndexedColumns, () => new ObjectLoaderIndexedColumnsMore9(), ObjType.Infos.Index,
+                Searchers.GetMinorIdSearcher(Fields.IndexedColumns.Instance, ObjType.Infos.Index));
+            generator.AddLoader(conditions.All.ExceptAzure.More10, Scripts.SpatialIndexTessellations, () => new PropertiesLoader(), ObjType.Infos.Index,
+                Searchers.GetMinorIdSearcher(Fields.SpatialIndexTessellations.Instance, ObjType.Infos.Index));
+            generator.AddLoader(conditions.All.All.More8, Scripts.Keys, () => new ObjectLoaderKeys(), ObjType.Infos.Key,
+                Searchers.GetParentSearcher(Fields.Keys.Instance, ObjType.Infos.ColumnContainer), Name(Fields.Keys.name), Id(Fields.Keys.id));
+            generator.AddLoader(conditions.All.All.More8, Scripts.ForeignKeys, () => new ObjectLoaderForeignKeys(), ObjType.Infos.ForeignKey,
+                Searchers.GetParentSearcher(Fields.ForeignKeys.Instance, ObjType.Infos.Table), Name(Fields.ForeignKeys.name), Id(Fields.ForeignKeys.id));
+            generator.AddLoader(conditions.FullLoad.All.More8, Scripts.ForeignKeysColumns, () => new ObjectLoaderForeignKeyColumnsFullLoad(), ObjType.Infos.ForeignKey,
+                Searchers.GetParentSearcher(Fields.ForeignKeysColumns.Instance, ObjType.Infos.ForeignKey), NameForeignKeyColumnLoader.Instance);
+            generator.AddLoader(conditions.GranularLoad.All.More8, Scripts.ForeignKeysColumns, () => new ObjectLoaderForeignKeyColumnsGranularLoad(), ObjType.Infos.ForeignKey,
+                Searchers.GetParentSearcher(Fields.ForeignKeysColumns.Instance, ObjType.Infos.ForeignKey), NameForeignKeyColumnLoader.Instance);
+            generator.AddLoader(conditions.All.All.More8, Scripts.Statistics, () => new CommonLoader(), ObjType.Infos.Statistic,
+                Searchers.GetParentSearcher(Fields.Statistics.Instance, ObjType.Infos.ColumnContainer), Name(Fields.Statistics.name),
+                Id(Fields.Statistics.parent_id, Fields.Statistics.id));
+            generator.AddLoader(conditions.All.All.More8, Scripts.StatisticColumns, () => new ObjectLoaderStatisticColumns(), ObjType.Infos.Statistic,
+                Searchers.GetMinorIdSearcher(Fields.StatisticColumns.Instance, ObjType.Infos.Statistic));
+
+            #endregion
         }
 
         /// <summary>The item bits of the objects of the SQL and of the CLR scripts (their language).</summary>
@@ -134,6 +162,14 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             generator.AddScript(conditions.All.All.More8, Scripts.DRIDefaults);
             generator.AddScript(conditions.All.All.More8, Scripts.Columns);
             generator.AddScript(conditions.All.All.More8, Scripts.Checks);
+            generator.AddScript(conditions.All.All.More8, Scripts.IndexesScript);
+            generator.AddScript(conditions.All.All.More8, Scripts.IndexedColumns);
+            generator.AddScript(conditions.All.ExceptAzure.More10, Scripts.SpatialIndexTessellations);
+            generator.AddScript(conditions.All.All.More8, Scripts.Keys);
+            generator.AddScript(conditions.All.All.More8, Scripts.ForeignKeys);
+            generator.AddScript(conditions.All.All.More8, Scripts.ForeignKeysColumns);
+            generator.AddScript(conditions.All.All.More8, Scripts.Statistics);
+            generator.AddScript(conditions.All.All.More8, Scripts.StatisticColumns);
         }
     }
 }
