@@ -171,6 +171,9 @@ namespace Quest.Schema.Common.ModelLoad
 
         #region Bodies
 
+        /// <summary>The tree level of databases (the server is at 2).</summary>
+        private const int DatabaseTreeLevel = 3;
+
         private static readonly Regex ms_header = new Regex(
             @"^(?<before>(\s|--[^\n]*\n|/\*.*?\*/)*CREATE\s+(PROC(EDURE)?|FUNCTION|VIEW|TRIGGER|DEFAULT|RULE)\s+)(?<name>(\[([^\]]|\]\])+\]|""([^""]|"""")+""|[^\s.;(\[""]+)(\s*\.\s*(\[([^\]]|\]\])+\]|""([^""]|"""")+""|[^\s.;(\[""]+))*)",
             RegexOptions.IgnoreCase | RegexOptions.Singleline);
@@ -183,11 +186,13 @@ namespace Quest.Schema.Common.ModelLoad
         {
             if (string.IsNullOrEmpty(body))
                 return body;
-            var names = GetNormalizeBodyNames(levels);
+            // the names under the database: the owner, the object and (a trigger or numbered procedure) the part
+            var names = GetNormalizeBodyNames(levels).Skip(DatabaseTreeLevel + 1 - levels.BeginTreeLevel).Select(level => "[" + level[0].Replace("]", "]]") + "]").ToList();
             var match = ms_header.Match(body);
-            if (!match.Success || names.Count < 2)
+            if (!match.Success || names.Count == 0)
                 return body;
-            var name = "[" + names[names.Count - 2][0].Replace("]", "]]") + "].[" + names[names.Count - 1][0].Replace("]", "]]") + "]";
+            // a part is named in its owner (a DML trigger), but a numbered procedure (CREATE PROCEDURE name;n) by its procedure
+            string name = names.Count == 1 ? names[0] : names[0] + "." + (names.Count > 2 && body.Substring(match.Length).TrimStart().StartsWith(";") ? names[1] : names[names.Count - 1]);
             return match.Groups["before"].Value + name + body.Substring(match.Length);
         }
 

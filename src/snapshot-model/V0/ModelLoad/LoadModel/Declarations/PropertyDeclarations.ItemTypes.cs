@@ -155,6 +155,33 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More10, ObjProperty.Infos.Level2Grid, 17, 18);
                 Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More10, ObjProperty.Infos.Level3Grid, 17, 18);
                 Add(generator, ObjType.Infos.Index, conditions.All.ExceptAzure.More10, ObjProperty.Infos.Level4Grid, 17, 18);
+
+                foreach (var module in new[] { ObjType.Infos.Procedure, ObjType.Infos.Function })
+                {
+                    Add(generator, module, conditions.All.All.More8, ObjProperty.Infos.Body, 131, 133);
+                    Add(generator, module, conditions.All.All.More8, ObjProperty.Infos.AnsiNulls, 131, 133);
+                    Add(generator, module, conditions.All.All.More8, ObjProperty.Infos.QuotedIdentifier, 131, 133);
+                    Add(generator, module, conditions.All.All.More8, ObjProperty.Infos.Encrypted, 131, 133);
+                    Add(generator, module, conditions.All.All.More9, ObjProperty.Infos.ExecutePrincipalType, 131, 133);
+                }
+                Add(generator, ObjType.Infos.Function, conditions.All.All.More8, ObjProperty.Infos.Inline, 131, 133);
+                Add(generator, ObjType.Infos.Function, conditions.All.All.More8, ObjProperty.Infos.Schemabound, 131, 133);
+                Add(generator, ObjType.Infos.Function, conditions.All.All.More9, ObjProperty.Infos.NullOnNullInput, 131, 133);
+                foreach (var trigger in new[] { ObjType.Infos.DMLTrigger, ObjType.Infos.DDLTrigger })
+                {
+                    var condition = trigger == ObjType.Infos.DMLTrigger ? conditions.All.All.More8 : conditions.All.All.More9;
+                    Add(generator, trigger, condition, ObjProperty.Infos.Body, 128);
+                    Add(generator, trigger, condition, ObjProperty.Infos.AnsiNulls, 128);
+                    Add(generator, trigger, condition, ObjProperty.Infos.QuotedIdentifier, 128);
+                    Add(generator, trigger, condition, ObjProperty.Infos.Encrypted, 128);
+                    Add(generator, trigger, condition, ObjProperty.Infos.IsDisabled, 128);
+                    Add(generator, trigger, conditions.All.All.More9, ObjProperty.Infos.ExecutePrincipalType, 128);
+                }
+                Add(generator, ObjType.Infos.DMLTrigger, conditions.All.All.More8, ObjProperty.Infos.IsNotForReplication, 128);
+                Add(generator, ObjType.Infos.DMLTrigger, conditions.All.All.More8, ObjProperty.Infos.TriggerExecuteType, 128);
+                Add(generator, ObjType.Infos.Parameter, conditions.All.All.More8, ObjProperty.Infos.NativeType, 3, 5, 6, 9);
+                Add(generator, ObjType.Infos.Parameter, conditions.All.All.More8, ObjProperty.Infos.Type, 3, 5, 6, 9);
+                Add(generator, ObjType.Infos.Parameter, conditions.All.All.More8, ObjProperty.Infos.OrderIndex, 3, 5, 6, 9);
             }
 
             /// <summary>Declares a property of some item types of a main type.</summary>

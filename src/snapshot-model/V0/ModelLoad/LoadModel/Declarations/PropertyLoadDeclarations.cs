@@ -19,6 +19,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 FillPrincipals(conditions, generator);
                 FillTables(conditions, generator);
                 FillIndexes(conditions, generator);
+                FillModules(conditions, generator);
             }
         }
     }

@@ -12,6 +12,7 @@ using Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders;
 using Quest.Schema.Common.ModelLoad.Declarations.ScriptLoaders;
 using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.MSSQL.Interfaces.Divisors;
+using Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.IdLoaders;
 using Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.NameLoaders;
 using Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoaders;
 using Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ParentSearchers;
@@ -80,6 +81,35 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 Searchers.GetParentSearcher(Fields.Columns.Instance, ObjType.Infos.ColumnContainer), Name(Fields.Columns.name), Id(Fields.Columns.parent_id, Fields.Columns.id));
             generator.AddLoader(conditions.All.All.More8, Scripts.Checks, () => new CommonLoader(), ObjType.Infos.Check,
                 Searchers.GetParentSearcher(Fields.Checks.Instance, ObjType.Infos.ColumnContainer), Name(Fields.Checks.name), Id(Fields.Checks.id));
+
+            #endregion
+
+            #region Views, procedures, functions, triggers, parameters and module bodies
+
+            AddOwned(generator, conditions, version => version.All.More8, Scripts.Views, () => new CommonLoader(), ObjType.Infos.View,
+                Fields.Views.Instance, Fields.Views.name, Fields.Views.id);
+            AddOwned(generator, conditions, version => version.All.More8, Scripts.SQLFunctions, () => new LoaderWithExtension(), ObjType.Infos.Function,
+                Fields.SQLFunctions.Instance, Fields.SQLFunctions.name, Fields.SQLFunctions.id, SQLLanguage);
+            AddOwned(generator, conditions, version => version.All.More8, Scripts.SQLProcedures, () => new LoaderWithExtension(), ObjType.Infos.Procedure,
+                Fields.SQLProcedures.Instance, Fields.SQLProcedures.name, Fields.SQLProcedures.id, SQLLanguage);
+            generator.AddLoader(conditions.All.ExceptAzure.More9, Scripts.SQLNumberedProcedures, () => new CommonLoader(), ObjType.Infos.NumberedProcedure,
+                Searchers.GetParentSearcher(Fields.SQLNumberedProcedures.Instance, ObjType.Infos.Procedure), NameNumberProcLoader.Instance, IdNumberProcLoader.Instance);
+            generator.AddLoader(conditions.All.All.More8, Scripts.SQLDMLTriggers, () => new LoaderWithExtension(), ObjType.Infos.DMLTrigger,
+                Searchers.GetParentSearcher(Fields.SQLDMLTriggers.Instance, ObjType.Infos.ColumnContainer), Name(Fields.SQLDMLTriggers.name), Id(Fields.SQLDMLTriggers.id), SQLLanguage);
+            generator.AddLoader(conditions.All.All.More8, Scripts.AllDMLTriggersEvents, () => new ObjectLoaderDMLTriggerEvents(), ObjType.Infos.DMLTrigger,
+                Searchers.GetParentSearcher(Fields.AllDMLTriggersEvents.Instance, ObjType.Infos.DMLTrigger));
+            generator.AddLoader(conditions.All.All.More9, Scripts.SQLDDLTriggers, () => new LoaderWithExtension(), ObjType.Infos.DDLTrigger,
+                Searchers.DatabaseSearcher, Name(Fields.SQLDDLTriggers.name), Id(Fields.SQLDDLTriggers.id), SQLLanguage);
+            generator.AddLoader(conditions.All.All.More9, Scripts.AllDDLTriggersEvents, () => new ObjectLoaderDDLTriggerEvents(), ObjType.Infos.DDLTrigger,
+                Searchers.GetParentSearcher(Fields.AllDDLTriggersEvents.Instance, ObjType.Infos.DDLTrigger));
+            generator.AddLoader(conditions.All.All.Only8, Scripts.ObjectBodies, () => new ObjectLoaderObjectBodiesOnly8(), ObjType.Infos.BodyContainedObject,
+                Searchers.ObjectBodiesOnly8);
+            generator.AddLoader(conditions.All.All.More9, Scripts.ObjectBodies, () => new PropertiesLoader(), ObjType.Infos.BodyContainedObject,
+                Searchers.GetParentSearcher(Fields.ObjectBodies.Instance, ObjType.Infos.BodyContainedObject));
+            generator.AddLoader(conditions.All.All.Only8, Scripts.Parameters, () => new LoaderWithExtension(), ObjType.Infos.Parameter,
+                Searchers.ForParametersOnly8, Name(Fields.Parameters.name), Id(Fields.Parameters.parent_id, Fields.Parameters.id));
+            generator.AddLoader(conditions.All.All.More9, Scripts.Parameters, () => new LoaderWithExtension(), ObjType.Infos.Parameter,
+                Searchers.GetParentSearcher(Fields.Parameters.Instance, ObjType.Infos.ParameterContained), Name(Fields.Parameters.name), Id(Fields.Parameters.parent_id, Fields.Parameters.id));
 
             #endregion
 
@@ -159,9 +189,20 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             generator.AddScript(conditions.All.All.More8, Scripts.Tables);
             generator.AddScript(conditions.All.All.More9, Scripts.Synonyms);
             generator.AddScript(conditions.All.ExceptAzure.More11, Scripts.Sequences);
+            generator.AddScript(conditions.All.All.More8, Scripts.Views);
+            generator.AddScript(conditions.All.All.More8, Scripts.SQLFunctions);
+            generator.AddScript(conditions.All.All.More8, Scripts.SQLProcedures);
+            generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.SQLNumberedProcedures);
+            generator.AddScript(conditions.All.All.More8, Scripts.SQLDMLTriggers);
+            generator.AddScript(conditions.All.All.More8, Scripts.AllDMLTriggersEvents);
+            generator.AddScript(conditions.All.All.More9, Scripts.SQLDDLTriggers);
+            generator.AddScript(conditions.All.All.More9, Scripts.AllDDLTriggersEvents);
+            generator.AddScript(conditions.All.All.More9, Scripts.ObjectBodies);
             generator.AddScript(conditions.All.All.More8, Scripts.DRIDefaults);
             generator.AddScript(conditions.All.All.More8, Scripts.Columns);
             generator.AddScript(conditions.All.All.More8, Scripts.Checks);
+            generator.AddScript(conditions.All.All.Only8, Scripts.ObjectBodies);
+            generator.AddScript(conditions.All.All.More8, Scripts.Parameters);
             generator.AddScript(conditions.All.All.More8, Scripts.IndexesScript);
             generator.AddScript(conditions.All.All.More8, Scripts.IndexedColumns);
             generator.AddScript(conditions.All.ExceptAzure.More10, Scripts.SpatialIndexTessellations);

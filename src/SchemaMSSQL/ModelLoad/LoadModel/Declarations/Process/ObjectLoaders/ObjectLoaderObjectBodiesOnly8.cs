@@ -81,7 +81,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
                         {
                             ITreeItem<String> parent = m_procedureSearcher.GetParent(reader, context);
                             ILoadModelObject obj = context.Model.Add(parent, NumberedProcedureTypeIndex, minorId.ToString(CultureInfo.InvariantCulture));
-                            context.AddObjectToIdDictionary(obj.Item, searchContext.ParentIndexes.AddToEnd(minorId));
+                            context.AddObjectToIdDictionary(obj.Item, searchContext.ParentIndexes.RemoveFromEnd().AddToEnd(minorId));
                             return obj;
                         }
 

@@ -71,7 +71,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 var value = reader.GetValue<bool>(fieldIndex);
 
 
-                return PropertyValue<TriggerExecuteTypes>.GetCached(value ? TriggerExecuteTypes.ExecuteAfter : TriggerExecuteTypes.ExecuteInstead);
+                return PropertyValue<TriggerExecuteTypes>.GetCached(value ? TriggerExecuteTypes.ExecuteInstead : TriggerExecuteTypes.ExecuteAfter);
             }
 
             #endregion ExecuteType
