@@ -158,7 +158,7 @@ namespace Quest.Schema.Common.ModelLoad.Declarations.PropertyLoaders
                 if (!m_generator.m_loaders.TryGetValue(m_type, out loaders))
                     m_generator.m_loaders.Add(m_type, loaders = new List<LoaderDeclaration>());
                 loaders.Add(new LoaderDeclaration(condition, property, itemTypeIndexes,
-                    () => new PropertyLoader<TDivisor, THolderContext, TFieldIndexes, TContext>(property, (reader, context, scriptInfo) => method(reader, context, scriptInfo), script)));
+                    () => new PropertyLoader<TDivisor, THolderContext, TFieldIndexes, TContext>(property, (reader, context, scriptInfo) => method(reader, context, scriptInfo), script), script));
             }
         }
 
@@ -209,10 +209,11 @@ namespace Quest.Schema.Common.ModelLoad.Declarations.PropertyLoaders
             private readonly int[] m_itemTypes;
 
             public LoaderDeclaration(Condition<TLoadDivisor> condition, PropertyInfo property, int[] itemTypes,
-                Func<IProperty<TDivisor, THolderContext, TFieldIndexes, TContext>> create)
+                Func<IProperty<TDivisor, THolderContext, TFieldIndexes, TContext>> create, ScriptInfo script)
             {
                 Condition = condition;
                 Property = property;
+                Script = script;
                 m_itemTypes = itemTypes;
                 Create = create;
             }
@@ -220,6 +221,8 @@ namespace Quest.Schema.Common.ModelLoad.Declarations.PropertyLoaders
             public Condition<TLoadDivisor> Condition { get; }
 
             public PropertyInfo Property { get; }
+
+            public ScriptInfo Script { get; }
 
             public Func<IProperty<TDivisor, THolderContext, TFieldIndexes, TContext>> Create { get; }
 
@@ -307,10 +310,13 @@ namespace Quest.Schema.Common.ModelLoad.Declarations.PropertyLoaders
                     var propertyLoaders = new List<IProperty<TDivisor, THolderContext, TFieldIndexes, TContext>>();
                     foreach (var property in properties)
                     {
+                        // one load method per script that gives the property (one for all scripts when it is not bound to one)
                         var methods = loaders.Where(loader => loader.Property == property && loader.Applies(divisor, itemTypeIndex)).ToList();
-                        if (methods.Count > 1)
+                        if (methods.Count > 1 && methods.GroupBy(loader => loader.Script).Any(group => group.Count() > 1 || group.Key == null))
                             throw new InvalidOperationException(string.Format("{0}.{1} (item type {2}) has {3} load methods for {4}", type, property, itemTypeIndex, methods.Count, divisor));
-                        propertyLoaders.Add(methods.Count == 1 ? methods[0].Create() : new PropertyLoader<TDivisor, THolderContext, TFieldIndexes, TContext>(property, null));
+                        if (methods.Count == 0)
+                            propertyLoaders.Add(new PropertyLoader<TDivisor, THolderContext, TFieldIndexes, TContext>(property, null));
+                        propertyLoaders.AddRange(methods.Select(loader => loader.Create()));
                     }
                     var rules = new Dictionary<PropertyInfo, ContextEnabledMethod<THolderContext>>();
                     foreach (var rule in contextEnabled.Where(rule => rule.Applies(divisor, itemTypeIndex)))

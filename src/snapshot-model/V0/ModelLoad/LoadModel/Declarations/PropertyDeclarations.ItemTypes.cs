@@ -182,6 +182,41 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 Add(generator, ObjType.Infos.Parameter, conditions.All.All.More8, ObjProperty.Infos.NativeType, 3, 5, 6, 9);
                 Add(generator, ObjType.Infos.Parameter, conditions.All.All.More8, ObjProperty.Infos.Type, 3, 5, 6, 9);
                 Add(generator, ObjType.Infos.Parameter, conditions.All.All.More8, ObjProperty.Infos.OrderIndex, 3, 5, 6, 9);
+
+                Add(generator, ObjType.Infos.AssemblyFile, conditions.All.ExceptAzure.More9, ObjProperty.Infos.Name, 3);
+                Add(generator, ObjType.Infos.Type, conditions.All.ExceptAzure.More9, ObjProperty.Infos.NativeType, 581);
+                Add(generator, ObjType.Infos.Type, conditions.All.All.More10, ObjProperty.Infos.NativeType, 325);
+                Add(generator, ObjType.Infos.Type, conditions.All.ExceptAzure.More9, ObjProperty.Infos.AuthorizationPrincipal, 581);
+                Add(generator, ObjType.Infos.Type, conditions.All.All.More10, ObjProperty.Infos.AuthorizationPrincipal, 325);
+                Add(generator, ObjType.Infos.Type, conditions.All.ExceptAzure.More9, ObjProperty.Infos.Assembly, 581);
+                Add(generator, ObjType.Infos.Type, conditions.All.ExceptAzure.More10, ObjProperty.Infos.Assembly, 325);
+                Add(generator, ObjType.Infos.Function, conditions.All.ExceptAzure.More9, ObjProperty.Infos.Assembly, 67, 69);
+                Add(generator, ObjType.Infos.Procedure, conditions.All.ExceptAzure.More9, ObjProperty.Infos.Assembly, 67);
+                Add(generator, ObjType.Infos.DMLTrigger, conditions.All.ExceptAzure.More9, ObjProperty.Infos.Assembly, 64);
+                Add(generator, ObjType.Infos.DDLTrigger, conditions.All.ExceptAzure.More9, ObjProperty.Infos.Assembly, 64);
+                Add(generator, ObjType.Infos.Type, conditions.All.ExceptAzure.More9, ObjProperty.Infos.Class, 581);
+                Add(generator, ObjType.Infos.Type, conditions.All.ExceptAzure.More10, ObjProperty.Infos.Class, 325);
+                Add(generator, ObjType.Infos.Function, conditions.All.ExceptAzure.More9, ObjProperty.Infos.Class, 67, 69);
+                Add(generator, ObjType.Infos.Procedure, conditions.All.ExceptAzure.More9, ObjProperty.Infos.Class, 67);
+                Add(generator, ObjType.Infos.DMLTrigger, conditions.All.ExceptAzure.More9, ObjProperty.Infos.Class, 64);
+                Add(generator, ObjType.Infos.DDLTrigger, conditions.All.ExceptAzure.More9, ObjProperty.Infos.Class, 64);
+                Add(generator, ObjType.Infos.Type, conditions.All.ExceptAzure.More9, ObjProperty.Infos.IsBinaryOrdered, 581);
+                Add(generator, ObjType.Infos.Type, conditions.All.ExceptAzure.More10, ObjProperty.Infos.IsBinaryOrdered, 325);
+                Add(generator, ObjType.Infos.Type, conditions.All.ExceptAzure.More9, ObjProperty.Infos.IsFixedLength, 581);
+                Add(generator, ObjType.Infos.Type, conditions.All.ExceptAzure.More10, ObjProperty.Infos.IsFixedLength, 325);
+                Add(generator, ObjType.Infos.Function, conditions.All.ExceptAzure.More9, ObjProperty.Infos.Method, 67, 69);
+                Add(generator, ObjType.Infos.Function, conditions.All.ExceptAzure.More9, ObjProperty.Infos.ExecutePrincipalType, 67, 69);
+                Add(generator, ObjType.Infos.Function, conditions.All.ExceptAzure.More9, ObjProperty.Infos.NullOnNullInput, 67, 69);
+                Add(generator, ObjType.Infos.Procedure, conditions.All.ExceptAzure.More9, ObjProperty.Infos.Method, 67);
+                Add(generator, ObjType.Infos.Procedure, conditions.All.ExceptAzure.More9, ObjProperty.Infos.ExecutePrincipalType, 67);
+                Add(generator, ObjType.Infos.DMLTrigger, conditions.All.ExceptAzure.More9, ObjProperty.Infos.Method, 64);
+                Add(generator, ObjType.Infos.DMLTrigger, conditions.All.ExceptAzure.More9, ObjProperty.Infos.ExecutePrincipalType, 64);
+                Add(generator, ObjType.Infos.DMLTrigger, conditions.All.ExceptAzure.More9, ObjProperty.Infos.IsDisabled, 64);
+                Add(generator, ObjType.Infos.DMLTrigger, conditions.All.ExceptAzure.More9, ObjProperty.Infos.IsNotForReplication, 64);
+                Add(generator, ObjType.Infos.DMLTrigger, conditions.All.ExceptAzure.More9, ObjProperty.Infos.TriggerExecuteType, 64);
+                Add(generator, ObjType.Infos.DDLTrigger, conditions.All.ExceptAzure.More9, ObjProperty.Infos.Method, 64);
+                Add(generator, ObjType.Infos.DDLTrigger, conditions.All.ExceptAzure.More9, ObjProperty.Infos.ExecutePrincipalType, 64);
+                Add(generator, ObjType.Infos.DDLTrigger, conditions.All.ExceptAzure.More9, ObjProperty.Infos.IsDisabled, 64);
             }
 
             /// <summary>Declares a property of some item types of a main type.</summary>

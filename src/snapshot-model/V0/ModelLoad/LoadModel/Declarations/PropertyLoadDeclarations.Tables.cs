@@ -59,8 +59,9 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             column.AddLoadMethod(conditions.GranularLoad.ExceptAzure.More8, ObjProperty.Infos.Rule, LoadMethods.Column_Rule_GranularLoadExceptAzureMore8);
 
             var type = generator.GetLoadMethodSetter(ObjType.Infos.Type);
-            type.AddLoadMethod(conditions.All.All.Only8To9, ObjProperty.Infos.SubType, LoadMethods.Type.SubType);
-            type.AddLoadMethod(conditions.All.All.More10, ObjProperty.Infos.SubType, LoadMethods.Type.SubType10);
+            var sqlTypes = Snapshot.Declarations.LoadScripts.Infos.SQLTypes;
+            type.AddLoadMethod(conditions.All.All.Only8To9, sqlTypes, ObjProperty.Infos.SubType, LoadMethods.Type.SubType);
+            type.AddLoadMethod(conditions.All.All.More10, sqlTypes, ObjProperty.Infos.SubType, LoadMethods.Type.SubType10);
             type.AddLoadMethod(conditions.All.All.More8, ObjProperty.Infos.Define, LoadMethods.Type.Define);
             type.AddLoadMethod(conditions.All.All.More8, ObjProperty.Infos.NativeType, LoadMethods.Type.SQL_SystemType, SQLTypes);
             type.AddLoadMethod(conditions.All.All.More8, ObjProperty.Infos.Type, LoadMethods.Type.TypeProperty, SQLTypes);

@@ -20,6 +20,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 FillTables(conditions, generator);
                 FillIndexes(conditions, generator);
                 FillModules(conditions, generator);
+                FillAssemblies(conditions, generator);
             }
         }
     }

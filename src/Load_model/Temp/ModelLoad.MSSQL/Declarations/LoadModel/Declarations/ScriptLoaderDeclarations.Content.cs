@@ -84,6 +84,31 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 
             #endregion
 
+            #region Assemblies and CLR objects
+
+            generator.AddLoader(conditions.All.All.More9, Scripts.Assemblies, () => new LoaderWithExtension(), ObjType.Infos.Assembly,
+                Searchers.DatabaseSearcher, Name(Fields.Assemblies.name), Id(Fields.Assemblies.id));
+            generator.AddLoader(conditions.All.ExceptAzure.More9, Scripts.AssemblyFiles, () => new ObjectLoaderAssemblyFiles(), ObjType.Infos.AssemblyFile,
+                Searchers.GetParentSearcher(Fields.AssemblyFiles.Instance, ObjType.Infos.Assembly), AssemblyFileNameLoader.Instance, Id(Fields.AssemblyFiles.parent_id, Fields.AssemblyFiles.id));
+            generator.AddLoader(conditions.FullLoad.ExceptAzure.More9, Scripts.AssemblyDependencies, () => new AssembliesDependenciesObjectLoader(), ObjType.Infos.Assembly, null);
+            generator.AddLoader(conditions.GranularLoad.ExceptAzure.More9, Scripts.AssemblyDependencies, () => new AssembliesDependenciesObjectLoaderGranular(), ObjType.Infos.Assembly, null);
+            AddOwned(generator, conditions, version => version.ExceptAzure.More9, Scripts.CLRTypes, () => new ObjectLoaderCLRObjectWithExtension(), ObjType.Infos.Type,
+                Fields.CLRTypes.Instance, Fields.CLRTypes.name, Fields.CLRTypes.id, CLRLanguage);
+            AddOwned(generator, conditions, version => version.SQLAzure.More9, Scripts.CLRTypes, () => new LoaderWithExtension(), ObjType.Infos.Type,
+                Fields.CLRTypes.Instance, Fields.CLRTypes.name, Fields.CLRTypes.id, CLRLanguage);
+            AddOwned(generator, conditions, version => version.ExceptAzure.More9, Scripts.Aggregates, () => new ObjectLoaderCLRObject(), ObjType.Infos.Aggregate,
+                Fields.Aggregates.Instance, Fields.Aggregates.name, Fields.Aggregates.id);
+            AddOwned(generator, conditions, version => version.ExceptAzure.More9, Scripts.CLRFunctions, () => new ObjectLoaderCLRObjectWithExtension(), ObjType.Infos.Function,
+                Fields.CLRFunctions.Instance, Fields.CLRFunctions.name, Fields.CLRFunctions.id, CLRLanguage);
+            AddOwned(generator, conditions, version => version.ExceptAzure.More9, Scripts.CLRProcedures, () => new ObjectLoaderCLRObjectWithExtension(), ObjType.Infos.Procedure,
+                Fields.CLRProcedures.Instance, Fields.CLRProcedures.name, Fields.CLRProcedures.id, CLRLanguage);
+            generator.AddLoader(conditions.All.ExceptAzure.More9, Scripts.CLRDMLTriggers, () => new ObjectLoaderCLRObjectWithExtension(), ObjType.Infos.DMLTrigger,
+                Searchers.GetParentSearcher(Fields.CLRDMLTriggers.Instance, ObjType.Infos.ColumnContainer), Name(Fields.CLRDMLTriggers.name), Id(Fields.CLRDMLTriggers.id), CLRLanguage);
+            generator.AddLoader(conditions.All.ExceptAzure.More9, Scripts.CLRDDLTriggers, () => new ObjectLoaderCLRObjectWithExtension(), ObjType.Infos.DDLTrigger,
+                Searchers.DatabaseSearcher, Name(Fields.CLRDDLTriggers.name), Id(Fields.CLRDDLTriggers.id), CLRLanguage);
+
+            #endregion
+
             #region Views, procedures, functions, triggers, parameters and module bodies
 
             AddOwned(generator, conditions, version => version.All.More8, Scripts.Views, () => new CommonLoader(), ObjType.Infos.View,
@@ -183,19 +208,28 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             generator.AddScript(conditions.All.All.Only8To9, Scripts.DatabasePrincipalsAliases);
             generator.AddScript(conditions.All.All.More8, Scripts.RoleMembers);
             generator.AddScript(conditions.All.All.More9, Scripts.Schemas);
+            generator.AddScript(conditions.All.All.More9, Scripts.Assemblies);
+            generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.AssemblyFiles);
+            generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.AssemblyDependencies);
             generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.XmlSchemaCollections);
             generator.AddScript(conditions.All.ExceptAzure.More8, Scripts.RulesAndDefaults);
             generator.AddScript(conditions.All.All.More8, Scripts.SQLTypes);
+            generator.AddScript(conditions.All.All.More9, Scripts.CLRTypes);
             generator.AddScript(conditions.All.All.More8, Scripts.Tables);
             generator.AddScript(conditions.All.All.More9, Scripts.Synonyms);
             generator.AddScript(conditions.All.ExceptAzure.More11, Scripts.Sequences);
             generator.AddScript(conditions.All.All.More8, Scripts.Views);
             generator.AddScript(conditions.All.All.More8, Scripts.SQLFunctions);
             generator.AddScript(conditions.All.All.More8, Scripts.SQLProcedures);
+            generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.Aggregates);
+            generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.CLRFunctions);
+            generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.CLRProcedures);
             generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.SQLNumberedProcedures);
             generator.AddScript(conditions.All.All.More8, Scripts.SQLDMLTriggers);
+            generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.CLRDMLTriggers);
             generator.AddScript(conditions.All.All.More8, Scripts.AllDMLTriggersEvents);
             generator.AddScript(conditions.All.All.More9, Scripts.SQLDDLTriggers);
+            generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.CLRDDLTriggers);
             generator.AddScript(conditions.All.All.More9, Scripts.AllDDLTriggersEvents);
             generator.AddScript(conditions.All.All.More9, Scripts.ObjectBodies);
             generator.AddScript(conditions.All.All.More8, Scripts.DRIDefaults);
