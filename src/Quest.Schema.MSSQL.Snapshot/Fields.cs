@@ -737,17 +737,19 @@ namespace Quest.Schema.MSSQL.Snapshot.Fields
         Field<string, FieldIndexes> IFieldIndexesWithParent<FieldIndexes>.parent => parent;
     }
 
-    public sealed class PartitionRanges : IFieldIndexesWithParentId<FieldIndexes>, IFieldIndexesWithParent<FieldIndexes>
+    public sealed class PartitionRanges : IFieldIndexesWithMinorId<FieldIndexes>, IFieldIndexesWithParent<FieldIndexes>
     {
         public static readonly PartitionRanges Instance = new PartitionRanges();
 
         public static readonly Field<object, FieldIndexes> value = new Field<object, FieldIndexes>("value");
+        public static readonly Field<int, FieldIndexes> minor_id = new Field<int, FieldIndexes>("minor_id");
         public static readonly Field<int, FieldIndexes> id = new Field<int, FieldIndexes>("id");
         public static readonly Field<int, FieldIndexes> parent_id = new Field<int, FieldIndexes>("parent_id");
         public static readonly Field<string, FieldIndexes> name = new Field<string, FieldIndexes>("name");
         public static readonly Field<string, FieldIndexes> parent = new Field<string, FieldIndexes>("parent");
 
         Field<int, FieldIndexes> IFieldIndexesWithParentId<FieldIndexes>.parent_id => parent_id;
+        Field<int, FieldIndexes> IFieldIndexesWithMinorId<FieldIndexes>.minor_id => minor_id;
         Field<string, FieldIndexes> IFieldIndexesWithParent<FieldIndexes>.parent => parent;
     }
 
@@ -782,17 +784,19 @@ namespace Quest.Schema.MSSQL.Snapshot.Fields
         Field<string, FieldIndexes> IFieldIndexesWithParent<FieldIndexes>.parent => parent;
     }
 
-    public sealed class Partitions : IFieldIndexesWithParentId<FieldIndexes>, IFieldIndexesWithParent<FieldIndexes>
+    public sealed class Partitions : IFieldIndexesWithMinorId<FieldIndexes>, IFieldIndexesWithParent<FieldIndexes>
     {
         public static readonly Partitions Instance = new Partitions();
 
         public static readonly Field<byte, FieldIndexes> data_compression = new Field<byte, FieldIndexes>("data_compression");
+        public static readonly Field<int, FieldIndexes> minor_id = new Field<int, FieldIndexes>("minor_id");
         public static readonly Field<int, FieldIndexes> id = new Field<int, FieldIndexes>("id");
         public static readonly Field<int, FieldIndexes> parent_id = new Field<int, FieldIndexes>("parent_id");
         public static readonly Field<string, FieldIndexes> name = new Field<string, FieldIndexes>("name");
         public static readonly Field<string, FieldIndexes> parent = new Field<string, FieldIndexes>("parent");
 
         Field<int, FieldIndexes> IFieldIndexesWithParentId<FieldIndexes>.parent_id => parent_id;
+        Field<int, FieldIndexes> IFieldIndexesWithMinorId<FieldIndexes>.minor_id => minor_id;
         Field<string, FieldIndexes> IFieldIndexesWithParent<FieldIndexes>.parent => parent;
     }
 

@@ -21,6 +21,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 FillIndexes(conditions, generator);
                 FillModules(conditions, generator);
                 FillAssemblies(conditions, generator);
+                FillPartitions(conditions, generator);
             }
         }
     }

@@ -84,6 +84,32 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 
             #endregion
 
+            #region File groups, partition functions, partition schemes and partitions
+
+            generator.AddLoader(conditions.All.ExceptAzure.More8, Scripts.Filegroups, () => new LoaderWithExtension(), ObjType.Infos.FileGroup,
+                Searchers.DatabaseSearcher, Name(Fields.Filegroups.name), Id(Fields.Filegroups.id));
+            generator.AddLoader(conditions.All.ExceptAzure.More9, Scripts.PartitionFunctions, () => new LoaderWithExtension(), ObjType.Infos.PartitionFunction,
+                Searchers.DatabaseSearcher, Name(Fields.PartitionFunctions.name), Id(Fields.PartitionFunctions.id));
+            generator.AddLoader(conditions.All.ExceptAzure.More9, Scripts.PartitionParameters, () => new CommonLoader(), ObjType.Infos.PartitionParameter,
+                Searchers.GetParentSearcher(Fields.PartitionParameters.Instance, ObjType.Infos.PartitionFunction), Name(Fields.PartitionParameters.name),
+                Id(Fields.PartitionParameters.parent_id, Fields.PartitionParameters.id));
+            generator.AddLoader(conditions.All.ExceptAzure.More9, Scripts.PartitionRanges, () => new ObjectLoaderPartitionRanges(), ObjType.Infos.PartitionParameter,
+                Searchers.GetMinorIdSearcher(Fields.PartitionRanges.Instance, ObjType.Infos.PartitionParameter));
+            generator.AddLoader(conditions.All.ExceptAzure.More9, Scripts.PartitionSchemes, () => new CommonLoader(), ObjType.Infos.PartitionScheme,
+                Searchers.DatabaseSearcher, Name(Fields.PartitionSchemes.name), Id(Fields.PartitionSchemes.id));
+            generator.AddLoader(conditions.FullLoad.ExceptAzure.Only9, Scripts.PartitionSchemesFileGroups, () => new ObjectLoaderPartitionSchemeFileGroups(), ObjType.Infos.PartitionScheme,
+                Searchers.GetParentSearcher(Fields.PartitionSchemesFileGroups.Instance, ObjType.Infos.PartitionScheme));
+            generator.AddLoader(conditions.GranularLoad.ExceptAzure.Only9, Scripts.PartitionSchemesFileGroups, () => new ObjectLoaderPartitionSchemeFileGroupsGranular(), ObjType.Infos.PartitionScheme,
+                Searchers.GetParentSearcher(Fields.PartitionSchemesFileGroups.Instance, ObjType.Infos.PartitionScheme));
+            generator.AddLoader(conditions.FullLoad.ExceptAzure.More10, Scripts.PartitionSchemesFileGroups, () => new ObjectLoaderPartitionSchemeFileGroupsMore10(), ObjType.Infos.PartitionScheme,
+                Searchers.GetParentSearcher(Fields.PartitionSchemesFileGroups.Instance, ObjType.Infos.PartitionScheme));
+            generator.AddLoader(conditions.GranularLoad.ExceptAzure.More10, Scripts.PartitionSchemesFileGroups, () => new ObjectLoaderPartitionSchemeFileGroupsMore10Granular(), ObjType.Infos.PartitionScheme,
+                Searchers.GetParentSearcher(Fields.PartitionSchemesFileGroups.Instance, ObjType.Infos.PartitionScheme));
+            generator.AddLoader(conditions.All.ExceptAzure.More10, Scripts.Partitions, () => new ObjectLoaderPartitions(), ObjType.Infos.Index,
+                Searchers.GetMinorIdSearcher(Fields.Partitions.Instance, ObjType.Infos.Index));
+
+            #endregion
+
             #region Assemblies and CLR objects
 
             generator.AddLoader(conditions.All.All.More9, Scripts.Assemblies, () => new LoaderWithExtension(), ObjType.Infos.Assembly,
@@ -208,6 +234,12 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             generator.AddScript(conditions.All.All.Only8To9, Scripts.DatabasePrincipalsAliases);
             generator.AddScript(conditions.All.All.More8, Scripts.RoleMembers);
             generator.AddScript(conditions.All.All.More9, Scripts.Schemas);
+            generator.AddScript(conditions.All.ExceptAzure.More8, Scripts.Filegroups);
+            generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.PartitionFunctions);
+            generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.PartitionParameters);
+            generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.PartitionRanges);
+            generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.PartitionSchemes);
+            generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.PartitionSchemesFileGroups);
             generator.AddScript(conditions.All.All.More9, Scripts.Assemblies);
             generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.AssemblyFiles);
             generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.AssemblyDependencies);
@@ -239,6 +271,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             generator.AddScript(conditions.All.All.More8, Scripts.Parameters);
             generator.AddScript(conditions.All.All.More8, Scripts.IndexesScript);
             generator.AddScript(conditions.All.All.More8, Scripts.IndexedColumns);
+            generator.AddScript(conditions.All.ExceptAzure.More10, Scripts.Partitions);
             generator.AddScript(conditions.All.ExceptAzure.More10, Scripts.SpatialIndexTessellations);
             generator.AddScript(conditions.All.All.More8, Scripts.Keys);
             generator.AddScript(conditions.All.All.More8, Scripts.ForeignKeys);
