@@ -22,6 +22,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 FillModules(conditions, generator);
                 FillAssemblies(conditions, generator);
                 FillPartitions(conditions, generator);
+                FillFullText(conditions, generator);
             }
         }
     }

@@ -110,6 +110,22 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 
             #endregion
 
+            #region Full-text catalogs, stoplists and indexes
+
+            generator.AddLoader(conditions.All.ExceptAzure.More8, Scripts.FullTextCatalogs, () => new CommonLoader(), ObjType.Infos.FullTextCatalog,
+                Searchers.DatabaseSearcher, Name(Fields.FullTextCatalogs.name), Id(Fields.FullTextCatalogs.id));
+            generator.AddLoader(conditions.All.ExceptAzure.More10, Scripts.FullTextStopLists, () => new LoaderWithExtension(), ObjType.Infos.FullTextStopList,
+                Searchers.DatabaseSearcher, Name(Fields.FullTextStopLists.name), Id(Fields.FullTextStopLists.id));
+            generator.AddLoader(conditions.All.ExceptAzure.More10, Scripts.FullTextStopWords, () => new CommonLoader(), ObjType.Infos.FullTextStopWord,
+                Searchers.FullTextStopWordsSearcher, Name(Fields.FullTextStopWords.name), Id(Fields.FullTextStopWords.parent_id, Fields.FullTextStopWords.id));
+            generator.AddLoader(conditions.All.ExceptAzure.More8, Scripts.FullTextIndexes, () => new CommonLoader(), ObjType.Infos.FullTextIndex,
+                Searchers.GetParentSearcher(Fields.FullTextIndexes.Instance, ObjType.Infos.ColumnContainer), Name(Fields.FullTextIndexes.name), Id(Fields.FullTextIndexes.parent_id, Fields.FullTextIndexes.id));
+            generator.AddLoader(conditions.All.ExceptAzure.More8, Scripts.FullTextIndexColumns, () => new CommonLoader(), ObjType.Infos.FullTextIndexColumn,
+                Searchers.GetFullTextIndexColumnSearcher(Fields.FullTextIndexColumns.Instance, ObjType.Infos.ColumnContainer), NameFullTextIndexColumnsLoader.Instance,
+                Id(Fields.FullTextIndexColumns.parent_id, Fields.FullTextIndexColumns.id));
+
+            #endregion
+
             #region Assemblies and CLR objects
 
             generator.AddLoader(conditions.All.All.More9, Scripts.Assemblies, () => new LoaderWithExtension(), ObjType.Infos.Assembly,
@@ -240,6 +256,9 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.PartitionRanges);
             generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.PartitionSchemes);
             generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.PartitionSchemesFileGroups);
+            generator.AddScript(conditions.All.ExceptAzure.More8, Scripts.FullTextCatalogs);
+            generator.AddScript(conditions.All.ExceptAzure.More10, Scripts.FullTextStopLists);
+            generator.AddScript(conditions.All.ExceptAzure.More10, Scripts.FullTextStopWords);
             generator.AddScript(conditions.All.All.More9, Scripts.Assemblies);
             generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.AssemblyFiles);
             generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.AssemblyDependencies);
@@ -278,6 +297,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             generator.AddScript(conditions.All.All.More8, Scripts.ForeignKeysColumns);
             generator.AddScript(conditions.All.All.More8, Scripts.Statistics);
             generator.AddScript(conditions.All.All.More8, Scripts.StatisticColumns);
+            generator.AddScript(conditions.All.ExceptAzure.More8, Scripts.FullTextIndexes);
+            generator.AddScript(conditions.All.ExceptAzure.More8, Scripts.FullTextIndexColumns);
         }
     }
 }
