@@ -68,15 +68,12 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 							subject.SaveProperties();
 						if ((value & 0x1) == 0x1)
 						{
-							var parents = new int[searchContext.ParentIndexes.Length + 1];
-							for (int i = 0; i < searchContext.ParentIndexes.Length; i++)
-								parents[i] = searchContext.ParentIndexes[i];
+							var parents = new[] { searchContext.ParentIndexes[searchContext.ParentIndexes.Length - 1], n };
 
 							var objectById = context.GetObjectById(0x880000, parents);
 							if (!ReferenceEquals(objectById, null))
 							{
-								if (ReferenceEquals(parentHolder, null))
-									parentHolder = GetPermissionHolder(reader, context, objectById);
+								parentHolder = GetPermissionHolder(reader, context, objectById);
 								if (ReferenceEquals(parentHolder, null))
 									return null;
 								subject = LoadPermission(reader, context, parentHolder);

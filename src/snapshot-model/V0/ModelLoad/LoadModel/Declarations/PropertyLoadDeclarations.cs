@@ -23,6 +23,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 FillAssemblies(conditions, generator);
                 FillPartitions(conditions, generator);
                 FillFullText(conditions, generator);
+                FillPermissions(conditions, generator);
             }
         }
     }

@@ -126,6 +126,21 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 
             #endregion
 
+            #region Permissions and extended properties
+
+            generator.AddLoader(conditions.FullLoad.All.Only8, Scripts.Permissions, () => new ObjectLoaderPermissionsOnly8(), ObjType.Infos.PermissionAction,
+                Searchers.PermissionSearcherOnly8, NameDatabasePermissionActionLoader.Instance);
+            generator.AddLoader(conditions.GranularLoad.All.Only8, Scripts.Permissions, () => new ObjectLoaderPermissionsOnly8Granular(), ObjType.Infos.PermissionAction,
+                Searchers.PermissionSearcherOnly8Granular, NameDatabasePermissionActionLoader.Instance);
+            generator.AddLoader(conditions.FullLoad.All.More9, Scripts.Permissions, () => new ObjectLoaderPermissionsMore9(), ObjType.Infos.PermissionAction,
+                Searchers.PermissionSearcher, NameDatabasePermissionActionLoader.Instance);
+            generator.AddLoader(conditions.GranularLoad.All.More9, Scripts.Permissions, () => new ObjectLoaderPermissionsMore9(), ObjType.Infos.PermissionAction,
+                Searchers.PermissionSearcherGranular, NameDatabasePermissionActionLoader.Instance);
+            generator.AddLoader(conditions.All.ExceptAzure.More8, Scripts.ExtendedProperties, () => new ObjectLoaderExtendedProperties(), ObjType.Infos.ExtendedProperty,
+                Searchers.GetParentClassSearcher(Fields.ExtendedProperties.Instance), Name(Fields.ExtendedProperties.name));
+
+            #endregion
+
             #region Assemblies and CLR objects
 
             generator.AddLoader(conditions.All.All.More9, Scripts.Assemblies, () => new LoaderWithExtension(), ObjType.Infos.Assembly,
@@ -299,6 +314,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             generator.AddScript(conditions.All.All.More8, Scripts.StatisticColumns);
             generator.AddScript(conditions.All.ExceptAzure.More8, Scripts.FullTextIndexes);
             generator.AddScript(conditions.All.ExceptAzure.More8, Scripts.FullTextIndexColumns);
+            generator.AddScript(conditions.All.ExceptAzure.More8, Scripts.ExtendedProperties);
+            generator.AddScript(conditions.All.All.More8, Scripts.Permissions);
         }
     }
 }
