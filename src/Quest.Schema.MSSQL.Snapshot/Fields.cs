@@ -440,6 +440,19 @@ namespace Quest.Schema.MSSQL.Snapshot.Fields
         Field<string, FieldIndexes> IFieldIndexesWithParent<FieldIndexes>.parent => parent;
     }
 
+    public sealed class Federations : IFieldIndexesWithParentId<FieldIndexes>, IFieldIndexesWithParent<FieldIndexes>
+    {
+        public static readonly Federations Instance = new Federations();
+
+        public static readonly Field<int, FieldIndexes> id = new Field<int, FieldIndexes>("id");
+        public static readonly Field<int, FieldIndexes> parent_id = new Field<int, FieldIndexes>("parent_id");
+        public static readonly Field<string, FieldIndexes> name = new Field<string, FieldIndexes>("name");
+        public static readonly Field<string, FieldIndexes> parent = new Field<string, FieldIndexes>("parent");
+
+        Field<int, FieldIndexes> IFieldIndexesWithParentId<FieldIndexes>.parent_id => parent_id;
+        Field<string, FieldIndexes> IFieldIndexesWithParent<FieldIndexes>.parent => parent;
+    }
+
     public sealed class Filegroups : IFieldIndexesWithParentId<FieldIndexes>, IFieldIndexesWithParent<FieldIndexes>
     {
         public static readonly Filegroups Instance = new Filegroups();

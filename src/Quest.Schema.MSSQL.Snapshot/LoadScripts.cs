@@ -29,6 +29,7 @@ namespace Quest.Schema.MSSQL.Snapshot.Declarations
             public static readonly ScriptInfo FederatedColumns = new ScriptInfo("FederatedColumns");
             public static readonly ScriptInfo FederationDistributionMembers = new ScriptInfo("FederationDistributionMembers");
             public static readonly ScriptInfo FederationDistributions = new ScriptInfo("FederationDistributions");
+            public static readonly ScriptInfo Federations = new ScriptInfo("Federations");
             public static readonly ScriptInfo Filegroups = new ScriptInfo("Filegroups");
             public static readonly ScriptInfo ForeignKeys = new ScriptInfo("ForeignKeys");
             public static readonly ScriptInfo ForeignKeysColumns = new ScriptInfo("ForeignKeysColumns");

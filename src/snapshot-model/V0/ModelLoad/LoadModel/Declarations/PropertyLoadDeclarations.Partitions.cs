@@ -9,7 +9,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 {
     internal static partial class PropertyLoadDeclarations
     {
-        /// <summary>File groups, partition functions with their parameters, and partition schemes.</summary>
+        /// <summary>File groups, partition functions with their parameters, partition schemes, and the distributions of Azure federations.</summary>
         private static void FillPartitions(ILoadDivisorConditions<LoadConditions> conditions,
             PropertyLoaderTypeSetGenerator<LoadConditions, ModelConditions, PropertyHolderContext, FieldIndexes, LoadContext> generator)
         {
@@ -32,6 +32,18 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             parameter.AddLoadMethod(conditions.All.ExceptAzure.More9, ObjProperty.Infos.Precision, LoadMethods.PartitionParameter_Precision);
             parameter.AddLoadMethod(conditions.All.ExceptAzure.More9, ObjProperty.Infos.Scale, LoadMethods.PartitionParameter_Scale);
             parameter.AddLoadMethod(conditions.All.ExceptAzure.More9, ObjProperty.Infos.Collation, LoadMethods.PartitionParameter_Collation);
+
+            var distribution = generator.GetLoadMethodSetter(ObjType.Infos.FederationDistribution);
+            distribution.AddLoadMethod(conditions.All.SQLAzure.More11, ObjProperty.Infos.SubType, LoadMethods.FederationDistribution.SubType);
+            distribution.AddLoadMethod(conditions.All.SQLAzure.More11, ObjProperty.Infos.NativeType, LoadMethods.FederationDistribution.NativeType);
+            distribution.AddLoadMethod(conditions.All.SQLAzure.More11, ObjProperty.Infos.Length, LoadMethods.FederationDistribution.Length);
+            distribution.AddLoadMethod(conditions.FullLoad.SQLAzure.More11, ObjProperty.Infos.Type, LoadMethods.FederationDistribution_Type_FullLoadSQLAzureMore11);
+            distribution.AddLoadMethod(conditions.GranularLoad.SQLAzure.More11, ObjProperty.Infos.Type, LoadMethods.FederationDistribution_Type_GranularLoadSQLAzureMore11);
+
+            var federatedColumns = Snapshot.Declarations.LoadScripts.Infos.FederatedColumns;
+            var table = generator.GetLoadMethodSetter(ObjType.Infos.Table);
+            table.AddLoadMethod(conditions.All.SQLAzureFederation.More11, federatedColumns, ObjProperty.Infos.FederatedColumn, LoadMethods.Table.FederatedColumn, 3);
+            table.AddLoadMethod(conditions.All.SQLAzureFederation.More11, federatedColumns, ObjProperty.Infos.FederatedDistribution, LoadMethods.Table.FederatedDistribution, 3);
 
             var scheme = generator.GetLoadMethodSetter(ObjType.Infos.PartitionScheme);
             scheme.AddLoadMethod(conditions.FullLoad.ExceptAzure.More9, ObjProperty.Infos.Function, LoadMethods.PartitionScheme_Function_FullLoadExceptAzureMore9);

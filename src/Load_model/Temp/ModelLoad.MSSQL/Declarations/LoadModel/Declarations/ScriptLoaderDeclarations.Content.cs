@@ -141,6 +141,20 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 
             #endregion
 
+            #region Azure federations
+
+            generator.AddLoader(conditions.All.SQLAzure.More11, Scripts.Federations, () => new CommonLoader(), ObjType.Infos.Federation,
+                Searchers.DatabaseSearcher, Name(Fields.Federations.name), Id(Fields.Federations.id));
+            generator.AddLoader(conditions.All.SQLAzure.More11, Scripts.FederationDistributions, () => new LoaderWithExtension(), ObjType.Infos.FederationDistribution,
+                Searchers.GetParentSearcher(Fields.FederationDistributions.Instance, ObjType.Infos.Federation), Name(Fields.FederationDistributions.name),
+                Id(Fields.FederationDistributions.id));
+            generator.AddLoader(conditions.All.SQLAzure.More11, Scripts.FederationDistributionMembers, () => new ObjectLoaderFederationDistributionMembers(),
+                ObjType.Infos.FederationDistribution, Searchers.FederationDistributionMemberParentSearcher);
+            generator.AddLoader(conditions.All.SQLAzureFederation.More11, Scripts.FederatedColumns, () => new PropertiesLoader(), ObjType.Infos.Table,
+                Searchers.GetParentSearcher(Fields.FederatedColumns.Instance, ObjType.Infos.Table));
+
+            #endregion
+
             #region Assemblies and CLR objects
 
             generator.AddLoader(conditions.All.All.More9, Scripts.Assemblies, () => new LoaderWithExtension(), ObjType.Infos.Assembly,
@@ -281,6 +295,9 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             generator.AddScript(conditions.All.ExceptAzure.More8, Scripts.RulesAndDefaults);
             generator.AddScript(conditions.All.All.More8, Scripts.SQLTypes);
             generator.AddScript(conditions.All.All.More9, Scripts.CLRTypes);
+            generator.AddScript(conditions.All.SQLAzure.More11, Scripts.Federations);
+            generator.AddScript(conditions.All.SQLAzure.More11, Scripts.FederationDistributions);
+            generator.AddScript(conditions.All.SQLAzure.More11, Scripts.FederationDistributionMembers);
             generator.AddScript(conditions.All.All.More8, Scripts.Tables);
             generator.AddScript(conditions.All.All.More9, Scripts.Synonyms);
             generator.AddScript(conditions.All.ExceptAzure.More11, Scripts.Sequences);
@@ -301,6 +318,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             generator.AddScript(conditions.All.All.More8, Scripts.DRIDefaults);
             generator.AddScript(conditions.All.All.More8, Scripts.Columns);
             generator.AddScript(conditions.All.All.More8, Scripts.Checks);
+            generator.AddScript(conditions.All.SQLAzureFederation.More11, Scripts.FederatedColumns);
             generator.AddScript(conditions.All.All.Only8, Scripts.ObjectBodies);
             generator.AddScript(conditions.All.All.More8, Scripts.Parameters);
             generator.AddScript(conditions.All.All.More8, Scripts.IndexesScript);
