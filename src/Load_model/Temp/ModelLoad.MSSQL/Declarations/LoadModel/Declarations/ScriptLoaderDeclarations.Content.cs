@@ -163,6 +163,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 Searchers.GetParentSearcher(Fields.AssemblyFiles.Instance, ObjType.Infos.Assembly), AssemblyFileNameLoader.Instance, Id(Fields.AssemblyFiles.parent_id, Fields.AssemblyFiles.id));
             generator.AddLoader(conditions.FullLoad.ExceptAzure.More9, Scripts.AssemblyDependencies, () => new AssembliesDependenciesObjectLoader(), ObjType.Infos.Assembly, null);
             generator.AddLoader(conditions.GranularLoad.ExceptAzure.More9, Scripts.AssemblyDependencies, () => new AssembliesDependenciesObjectLoaderGranular(), ObjType.Infos.Assembly, null);
+            // Azure databases have only the system assemblies: their dependency rows are read and give nothing
+            generator.AddLoader(conditions.All.SQLAzure.More9, Scripts.AssemblyDependencies, () => new DependenciesObjectLoader(), ObjType.Infos.Assembly, null);
             AddOwned(generator, conditions, version => version.ExceptAzure.More9, Scripts.CLRTypes, () => new ObjectLoaderCLRObjectWithExtension(), ObjType.Infos.Type,
                 Fields.CLRTypes.Instance, Fields.CLRTypes.name, Fields.CLRTypes.id, CLRLanguage);
             AddOwned(generator, conditions, version => version.SQLAzure.More9, Scripts.CLRTypes, () => new LoaderWithExtension(), ObjType.Infos.Type,
@@ -290,7 +292,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             generator.AddScript(conditions.All.ExceptAzure.More10, Scripts.FullTextStopWords);
             generator.AddScript(conditions.All.All.More9, Scripts.Assemblies);
             generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.AssemblyFiles);
-            generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.AssemblyDependencies);
+            generator.AddScript(conditions.All.All.More9, Scripts.AssemblyDependencies);
             generator.AddScript(conditions.All.ExceptAzure.More9, Scripts.XmlSchemaCollections);
             generator.AddScript(conditions.All.ExceptAzure.More8, Scripts.RulesAndDefaults);
             generator.AddScript(conditions.All.All.More8, Scripts.SQLTypes);
