@@ -126,10 +126,5 @@ namespace Quest.Schema.Common.Interfaces.Declarations
         {
             return m_predicate(divisor);
         }
-
-        public Condition<TDvsr> And(Condition<TDvsr> other)
-        {
-            return new Condition<TDvsr>(divisor => IsTrue(divisor) && other.IsTrue(divisor));
-        }
     }
 }

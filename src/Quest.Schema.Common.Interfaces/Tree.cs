@@ -308,12 +308,12 @@ namespace Quest.Schema.Common.Interfaces.Tree.Search
         public override bool Equals(object obj)
         {
             var other = obj as DirectLink;
-            return other != null && (Item != null ? ReferenceEquals(Item, other.Item) : other.Item == null && Path.ToString() == other.Path.ToString());
+            return other != null && (Item != null ? ReferenceEquals(Item, other.Item) : other.Item == null && Path.Equals(other.Path));
         }
 
         public override int GetHashCode()
         {
-            return Path.ToString().GetHashCode();
+            return Path.GetHashCode();
         }
 
         public override string ToString()

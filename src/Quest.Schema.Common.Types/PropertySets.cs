@@ -97,11 +97,6 @@ namespace Quest.Schema.Common.Types.Properties.Common
                 m_mainTypes.Add(mainType.Index.Index, mainType);
         }
 
-        public IEnumerable<MainType<TItemType, TProperty>> MainTypes
-        {
-            get { return m_mainTypes.Values; }
-        }
-
         public MainType<TItemType, TProperty> GetObject(int mainTypeIndex)
         {
             MainType<TItemType, TProperty> mainType;
@@ -146,6 +141,21 @@ namespace Quest.Schema.Common.Types.Properties.Common
             if (!m_itemTypes.TryGetValue(type, out items))
                 m_itemTypes.Add(type, items = new List<KeyValuePair<Condition<TDvsr>, int>>());
             items.Add(new KeyValuePair<Condition<TDvsr>, int>(condition, itemTypeIndex));
+        }
+
+        public Types.Interfaces.Types.IItemTypeCommonContainer<TDvsr> GetMainType(TypeInfo type)
+        {
+            return new TypeSetter(this, type, null);
+        }
+
+        public Types.Interfaces.Properties.Common.Setters.IPropertyTypeSetter<TDvsr> GetMainTypeSetter(TypeInfo type)
+        {
+            return new TypeSetter(this, type, null);
+        }
+
+        public Types.Interfaces.Properties.Common.Setters.IPropertyTypeSetter<TDvsr> GetItemTypeSetter(TypeInfo type, int itemTypeIndex)
+        {
+            return new TypeSetter(this, type, itemTypeIndex);
         }
 
         /// <summary>Declares a property of every item type (no item type given) or of one item type.</summary>
@@ -196,6 +206,32 @@ namespace Quest.Schema.Common.Types.Properties.Common
                     if (declaration.ItemType.HasValue && !GetItemTypes(pair.Key, divisor).Contains(declaration.ItemType.Value))
                         throw new InvalidOperationException(string.Format("{0}.{1} is declared for item type {2}, which {3} does not have", pair.Key, declaration.Property, declaration.ItemType, divisor));
                 }
+            }
+        }
+
+        /// <summary>Declares the item types and properties of one main type (of one of its item types when one is given).</summary>
+        protected class TypeSetter : Types.Interfaces.Types.IItemTypeCommonContainer<TDvsr>, Types.Interfaces.Properties.Common.Setters.IPropertyTypeSetter<TDvsr>
+        {
+            private readonly TypeSetDeclarations<TDvsr> m_declarations;
+            private readonly int? m_itemType;
+
+            public TypeSetter(TypeSetDeclarations<TDvsr> declarations, TypeInfo type, int? itemType)
+            {
+                m_declarations = declarations;
+                Type = type;
+                m_itemType = itemType;
+            }
+
+            protected TypeInfo Type { get; }
+
+            public void AddItemType(Condition<TDvsr> condition, int itemTypeIndex)
+            {
+                m_declarations.AddItemType(Type, condition, itemTypeIndex);
+            }
+
+            public void AddProperty<T>(Condition<TDvsr> condition, PropertyInfo<T> property)
+            {
+                m_declarations.AddProperty(Type, condition, property, m_itemType);
             }
         }
 

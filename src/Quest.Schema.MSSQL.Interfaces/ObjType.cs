@@ -160,7 +160,6 @@ namespace Quest.Schema.MSSQL.Interfaces
         public static class Define
         {
             public const int SystemDefine = 256;
-            public const int UserDefine = 512;
 
             public enum LEVEL : byte
             {

@@ -41,11 +41,6 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
             return snapshot;
         }
 
-        private static ITreeItem<string> Find(ISingleModel model, string name, TypeInfo type)
-        {
-            return model.Database().Children.FindItem(new SearchLevel<string>(name, type.Index));
-        }
-
         private static ITreeItem<string> Index(ISingleModel model, string table)
         {
             return model.Find("dbo", ObjType.Infos.Owner.Index, table, ObjType.Infos.Object.Index).Children
@@ -59,13 +54,13 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
         {
             var model = Load(FullText(loadType));
 
-            Assert.True(Value(model, Find(model, "Docs", ObjType.Infos.FullTextCatalog), ObjProperty.Infos.IsDefault));
-            Assert.True(Value(model, Find(model, "Notes", ObjType.Infos.FullTextCatalog), ObjProperty.Infos.AccentSensitivity));
-            var languages = Find(model, "Short", ObjType.Infos.FullTextStopList).Children.ToList();
+            Assert.True(Value(model, Child(model.Database(), "Docs", ObjType.Infos.FullTextCatalog.Index), ObjProperty.Infos.IsDefault));
+            Assert.True(Value(model, Child(model.Database(), "Notes", ObjType.Infos.FullTextCatalog.Index), ObjProperty.Infos.AccentSensitivity));
+            var languages = Child(model.Database(), "Short", ObjType.Infos.FullTextStopList.Index).Children.ToList();
             Assert.Equal(new[] { LanguageLCID.English, LanguageLCID.German }, languages.Select(language => Value(model, language, ObjProperty.Infos.LanguageLocalize)));
             Assert.Equal(new[] { "a", "the" }, languages[0].Children.Select(word => word.Index));
             // only a full load has the SYSTEM stoplist
-            Assert.Equal(loadType == SnapshotLoadTypes.FullLoad, Find(model, "SYSTEM", ObjType.Infos.FullTextStopList) != null);
+            Assert.Equal(loadType == SnapshotLoadTypes.FullLoad, Child(model.Database(), "SYSTEM", ObjType.Infos.FullTextStopList.Index) != null);
         }
 
         [Theory]
@@ -77,11 +72,11 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
 
             var off = model.GetObject(Index(model, "T0"));
             Assert.Equal(PropertyDefaults.FullTextStopList_OFF.Value, off.Properties.GetProperty(ObjProperty.Infos.FullTextStopList).Value);
-            Assert.Equal(Find(model, "Docs", ObjType.Infos.FullTextCatalog), model.Target(off.Properties.GetProperty(ObjProperty.Infos.FullTextCatalog).Value));
+            Assert.Equal(Child(model.Database(), "Docs", ObjType.Infos.FullTextCatalog.Index), model.Target(off.Properties.GetProperty(ObjProperty.Infos.FullTextCatalog).Value));
             Assert.Equal(ChangeTrackingTypes.Automatic, off.Properties.GetProperty(ObjProperty.Infos.ChangeTracking).Value);
             Assert.Equal("[SRV].[DB].[SYSTEM]", Value(model, Index(model, "T1"), ObjProperty.Infos.FullTextStopList).ToString());
             var shortList = Index(model, "T2");
-            Assert.Equal(Find(model, "Short", ObjType.Infos.FullTextStopList), model.Target(Value(model, shortList, ObjProperty.Infos.FullTextStopList)));
+            Assert.Equal(Child(model.Database(), "Short", ObjType.Infos.FullTextStopList.Index), model.Target(Value(model, shortList, ObjProperty.Infos.FullTextStopList)));
             Assert.True(Value(model, shortList, ObjProperty.Infos.IsDisabled));
             Assert.Equal("PK102", model.Target(Value(model, shortList, ObjProperty.Infos.ReferencedIndex)).Index);
             var column = shortList.Children.Single();

@@ -43,11 +43,6 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
             return model.Find("dbo", Owner, name, (type ?? ObjType.Infos.Object).Index);
         }
 
-        private static ITreeItem<string> Child(ITreeItem<string> parent, string name, TypeInfo type)
-        {
-            return parent.Children.FindItem(new SearchLevel<string>(name, type.Index));
-        }
-
         [Fact]
         public void ViewsLoadWithTheirBodiesAndSettingsAndAMissingBodyMeansEncrypted()
         {
@@ -90,7 +85,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
             var parameters = report.Children.Where(item => (item.TypeIndex & ~0xFFFF) == ObjType.Infos.Parameter.Index).ToList();
             Assert.Equal(new[] { "@from", "@count" }, parameters.Select(item => item.Index));
             Assert.Equal(ObjType.Infos.Parameter.Index | 6, parameters[1].TypeIndex);
-            var numbered = Child(report, "2", ObjType.Infos.NumberedProcedure);
+            var numbered = Child(report, "2", ObjType.Infos.NumberedProcedure.Index);
             Assert.Equal("CREATE PROCEDURE [dbo].[Report];2 @all int AS SELECT 2", Value(model, numbered, ObjProperty.Infos.Body));
             Assert.False(Value(model, numbered, ObjProperty.Infos.AnsiNulls));
             if (sql2000)
@@ -115,7 +110,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
             var lines = Find(model, "Lines");
             Assert.Equal(ObjType.Infos.Function.Index | 131, lines.TypeIndex);
             Assert.False(Value(model, lines, ObjProperty.Infos.Inline));
-            Assert.Equal("Quantity * 2", Value(model, Child(lines, "Doubled", ObjType.Infos.Column), ObjProperty.Infos.Body));
+            Assert.Equal("Quantity * 2", Value(model, Child(lines, "Doubled", ObjType.Infos.Column.Index), ObjProperty.Infos.Body));
             Assert.Contains(model.LoadMessages, message => message.Info.Code == "GetComputedColumnBodyForTableFunctionFailed");
         }
 
@@ -133,14 +128,14 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
                 .With("ObjectBodies", Body(140, "CREATE TRIGGER Log ON dbo.Orders AFTER INSERT AS PRINT 1"), Body(141, "CREATE TRIGGER Guard ON dbo.Orders INSTEAD OF DELETE AS PRINT 1")));
 
             var orders = Find(model, "Orders");
-            var log = Child(orders, "Log", ObjType.Infos.DMLTrigger);
+            var log = Child(orders, "Log", ObjType.Infos.DMLTrigger.Index);
             Assert.Equal(TriggerExecuteTypes.ExecuteAfter, Value(model, log, ObjProperty.Infos.TriggerExecuteType));
             Assert.True(Value(model, log, ObjProperty.Infos.IsNotForReplication));
             Assert.Equal("CREATE TRIGGER [dbo].[Log] ON dbo.Orders AFTER INSERT AS PRINT 1", Value(model, log, ObjProperty.Infos.Body));
             var events = Value(model, log, ObjProperty.Infos.TriggerEvents);
             Assert.Equal(new[] { EventTypes.Insert, EventTypes.Update }, events.Select(e => e.Type));
             Assert.Equal(TriggerEventOrder.First, events[0].Order);
-            var guard = Child(orders, "Guard", ObjType.Infos.DMLTrigger);
+            var guard = Child(orders, "Guard", ObjType.Infos.DMLTrigger.Index);
             Assert.Equal(TriggerExecuteTypes.ExecuteInstead, Value(model, guard, ObjProperty.Infos.TriggerExecuteType));
             Assert.True(Value(model, guard, ObjProperty.Infos.IsDisabled));
             var noDrops = model.Database().Children.FindItem(new SearchLevel<string>("NoDrops", ObjType.Infos.DDLTrigger.Index));
@@ -156,11 +151,11 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
                 .With("Parameters", Parameter(130, 1, "@quantity").Concat(Row("has_default_value", true, "default_value", 5)).ToArray(), Parameter(130, 2, "@id", "O")));
 
             var add = Find(model, "Add");
-            var quantity = Child(add, "@quantity", ObjType.Infos.Parameter);
+            var quantity = Child(add, "@quantity", ObjType.Infos.Parameter.Index);
             Assert.Equal(1, Value(model, quantity, ObjProperty.Infos.OrderIndex));
             Assert.Equal(model.Find("dbo", Owner, "int", ObjType.Infos.Type.Index), model.Target(Value(model, quantity, ObjProperty.Infos.Type)));
             Assert.Equal(5, System.Convert.ToInt32(Value(model, quantity, ObjProperty.Infos.DefaultValue)));
-            Assert.Equal(ObjType.Infos.Parameter.Index | 6, Child(add, "@id", ObjType.Infos.Parameter).TypeIndex);
+            Assert.Equal(ObjType.Infos.Parameter.Index | 6, Child(add, "@id", ObjType.Infos.Parameter.Index).TypeIndex);
         }
 
         [Theory]
@@ -195,9 +190,9 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
                     Row("parent_id", 100, "minor_id", 2, "type", "U ", "body", "([Id]*(2))")));
 
             var orders = Find(model, "Orders");
-            Assert.Equal("((0))", Value(model, Child(orders, "DF_Id", ObjType.Infos.DefaultDRI), ObjProperty.Infos.Body));
-            Assert.Equal("([Id]>(0))", Value(model, Child(orders, "CK_Id", ObjType.Infos.Check), ObjProperty.Infos.Body));
-            Assert.Equal("([Id]*(2))", Value(model, Child(orders, "Twice", ObjType.Infos.Column), ObjProperty.Infos.Body));
+            Assert.Equal("((0))", Value(model, Child(orders, "DF_Id", ObjType.Infos.DefaultDRI.Index), ObjProperty.Infos.Body));
+            Assert.Equal("([Id]>(0))", Value(model, Child(orders, "CK_Id", ObjType.Infos.Check.Index), ObjProperty.Infos.Body));
+            Assert.Equal("([Id]*(2))", Value(model, Child(orders, "Twice", ObjType.Infos.Column.Index), ObjProperty.Infos.Body));
         }
     }
 }

@@ -44,11 +44,6 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
                     Row("parent_id", 100, "minor_id", 2, "data_compression", 1));
         }
 
-        private static ITreeItem<string> Find(ISingleModel model, string name, TypeInfo type)
-        {
-            return model.Database().Children.FindItem(new SearchLevel<string>(name, type.Index));
-        }
-
         private static ITreeItem<string> Index(ISingleModel model, string name)
         {
             return model.Find("dbo", ObjType.Infos.Owner.Index, "Sales", ObjType.Infos.Object.Index, name, ObjType.Infos.Index.Index);
@@ -61,14 +56,14 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
         {
             var model = Load(WithTable(Partitions(loadType: loadType)));
 
-            Assert.Equal(ObjType.Infos.FileGroup.Index | 259, Find(model, "PRIMARY", ObjType.Infos.FileGroup).TypeIndex);
-            Assert.Equal(ObjType.Infos.FileGroup.Index | 517, Find(model, "DOCS", ObjType.Infos.FileGroup).TypeIndex);
-            Assert.True(Value(model, Find(model, "ARCHIVE", ObjType.Infos.FileGroup), ObjProperty.Infos.IsReadOnly));
+            Assert.Equal(ObjType.Infos.FileGroup.Index | 259, Child(model.Database(), "PRIMARY", ObjType.Infos.FileGroup.Index).TypeIndex);
+            Assert.Equal(ObjType.Infos.FileGroup.Index | 517, Child(model.Database(), "DOCS", ObjType.Infos.FileGroup.Index).TypeIndex);
+            Assert.True(Value(model, Child(model.Database(), "ARCHIVE", ObjType.Infos.FileGroup.Index), ObjProperty.Infos.IsReadOnly));
             var sales = model.Find("dbo", ObjType.Infos.Owner.Index, "Sales", ObjType.Infos.Object.Index);
-            Assert.Equal(Find(model, "PRIMARY", ObjType.Infos.FileGroup), model.Target(Value(model, sales, ObjProperty.Infos.LOBDataspace)));
-            Assert.Equal(Find(model, "DOCS", ObjType.Infos.FileGroup), model.Target(Value(model, sales, ObjProperty.Infos.FilestreamDataspace)));
-            Assert.Equal(Find(model, "psYear", ObjType.Infos.PartitionScheme), model.Target(Value(model, Index(model, "CX"), ObjProperty.Infos.Dataspace)));
-            Assert.Equal(Find(model, "ARCHIVE", ObjType.Infos.FileGroup), model.Target(Value(model, Index(model, "IX"), ObjProperty.Infos.Dataspace)));
+            Assert.Equal(Child(model.Database(), "PRIMARY", ObjType.Infos.FileGroup.Index), model.Target(Value(model, sales, ObjProperty.Infos.LOBDataspace)));
+            Assert.Equal(Child(model.Database(), "DOCS", ObjType.Infos.FileGroup.Index), model.Target(Value(model, sales, ObjProperty.Infos.FilestreamDataspace)));
+            Assert.Equal(Child(model.Database(), "psYear", ObjType.Infos.PartitionScheme.Index), model.Target(Value(model, Index(model, "CX"), ObjProperty.Infos.Dataspace)));
+            Assert.Equal(Child(model.Database(), "ARCHIVE", ObjType.Infos.FileGroup.Index), model.Target(Value(model, Index(model, "IX"), ObjProperty.Infos.Dataspace)));
         }
 
         [Fact]
@@ -76,10 +71,10 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
         {
             var model = Load(Partitions());
 
-            var year = Find(model, "pfYear", ObjType.Infos.PartitionFunction);
+            var year = Child(model.Database(), "pfYear", ObjType.Infos.PartitionFunction.Index);
             Assert.Equal(SideBoundaryTypes.Left, Value(model, year, ObjProperty.Infos.SideBoundary));
             Assert.Equal(new[] { "2010", "2020" }, Value(model, year.Children.Single(), ObjProperty.Infos.Range));
-            var name = Find(model, "pfName", ObjType.Infos.PartitionFunction);
+            var name = Child(model.Database(), "pfName", ObjType.Infos.PartitionFunction.Index);
             Assert.Equal(SideBoundaryTypes.Right, Value(model, name, ObjProperty.Infos.SideBoundary));
             var parameter = name.Children.Single();
             Assert.Equal((short)50, Value(model, parameter, ObjProperty.Infos.Length));
@@ -96,8 +91,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
         {
             var model = Load(Partitions(version, loadType));
 
-            var scheme = Find(model, "psYear", ObjType.Infos.PartitionScheme);
-            Assert.Equal(Find(model, "pfYear", ObjType.Infos.PartitionFunction), model.Target(Value(model, scheme, ObjProperty.Infos.Function)));
+            var scheme = Child(model.Database(), "psYear", ObjType.Infos.PartitionScheme.Index);
+            Assert.Equal(Child(model.Database(), "pfYear", ObjType.Infos.PartitionFunction.Index), model.Target(Value(model, scheme, ObjProperty.Infos.Function)));
             Assert.Equal(new[] { "ARCHIVE", "ARCHIVE", "PRIMARY" }, Value(model, scheme, ObjProperty.Infos.FileGroups).Select(group => model.Target(group).Index));
         }
 

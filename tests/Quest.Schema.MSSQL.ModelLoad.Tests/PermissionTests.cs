@@ -42,11 +42,6 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
             return model.Find("dbo", ObjType.Infos.Owner.Index, "Orders", ObjType.Infos.Object.Index);
         }
 
-        private static ITreeItem<string> Child(ITreeItem<string> parent, string name, int type)
-        {
-            return parent.Children.FindItem(new SearchLevel<string>(name, type));
-        }
-
         private static string[] Actions(ISingleModel model, ITreeItem<string> securable, string holder = "clerk")
         {
             var item = Child(securable, holder, Holder);

@@ -83,6 +83,12 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
             return ((ILoadModel<PropertyHolderContext>)model).GetTreeItem(levels);
         }
 
+        /// <summary>The child of the item with the name and type (or search type).</summary>
+        public static ITreeItem<string> Child(ITreeItem<string> parent, string name, int type)
+        {
+            return parent.Children.FindItem(new SearchLevel<string>(name, type));
+        }
+
         /// <summary>The item of the path under the database (names, each of the given type or search type).</summary>
         public static ITreeItem<string> Find(this ISingleModel model, params object[] path)
         {

@@ -106,24 +106,9 @@ namespace Quest.Schema.Common.ModelLoad.Declarations.PropertyLoaders
 
         #region Declarations
 
-        public IItemTypeCommonContainer<TLoadDivisor> GetMainType(TypeInfo type)
-        {
-            return new Setter(this, type, null);
-        }
-
-        public IPropertyTypeSetter<TLoadDivisor> GetMainTypeSetter(TypeInfo type)
-        {
-            return new Setter(this, type, null);
-        }
-
-        public IPropertyTypeSetter<TLoadDivisor> GetItemTypeSetter(TypeInfo type, int itemTypeIndex)
-        {
-            return new Setter(this, type, itemTypeIndex);
-        }
-
         public IContextEnabledSetter<TLoadDivisor, THolderContext> GetSetter(TypeInfo type)
         {
-            return new Setter(this, type, null);
+            return new Setter(this, type);
         }
 
         /// <summary>Gives the load method declarations of a main type.</summary>
@@ -162,27 +147,14 @@ namespace Quest.Schema.Common.ModelLoad.Declarations.PropertyLoaders
             }
         }
 
-        private sealed class Setter : IItemTypeCommonContainer<TLoadDivisor>, IPropertyTypeSetter<TLoadDivisor>, IContextEnabledSetter<TLoadDivisor, THolderContext>
+        private sealed class Setter : TypeSetter, IContextEnabledSetter<TLoadDivisor, THolderContext>
         {
             private readonly PropertyLoaderTypeSetGenerator<TLoadDivisor, TDivisor, THolderContext, TFieldIndexes, TContext> m_generator;
-            private readonly TypeInfo m_type;
-            private readonly int? m_itemType;
 
-            public Setter(PropertyLoaderTypeSetGenerator<TLoadDivisor, TDivisor, THolderContext, TFieldIndexes, TContext> generator, TypeInfo type, int? itemType)
+            public Setter(PropertyLoaderTypeSetGenerator<TLoadDivisor, TDivisor, THolderContext, TFieldIndexes, TContext> generator, TypeInfo type)
+                : base(generator, type, null)
             {
                 m_generator = generator;
-                m_type = type;
-                m_itemType = itemType;
-            }
-
-            public void AddItemType(Condition<TLoadDivisor> condition, int itemTypeIndex)
-            {
-                m_generator.AddItemType(m_type, condition, itemTypeIndex);
-            }
-
-            public void AddProperty<T>(Condition<TLoadDivisor> condition, PropertyInfo<T> property)
-            {
-                m_generator.AddProperty(m_type, condition, property, m_itemType);
             }
 
             public void AddContextEnabledMethod<T>(Condition<TLoadDivisor> condition, PropertyInfo<T> property, ContextEnabledMethod<THolderContext> method)
@@ -198,8 +170,8 @@ namespace Quest.Schema.Common.ModelLoad.Declarations.PropertyLoaders
             private void AddContextEnabled(Condition<TLoadDivisor> condition, PropertyInfo property, ContextEnabledMethod<THolderContext> method, int? itemTypeIndex)
             {
                 List<ContextEnabledDeclaration> methods;
-                if (!m_generator.m_contextEnabled.TryGetValue(m_type, out methods))
-                    m_generator.m_contextEnabled.Add(m_type, methods = new List<ContextEnabledDeclaration>());
+                if (!m_generator.m_contextEnabled.TryGetValue(Type, out methods))
+                    m_generator.m_contextEnabled.Add(Type, methods = new List<ContextEnabledDeclaration>());
                 methods.Add(new ContextEnabledDeclaration(condition, property, method, itemTypeIndex));
             }
         }
@@ -234,11 +206,6 @@ namespace Quest.Schema.Common.ModelLoad.Declarations.PropertyLoaders
             public bool Applies(TLoadDivisor divisor, int itemType)
             {
                 return (IsForAllItemTypes || m_itemTypes.Contains(itemType)) && Condition.IsTrue(divisor);
-            }
-
-            public IEnumerable<int> ItemTypes
-            {
-                get { return m_itemTypes; }
             }
         }
 

@@ -135,21 +135,6 @@ namespace Quest.Schema.Common.ModelLoad.Dependencies.Declarations.Types
             return new CommonMainType<TDvsr, THolderContext, TContext>(this, type);
         }
 
-        public IItemTypeCommonContainer<TDvsr> GetMainType(TypeInfo type)
-        {
-            return new Setter(this, type, null);
-        }
-
-        public IPropertyTypeSetter<TDvsr> GetMainTypeSetter(TypeInfo type)
-        {
-            return new Setter(this, type, null);
-        }
-
-        public IPropertyTypeSetter<TDvsr> GetItemTypeSetter(TypeInfo type, int itemTypeIndex)
-        {
-            return new Setter(this, type, itemTypeIndex);
-        }
-
         internal void AddMethod(TypeInfo type, Condition<TDvsr> condition, PropertyInfo property, int[] masks, Func<IProperty<THolderContext, TContext>> create)
         {
             m_methods.Add(new Declaration<Func<IProperty<THolderContext, TContext>>>(type, condition, create, masks, property));
@@ -219,30 +204,6 @@ namespace Quest.Schema.Common.ModelLoad.Dependencies.Declarations.Types
             {
                 return m_type == type && (m_condition == null || m_condition.IsTrue(divisor)) &&
                     (m_masks.Length == 0 || m_masks.Any(mask => (typeIndex & mask) == mask));
-            }
-        }
-
-        private sealed class Setter : IItemTypeCommonContainer<TDvsr>, IPropertyTypeSetter<TDvsr>
-        {
-            private readonly DependSetGenerator<TDvsr, THolderContext, TContext> m_generator;
-            private readonly TypeInfo m_type;
-            private readonly int? m_itemType;
-
-            public Setter(DependSetGenerator<TDvsr, THolderContext, TContext> generator, TypeInfo type, int? itemType)
-            {
-                m_generator = generator;
-                m_type = type;
-                m_itemType = itemType;
-            }
-
-            public void AddItemType(Condition<TDvsr> condition, int itemTypeIndex)
-            {
-                m_generator.AddItemType(m_type, condition, itemTypeIndex);
-            }
-
-            public void AddProperty<T>(Condition<TDvsr> condition, PropertyInfo<T> property)
-            {
-                m_generator.AddProperty(m_type, condition, property, m_itemType);
             }
         }
     }
