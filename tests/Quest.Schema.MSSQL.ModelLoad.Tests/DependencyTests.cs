@@ -24,7 +24,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
 
         /// <summary>dbo.Orders (a check on Quantity, a foreign key to sales.Customers), a schema-bound view sales.Both over
         /// both tables, dbo.Report reading the view and Orders (unqualified), dbo.Again calling itself, a synonym, and
-        /// the user clerk whose default schema is sales and who has SELECT on Orders.</summary>
+        /// sales.Near naming Customers by a one-part name, the user clerk whose default schema is sales and who has SELECT on Orders.</summary>
         private static ISingleModel Load(DependLoadTypes dependType)
         {
             var options = new OptionsStorage();
@@ -36,7 +36,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
                 .With("Schemas", Row("id", 1, "name", "dbo", "is_system", true), Row("id", 4, "name", "sys", "is_system", true), Row("id", 5, "name", "sales", "is_system", false))
                 .With("SQLTypes", Row("id", 56, "parent_id", 4, "name", "int", "system_type_id", 56, "is_system", true, "length", 4))
                 .With("Tables", Row("id", 100, "parent_id", 1, "name", "Orders"), Row("id", 101, "parent_id", 5, "name", "Customers"))
-                .With("Synonyms", Row("id", 102, "parent_id", 5, "name", "AllOrders", "schema_name", "dbo", "object_name", "Orders"))
+                .With("Synonyms", Row("id", 102, "parent_id", 5, "name", "AllOrders", "schema_name", "dbo", "object_name", "Orders"),
+                    Row("id", 103, "parent_id", 5, "name", "Near", "object_name", "Customers"))
                 .With("Views", Row("id", 110, "parent_id", 5, "name", "Both"))
                 .With("SQLProcedures", Row("id", 130, "parent_id", 1, "name", "Report", "type", "P"), Row("id", 131, "parent_id", 1, "name", "Again", "type", "P"))
                 .With("ObjectBodies", Body(110, "CREATE VIEW sales.Both WITH SCHEMABINDING AS SELECT c.Id FROM sales.Customers c JOIN dbo.Orders o ON o.Id = c.Id", true),
@@ -62,6 +63,11 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
             return model.GetObject(item).Depends.Above.Select(depend => depend.Target.Path + " " + depend.Type.Flags).ToArray();
         }
 
+        private static string[] Depends(ISingleModel model, ITreeItem<string> item)
+        {
+            return model.GetObject(item).Depends.Above.Select(depend => depend.ToString()).ToArray();
+        }
+
         [Theory]
         [InlineData(DependLoadTypes.NoLimitation)]
         [InlineData(DependLoadTypes.WithoutSystem)]
@@ -78,6 +84,49 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
             var holder = Find(model, "dbo", "Orders").Children.FindItem(new SearchLevel<string>("clerk", ObjType.Id.PermissionCase));
             Assert.Contains("[SRV].[DB].[clerk] 69", Targets(model, holder));
             Assert.Equal(dependType == DependLoadTypes.NoLimitation, Targets(model, Find(model, "dbo", "Orders")).Contains("[SRV].[DB].[sys].[int] 3"));
+        }
+
+        [Fact]
+        public void ARelativeNameResolvesInTheSchemaOfItsObject()
+        {
+            var model = Load(DependLoadTypes.NoLimitation);
+
+            Assert.Equal(new[] { "[SRV].[DB].[sales].[Customers] 2053" }, Targets(model, Find(model, "sales", "Near")));
+        }
+
+        /// <summary>A partition scheme on its file groups, an index on its key, partition column and included column, a DRI
+        /// default on its column and an owner on its schema: properties the loaders set themselves.</summary>
+        [Fact]
+        public void PropertiesTheLoadersSetThemselvesMakeTheirDependencies()
+        {
+            var model = TestLoad.Load(TestLoad.Snapshot()
+                .With("Schemas", Row("id", 1, "name", "dbo", "is_system", true), Row("id", 4, "name", "sys", "is_system", true))
+                .With("SQLTypes", Row("id", 56, "parent_id", 4, "name", "int", "system_type_id", 56, "is_system", true, "length", 4))
+                .With("Filegroups", Row("id", 1, "name", "PRIMARY", "type", "FG", "is_default", true), Row("id", 2, "name", "ARCHIVE", "type", "FG"))
+                .With("PartitionFunctions", Row("id", 65536, "name", "pf", "type", "R ", "side_boundary", false))
+                .With("PartitionParameters", Row("parent_id", 65536, "id", 1, "name", "1", "type_id", 56, "length", 4))
+                .With("PartitionSchemes", Row("id", 65601, "name", "ps", "function_id", 65536, "function", "pf"))
+                .With("PartitionSchemesFileGroups", Row("parent_id", 65601, "filegroup_id", 2, "filegroup", "ARCHIVE", "filegroup_type", "FG"),
+                    Row("parent_id", 65601, "filegroup_id", 1, "filegroup", "PRIMARY", "filegroup_type", "FG"))
+                .With("Tables", Row("id", 100, "parent_id", 1, "name", "T"))
+                .With("DRIDefaults", Row("id", 201, "parent_id", 100, "name", "DF_Qty", "body", "((0))", "is_system_named", false))
+                .With("Columns", Row("parent_id", 100, "id", 1, "name", "Id", "type", "S", "type_id", 56, "system_type_id", 56, "length", 4),
+                    Row("parent_id", 100, "id", 2, "name", "Qty", "type", "S", "type_id", 56, "system_type_id", 56, "length", 4, "default_id", 201))
+                .With("IndexesScript", Row("parent_id", 100, "id", 1, "name", "PK_T", "type", "PK", "is_clustered", true, "data_space_id", 65601),
+                    Row("parent_id", 100, "id", 2, "name", "IX_T", "type", "I", "is_clustered", false, "data_space_id", 1))
+                .With("IndexedColumns", Row("parent_id", 100, "minor_id", 1, "id", 1, "partition_ordinal", 1),
+                    Row("parent_id", 100, "minor_id", 2, "id", 2, "partition_ordinal", 0), Row("parent_id", 100, "minor_id", 2, "id", 1, "is_included_column", true, "partition_ordinal", 0))
+                .With("Keys", Row("parent_id", 100, "id", 200, "name", "PK_T", "type", "PK", "index_id", 1, "is_system_named", false)));
+            var table = model.Find("dbo", Owner, "T", Object);
+
+            Assert.Equal(new[] { "[SRV].[DB].[pf] Function (3)", "[SRV].[DB].[ARCHIVE] FileGroups (3)", "[SRV].[DB].[PRIMARY] FileGroups (3)" },
+                Depends(model, Child(model.Database(), "ps", ObjType.Infos.PartitionScheme.Index)));
+            var primaryKey = Depends(model, Child(table, "PK_T", ObjType.Infos.Index.Index));
+            Assert.Contains("[SRV].[DB].[dbo].[T].[PK_T] DependedKey (69)", primaryKey);
+            Assert.Contains("[SRV].[DB].[dbo].[T].[Id] PartitionColumn (3)", primaryKey);
+            Assert.Contains("[SRV].[DB].[dbo].[T].[Id] IncludedColumns (3)", Depends(model, Child(table, "IX_T", ObjType.Infos.Index.Index)));
+            Assert.Contains("[SRV].[DB].[dbo].[T].[Qty] ReferencedColumn (69)", Depends(model, Child(table, "DF_Qty", ObjType.Infos.DefaultDRI.Index)));
+            Assert.Equal(new[] { "[SRV].[DB].[dbo] OwnerHolder (67)" }, Depends(model, Child(model.Database(), "dbo", Owner)));
         }
 
         [Theory]

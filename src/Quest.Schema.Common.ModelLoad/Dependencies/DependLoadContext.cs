@@ -61,6 +61,8 @@ namespace Quest.Schema.Common.ModelLoad.Dependencies
 
         private void FillItem(ITreeItem<string> item)
         {
+            // relative references (a one-part or two-part name) start at the current items of the levels above them
+            Model.GetObject(item).SetCurrentForLevel();
             foreach (var child in item.Children)
                 FillItem(child);
             Declarations.Types.ItemType<THolderContext, TSelf> itemType;

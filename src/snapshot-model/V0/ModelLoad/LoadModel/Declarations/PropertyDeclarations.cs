@@ -27,6 +27,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 typeSetter = generator.GetMainTypeSetter(ObjType.Infos.Assembly);
                 typeSetter.AddProperty<SearchLevels>(conditions.All.All.More9, ObjProperty.Infos.AuthorizationPrincipal);
                 typeSetter.AddProperty<string>(conditions.All.All.More9, ObjProperty.Infos.CLRName);
+                typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.DllFile);
                 typeSetter.AddProperty<bool>(conditions.All.All.More9, ObjProperty.Infos.IsVisible);
                 typeSetter.AddProperty<PermissionSetTypes>(conditions.All.All.More9, ObjProperty.Infos.PermissionSet);
                 typeSetter.AddProperty<int>(conditions.All.All.More9, ObjProperty.Infos.Define);
@@ -93,6 +94,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 typeSetter.AddProperty<string>(conditions.All.All.More8, ObjProperty.Infos.Body);
                 typeSetter.AddProperty<bool>(conditions.All.ExceptAzure.More11, ObjProperty.Infos.IsFileTableConstraint);
                 typeSetter.AddProperty<bool>(conditions.All.All.More8, ObjProperty.Infos.IsSystemNamed);
+                typeSetter.AddProperty<SearchLevels>(conditions.All.All.More8, ObjProperty.Infos.ReferencedColumn);
 
                 typeSetter = generator.GetMainTypeSetter(ObjType.Infos.DMLTrigger);
                 typeSetter.AddProperty<List<TriggerEvent>>(conditions.All.All.More8, ObjProperty.Infos.TriggerEvents);
@@ -152,16 +154,20 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 typeSetter = generator.GetMainTypeSetter(ObjType.Infos.Index);
                 typeSetter.AddProperty<bool>(conditions.All.ExceptAzure.More8, ObjProperty.Infos.AllowPageLocks);
                 typeSetter.AddProperty<bool>(conditions.All.ExceptAzure.More8, ObjProperty.Infos.AllowRowLocks);
+                typeSetter.AddProperty<SearchLevels>(conditions.All.All.More8, ObjProperty.Infos.DependedKey);
                 typeSetter.AddProperty<byte>(conditions.All.ExceptAzure.More8, ObjProperty.Infos.FillFactor);
+                typeSetter.AddProperty<List<SearchLevels>>(conditions.All.All.More9, ObjProperty.Infos.IncludedColumns);
                 typeSetter.AddProperty<List<IndexColumn>>(conditions.All.All.More8, ObjProperty.Infos.IndexedColumns);
                 typeSetter.AddProperty<bool>(conditions.All.All.More8, ObjProperty.Infos.IsDisabled);
                 typeSetter.AddProperty<bool>(conditions.All.ExceptAzure.More8, ObjProperty.Infos.IsPadded);
                 typeSetter.AddProperty<bool>(conditions.All.All.More8, ObjProperty.Infos.NoStatsRecompute);
+                typeSetter.AddProperty<SearchLevels>(conditions.All.All.More9, ObjProperty.Infos.PartitionColumn);
                 typeSetter.AddProperty<int>(conditions.All.All.More8, ObjProperty.Infos.SubType);
   
                 typeSetter = generator.GetMainTypeSetter(ObjType.Infos.Key);
                 typeSetter.AddProperty<bool>(conditions.All.ExceptAzure.More11, ObjProperty.Infos.IsFileTableConstraint);
                 typeSetter.AddProperty<bool>(conditions.All.All.More8, ObjProperty.Infos.IsSystemNamed);
+                typeSetter.AddProperty<SearchLevels>(conditions.All.All.More8, ObjProperty.Infos.ReferencedIndex);
                 typeSetter.AddProperty<int>(conditions.All.All.More8, ObjProperty.Infos.SubType);
      
                 typeSetter = generator.GetMainTypeSetter(ObjType.Infos.NumberedProcedure);
@@ -169,6 +175,9 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 typeSetter.AddProperty<string>(conditions.All.ExceptAzure.More8, ObjProperty.Infos.Body);
                 typeSetter.AddProperty<bool>(conditions.All.ExceptAzure.More8, ObjProperty.Infos.Encrypted);
                 typeSetter.AddProperty<bool>(conditions.All.ExceptAzure.More8, ObjProperty.Infos.QuotedIdentifier);
+
+                typeSetter = generator.GetMainTypeSetter(ObjType.Infos.Owner);
+                typeSetter.AddProperty<SearchLevels>(conditions.All.All.More8, ObjProperty.Infos.OwnerHolder);
 
                 typeSetter = generator.GetMainTypeSetter(ObjType.Infos.Parameter);
                 typeSetter.AddProperty<int>(conditions.All.All.More8, ObjProperty.Infos.SubType);
@@ -187,6 +196,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 typeSetter.AddProperty<byte>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.Scale);
  
                 typeSetter = generator.GetMainTypeSetter(ObjType.Infos.PartitionScheme);
+                typeSetter.AddProperty<List<SearchLevels>>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.FileGroups);
                 typeSetter.AddProperty<SearchLevels>(conditions.All.ExceptAzure.More9, ObjProperty.Infos.Function);
     
                 typeSetter = generator.GetMainTypeSetter(ObjType.Infos.PermissionAction);
@@ -246,6 +256,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
    
                 typeSetter = generator.GetMainTypeSetter(ObjType.Infos.Table);
                 typeSetter.AddProperty<SearchLevels>(conditions.All.All.More9, ObjProperty.Infos.AuthorizationPrincipal);
+                typeSetter.AddProperty<SearchLevels>(conditions.All.All.More8, ObjProperty.Infos.DataspaceIndex);
                 typeSetter.AddProperty<int>(conditions.All.All.More8, ObjProperty.Infos.SubType);
     
                 typeSetter = generator.GetMainTypeSetter(ObjType.Infos.Type);
