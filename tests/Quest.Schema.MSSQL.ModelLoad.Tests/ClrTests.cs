@@ -6,6 +6,7 @@ using Quest.Schema.Common.Interfaces.Tree;
 using Quest.Schema.Common.Interfaces.Tree.Search;
 using Quest.Schema.Common.Interfaces.Types;
 using Quest.Schema.MSSQL.Interfaces;
+using Quest.Schema.MSSQL.Interfaces.Enums;
 using Quest.Schema.MSSQL.Interfaces.ObjectProperties;
 using Xunit;
 using static Quest.Schema.MSSQL.ModelLoad.Tests.TestLoad;
@@ -91,6 +92,25 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
             Assert.Equal(TreeItemStatus.Unable | TreeItemStatus.Missing, Object(model, "Lost", ObjType.Infos.Object).TreeItemStatus);
             var trigger = model.Database().Children.FindItem(new SearchLevel<string>("DdlAudit", ObjType.Infos.DDLTrigger.Index));
             Assert.Equal(ObjType.Infos.DDLTrigger.Index | 64, trigger.TypeIndex);
+        }
+
+        [Fact]
+        public void ClrModulesExecutingAsOwnerHaveNoExecutePrincipal()
+        {
+            var model = Load(Assemblies()
+                .With("Tables", Row("id", 100, "parent_id", 1, "name", "T"))
+                .With("CLRFunctions", Row("id", 120, "parent_id", 1, "name", "F", "type", "FS", "assembly_id", 65536, "assembly_method", "F", "execute_principal_id", -2))
+                .With("CLRProcedures", Row("id", 130, "parent_id", 1, "name", "P", "assembly_id", 65536, "assembly_method", "P", "execute_principal_id", -2))
+                .With("CLRDMLTriggers", Row("id", 140, "parent_id", 100, "name", "TR", "assembly_id", 65536, "assembly_method", "TR", "execute_principal_id", -2))
+                .With("CLRDDLTriggers", Row("id", 150, "name", "DdlAudit", "assembly_id", 65536, "assembly_method", "OnDdl", "execute_principal_id", -2)));
+
+            var table = model.Find("dbo", Owner, "T", ObjType.Infos.Object.Index);
+            foreach (var module in new[] { Object(model, "F", ObjType.Infos.Object), Object(model, "P", ObjType.Infos.Object),
+                model.GetObject(Child(table, "TR", ObjType.Infos.DMLTrigger.Index)), model.GetObject(Child(model.Database(), "DdlAudit", ObjType.Infos.DDLTrigger.Index)) })
+            {
+                Assert.Equal(ExecutePrincipalTypes.SelfPrincipal, module.Properties.GetProperty(ObjProperty.Infos.ExecutePrincipalType).Value);
+                Assert.Null(module.Properties.GetProperty(ObjProperty.Infos.ExecutePrincipal));
+            }
         }
     }
 }

@@ -95,15 +95,19 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
             }
         }
 
+        /// <summary>SX_Shape on a grid, SX_Auto on an auto grid (no level grids).</summary>
         [Fact]
         public void SpatialIndexesGetTheirTessellationFromItsOwnScript()
         {
-            var model = TestLoad.Load(Tables()
+            var model = TestLoad.Load(Tables("11.0.2100")
                 .With("Columns", Column(100, 1, "Id"), Column(100, 2, "Shape", 240))
-                .With("IndexesScript", Row("parent_id", 100, "id", 2, "name", "SX_Shape", "type", "SP", "spatial_index_type", 2, "allow_row_locks", true))
-                .With("IndexedColumns", Row("parent_id", 100, "minor_id", 2, "id", 2, "partition_ordinal", 0))
+                .With("IndexesScript", Row("parent_id", 100, "id", 2, "name", "SX_Shape", "type", "SP", "spatial_index_type", 2, "allow_row_locks", true),
+                    Row("parent_id", 100, "id", 3, "name", "SX_Auto", "type", "SP", "spatial_index_type", 2))
+                .With("IndexedColumns", Row("parent_id", 100, "minor_id", 2, "id", 2, "partition_ordinal", 0), Row("parent_id", 100, "minor_id", 3, "id", 2, "partition_ordinal", 0))
                 .With("SpatialIndexTessellations", Row("parent_id", 100, "minor_id", 2, "tessellation_scheme", "GEOMETRY_GRID", "bounding_box_xmax", 500.0,
-                    "level_1_grid", 16, "level_2_grid", 64, "level_3_grid", 256, "level_4_grid", 16, "cells_per_object", 8))
+                    "level_1_grid", 16, "level_2_grid", 64, "level_3_grid", 256, "level_4_grid", 16, "cells_per_object", 8),
+                    Row("parent_id", 100, "minor_id", 3, "tessellation_scheme", "GEOMETRY_AUTO_GRID", "bounding_box_xmax", 500.0,
+                    "level_1_grid", null, "level_2_grid", null, "level_3_grid", null, "level_4_grid", null, "cells_per_object", 8))
                 .With("Keys").With("ForeignKeys").With("ForeignKeysColumns").With("Statistics").With("StatisticColumns"));
 
             var spatial = Part(model, "Customers", "SX_Shape", ObjType.Infos.Index);
@@ -113,6 +117,9 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
             Assert.Equal(500.0, Value(model, spatial, ObjProperty.Infos.BoundingBoxXMax));
             // the tessellation row leaves what the index row gave
             Assert.True(Value(model, spatial, ObjProperty.Infos.AllowRowLocks));
+            var auto = model.GetObject(Part(model, "Customers", "SX_Auto", ObjType.Infos.Index));
+            Assert.Equal(TessellationSchemes.GeometryAutoGrid, auto.Properties.GetProperty(ObjProperty.Infos.TessellationScheme).Value);
+            Assert.Null(auto.Properties.GetProperty(ObjProperty.Infos.Level1Grid));
         }
 
         [Fact]

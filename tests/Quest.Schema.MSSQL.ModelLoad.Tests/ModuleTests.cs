@@ -43,10 +43,12 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
             return model.Find("dbo", Owner, name, (type ?? ObjType.Infos.Object).Index);
         }
 
-        [Fact]
-        public void ViewsLoadWithTheirBodiesAndSettingsAndAMissingBodyMeansEncrypted()
+        [Theory]
+        [InlineData("8.0.2039")]
+        [InlineData("10.50.1600")]
+        public void ViewsLoadWithTheirBodiesAndSettingsAndAMissingBodyMeansEncrypted(string version)
         {
-            var model = Load(Base()
+            var model = Load(Base(version)
                 .With("Views", Row("id", 110, "parent_id", 1, "name", "Big"), Row("id", 111, "parent_id", 1, "name", "Secret"))
                 .With("ObjectBodies", Body(110, "CREATE VIEW Big WITH SCHEMABINDING AS SELECT Id FROM dbo.Orders", "schemabound", true), Body(111, null)));
 

@@ -142,7 +142,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             var execute_principal_id = reader.GetValue<int>(Fields.CLRDDLTriggers.execute_principal_id);
 
             var executePrincipal = context.GetObjectById(TypeIds.DatabasePrincipal, execute_principal_id);
-            return new PropertyValue<SearchLevels>(executePrincipal.GetSearchLink());
+            return executePrincipal == null ? null : new PropertyValue<SearchLevels>(executePrincipal.GetSearchLink());
         }
 
         public static PropertyValue<SearchLevels> DDLTriggerCLR_ExecutePrincipal_GranularLoadExceptAzureMore9(DataReader<FieldIndexes> reader,

@@ -298,7 +298,12 @@ namespace Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders
                     }
                 }
                 if (current != null)
-                    values.Add(LoadValue(searchContext, reader, context, ScriptInfo));
+                {
+                    // a row without a value (such as the null body of an encrypted module) adds nothing to the object's values
+                    var value = LoadValue(searchContext, reader, context, ScriptInfo);
+                    if (value != null)
+                        values.Add(value);
+                }
             }
             if (current != null)
                 Complete(current, values, reader, context, multilineContext);

@@ -139,7 +139,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             var principalId = reader.GetValue<int>(Fields.CLRProcedures.execute_principal_id);
             
 			var aux = context.GetObjectById(17039360, principalId);
-			return new PropertyValue<SearchLevels>(aux.GetSearchLink());
+			return aux == null ? null : new PropertyValue<SearchLevels>(aux.GetSearchLink());
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 
             int execute_principal_id = reader.GetValue<int>(Fields.CLRFunctions.execute_principal_id);
             var item = context.GetObjectById(17039360, execute_principal_id);
-            return new PropertyValue_SearchLevels(item.GetSearchLink());
+            return item == null ? null : new PropertyValue_SearchLevels(item.GetSearchLink());
         }
 
         public static PropertyValue_SearchLevels FunctionCLR_ExecutePrincipal_GranularLoadExceptAzureMore9(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)

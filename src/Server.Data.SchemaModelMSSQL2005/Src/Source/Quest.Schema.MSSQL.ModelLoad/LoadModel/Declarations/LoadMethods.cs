@@ -584,6 +584,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             public static PropertyValue<SpatialGridDensities> LevelGrid(DataReader<FieldIndexes> reader,
                                                                         Field<short, FieldIndexes> fieldIndex)
             {
+                if (reader.IsNull(fieldIndex))
+                    return null;
                 var value = reader.GetValue<short>(fieldIndex);
 
                 switch ((SpatialGridDensities)value)

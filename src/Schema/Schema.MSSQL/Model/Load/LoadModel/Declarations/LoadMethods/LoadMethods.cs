@@ -66,7 +66,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             if (reader.IsNull(Fields.CLRDMLTriggers.execute_principal_id))
                 return null;
             int principalId = reader.GetValue<int>(Fields.CLRDMLTriggers.execute_principal_id);
-            return new PropertyValue<SearchLevels>((SearchLevels)context.GetObjectById(17039360, new int[1] { principalId }).GetSearchLink());
+            var principal = context.GetObjectById(17039360, new int[1] { principalId });
+            return principal == null ? null : new PropertyValue<SearchLevels>((SearchLevels)principal.GetSearchLink());
         }
 
         public static PropertyValue<SearchLevels> DMLTriggerCLR_ExecutePrincipal_GranularLoadExceptAzureMore9(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
