@@ -138,7 +138,14 @@ namespace Quest.Schema.MSSQL.Interfaces.Utils
                 { "CRVW", PermissionTypes.CreateView }, { "CRXS", PermissionTypes.CreateXmlSchemaCollection }, { "DL", PermissionTypes.Delete },
                 { "EX", PermissionTypes.Execute }, { "IN", PermissionTypes.Insert }, { "RF", PermissionTypes.References }, { "SL", PermissionTypes.Select },
                 { "SPLN", PermissionTypes.Showplan }, { "TO", PermissionTypes.TakeOwnership }, { "UP", PermissionTypes.Update },
-                { "VWCT", PermissionTypes.ViewChangeTracking }, { "VW", PermissionTypes.ViewDefinition }, { "VWDS", PermissionTypes.ViewDatabaseState }
+                { "VWCT", PermissionTypes.ViewChangeTracking }, { "VW", PermissionTypes.ViewDefinition }, { "VWDS", PermissionTypes.ViewDatabaseState },
+                { "ALDA", PermissionTypes.AlterAnyDatabaseAudit }, { "ALED", PermissionTypes.AlterAnyDatabaseEventNotification }, { "ALMT", PermissionTypes.AlterAnyMessageType },
+                { "ALRT", PermissionTypes.AlterAnyRoute }, { "ALSB", PermissionTypes.AlterAnyRemoteServiceBinding }, { "ALSC", PermissionTypes.AlterAnyContract },
+                { "ALSK", PermissionTypes.AlterAnySymmetricKey }, { "ALSV", PermissionTypes.AlterAnyService }, { "CORP", PermissionTypes.ConnectReplication },
+                { "CRED", PermissionTypes.CreateDatabaseDdlEventNotification }, { "CRMT", PermissionTypes.CreateMessageType }, { "CRQU", PermissionTypes.CreateQueue },
+                { "CRRT", PermissionTypes.CreateRoute }, { "CRSB", PermissionTypes.CreateRemoteServiceBinding }, { "CRSC", PermissionTypes.CreateContract },
+                { "CRSK", PermissionTypes.CreateSymmetricKey }, { "CRSV", PermissionTypes.CreateService }, { "IM", PermissionTypes.Impersonate },
+                { "RC", PermissionTypes.Receive }, { "SN", PermissionTypes.Send }, { "SUQN", PermissionTypes.SubscribeQueryNotifications }
             };
 
             public static PropertyValue<PermissionTypes> GetValue(string value)

@@ -55,6 +55,8 @@ namespace Quest.Shared.MSSQL.Helper
                             return SQLValueToString(value, (short)NativeTypes.datetime2);
                         if (value is byte[])
                             return SQLValueToString(value, (short)NativeTypes.varbinary);
+                        if (value is bool)
+                            return SQLValueToString(value, (short)NativeTypes.bit);
                         return Convert.ToString(value, CultureInfo.InvariantCulture);
                     default:
                         return Convert.ToString(value, CultureInfo.InvariantCulture);

@@ -48,16 +48,19 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
             return item == null ? new string[0] : item.Children.Select(action => action.Index + ":" + (action.TypeIndex & 0xFFFF)).ToArray();
         }
 
+        /// <summary>A permission on a symmetric key and one on an object, neither loaded, are left out.</summary>
         [Theory]
         [InlineData(SnapshotLoadTypes.FullLoad)]
         [InlineData(SnapshotLoadTypes.GranularLoad)]
         public void PermissionsLoadUnderAHolderPerGranteeOfTheirSecurable(SnapshotLoadTypes loadType)
         {
             var model = Load(Securables(loadType: loadType)
-                .With("Permissions", Permission(0, 0, 0, "CL", "G"), Permission(1, 100, 0, "SL", "G"), Permission(1, 100, 0, "IN", "W"),
-                    Permission(1, 100, 0, "DL", "D", "dbo"), Permission(10001, 100, 2, "UP", "G"), Permission(1, 130, 0, "EX", "R"), Permission(3, 1, 0, "SL", "G")));
+                .With("Permissions", Permission(0, 0, 0, "CL", "G"), Permission(0, 0, 0, "SUQN", "G"), Permission(1, 100, 0, "SL", "G"), Permission(1, 100, 0, "IN", "W"),
+                    Permission(1, 100, 0, "DL", "D", "dbo"), Permission(10001, 100, 2, "UP", "G"), Permission(1, 130, 0, "EX", "R"), Permission(3, 1, 0, "SL", "G"),
+                    Permission(4, 1, 0, "IM", "G"), Permission(24, 256, 0, "CL", "G"), Permission(1, 999, 0, "SL", "G")));
 
-            Assert.Equal(new[] { "Control:3" }, Actions(model, model.Database()));
+            Assert.Equal(new[] { "Control:3", "SubscribeQueryNotifications:3" }, Actions(model, model.Database()));
+            Assert.Equal(new[] { "Impersonate:3" }, Actions(model, Child(model.Database(), "dbo", ObjType.Infos.DatabasePrincipal.Index)));
             var orders = Orders(model);
             Assert.Equal(new[] { "Select:3", "Insert:5" }, Actions(model, orders));
             Assert.Equal(new[] { "Delete:6" }, Actions(model, orders, "dbo"));
@@ -76,12 +79,23 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
         {
             var model = Load(Securables("8.0.2039", loadType)
                 .With("Permissions", Permission(1, 100, 0, "UP", "G").Concat(Row("columns_array", new byte[] { 0x06 })).ToArray(),
-                    Permission(1, 100, 0, "SL", "G").Concat(Row("columns_array", new byte[] { 0x01 })).ToArray()));
+                    Permission(1, 100, 0, "SL", "G").Concat(Row("columns_array", new byte[] { 0x01 })).ToArray(),
+                    Permission(1, 100, 0, "IN", "G").Concat(Row("columns_array", new byte[] { 0x01 })).ToArray()));
 
             var orders = Orders(model);
-            Assert.Equal(new[] { "Select:3" }, Actions(model, orders));
+            Assert.Equal(new[] { "Select:3", "Insert:3" }, Actions(model, orders));
             Assert.Equal(new[] { "Update:3" }, Actions(model, Child(orders, "Id", ObjType.Infos.Column.Index)));
             Assert.Equal(new[] { "Update:3" }, Actions(model, Child(orders, "Quantity", ObjType.Infos.Column.Index)));
+        }
+
+        [Fact]
+        public void SqlServer2000PermissionsOfAGranteeThatIsNotLoadedAreLeftOut()
+        {
+            var model = Load(Securables("8.0.2039")
+                .With("Permissions", Row("obj_class", 1, "parent_id", 100, "minor_id", 0, "holder_id", 0, "action", "SL", "state", "G", "grantor_id", 1),
+                    Permission(1, 100, 0, "IN", "G")));
+
+            Assert.Equal(new[] { "Id", "Quantity", "PK", "clerk" }, Orders(model).Children.Select(item => item.Index));
         }
 
         [Fact]
@@ -92,7 +106,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
                     Row("obj_class", 1, "parent_id", 100, "minor_id", 0, "name", "MS_Description", "value", "Orders"),
                     Row("obj_class", 10001, "parent_id", 100, "minor_id", 2, "name", "MS_Description", "value", "Units"),
                     Row("obj_class", 2, "parent_id", 130, "minor_id", 1, "name", "MS_Description", "value", "Count"),
-                    Row("obj_class", 7, "parent_id", 100, "minor_id", 1, "name", "Purpose", "value", 1),
+                    Row("obj_class", 7, "parent_id", 100, "minor_id", 1, "name", "Purpose", "value", true),
                     Row("obj_class", 1, "parent_id", 999, "minor_id", 0, "name", "Lost", "value", "x"),
                     Row("obj_class", 7, "parent_id", 100, "minor_id", 384001, "name", "Hypothetical", "value", "x")));
 
@@ -101,7 +115,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
             var orders = Orders(model);
             Assert.NotNull(Child(orders, "MS_Description", property));
             Assert.NotNull(Child(Child(orders, "Quantity", ObjType.Infos.Column.Index), "MS_Description", property));
-            Assert.NotNull(Child(Child(orders, "PK", ObjType.Infos.Index.Index), "Purpose", property));
+            Assert.Equal("1", Value(model, Child(Child(orders, "PK", ObjType.Infos.Index.Index), "Purpose", property), ObjProperty.Infos.Value));
             Assert.NotNull(Child(Child(model.Find("dbo", ObjType.Infos.Owner.Index, "Add", ObjType.Infos.Object.Index), "@n", ObjType.Infos.Parameter.Index), "MS_Description", property));
             Assert.Single(model.LoadMessages, message => message.Info.Code == "LoadExtendedPropertyFailed");
         }

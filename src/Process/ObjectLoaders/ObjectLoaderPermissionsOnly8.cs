@@ -95,8 +95,12 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 			ITreeItem<string> parent)
 		{
 			int holderId = Convert.ToInt32(reader.GetValue(Fields.Permissions.holder_id));
-			ITreeItem<string> result = PermissionParentSearcher.CreatePermissionHolder(context, holderId, parent).Item;
-			return result;
+			ITreeItem<string> grantee = context.GetObjectById(ObjType.Id.PermissionHolder, holderId);
+			ITreeItem<string> result;
+			if (grantee != null && parent.Children.TryGetItem(new SearchLevel<string>(grantee.Index, 0x1200000), out result))
+				return result;
+			ILoadModelObject holder = PermissionParentSearcher.CreatePermissionHolder(context, holderId, parent);
+			return holder == null ? null : holder.Item;
 		}
 
 		private PropertyDeclarationsCollection GeneratePropertyLoadersCollection(int value)

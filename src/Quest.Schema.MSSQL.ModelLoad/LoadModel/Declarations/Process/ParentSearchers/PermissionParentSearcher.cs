@@ -50,7 +50,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ParentSear
 
             ITreeItem<string> parent = ParentSearcherByObjectClass<ServerDivisor, PropertyHolderContext, FieldIndexes, LoadContext>.GetParent(context, parentIndexes);
 
-            if (m_createHolder)
+            if (m_createHolder && parent != null)
             {
                 var holder = CreatePermissionHolder(context, holderId, parent);
                 if (holder == null) 

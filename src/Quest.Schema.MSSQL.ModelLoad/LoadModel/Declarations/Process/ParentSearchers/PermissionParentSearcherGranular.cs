@@ -55,7 +55,7 @@ sealed class PermissionParentSearcherGranular : ParentSearcherByFields<ServerDiv
 	private ITreeItem<string> InternalGetParent(LoadContext context, int[] indexes, string holderName)
 	{
 		ITreeItem<string> parent = ParentSearcherByObjectClass<ServerDivisor, PropertyHolderContext, FieldIndexes, LoadContext>.GetParent(context, indexes);
-		if (m_createHolder)
+		if (m_createHolder && parent != null)
 		{
 			ILoadModelObject holder = CreatePermissionHolder(context, holderName, parent);
 			return holder.Item;
