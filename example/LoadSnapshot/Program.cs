@@ -1,6 +1,7 @@
-// The library's example: it plays the host program. It reads a snapshot file and Name=Value options, loads the snapshot
-// through the model load service registered for MSSQL and prints the model: one line per tree item, indented by level,
-// with its type, item type and name; under it its properties and dependencies; then the load messages.
+// The library's example: it plays the host program. It reads a snapshot file and Name=Value options, runs the work MSSQL
+// registers for before the first load, loads the snapshot through the model load service registered for MSSQL and prints
+// the model: one line per tree item, indented by level, with its type, item type and name; under it its properties and
+// dependencies; then the load messages.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -38,6 +39,7 @@ internal static class Program
         }
 
         DependencyInjectionInitializer.Initialize();
+        GlobalServices.Get<PreInitializationService>(ProviderPlatforms.MSSQL).Run(null);
         var service = GlobalServices.Get<ModelLoadService>(ProviderPlatforms.MSSQL);
         var model = service.Create(new Callback(), new FriendlyName(Path.GetFileNameWithoutExtension(args[0])),
             new[] { ReadSnapshot(args[0]) }, null, options);

@@ -52,13 +52,13 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
         }
 
         [Fact]
-        public void UserWhoseLoginIsNotLoadedIsAUserWithoutLogin()
+        public void UserWhoseLoginIsNotLoadedIsAUserWithoutLoginAndGivesOneMessage()
         {
             var model = TestLoad.Load(TestLoad.Snapshot()
                 .With("DatabasePrincipals", new object[] { "id", 5, "name", "orphan", "type", "S", "is_system", false, "login_id", 99 }));
 
             Assert.Equal(Principal | 512 | 5, model.Find("orphan", Principal).TypeIndex);
-            Assert.Contains(model.LoadMessages, message => message.Info.Code == "LoadLoginForDatabasePrincipalFailed");
+            Assert.Single(model.LoadMessages, message => message.Info.Code == "LoadLoginForDatabasePrincipalFailed");
         }
 
         [Fact]

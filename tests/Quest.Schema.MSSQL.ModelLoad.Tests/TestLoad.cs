@@ -63,6 +63,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
         public static ISingleModel Load(SchemaSnapshot snapshot, OptionsStorage options = null)
         {
             DependencyInjectionInitializer.Initialize();
+            GlobalServices.Get<PreInitializationService>(ProviderPlatforms.MSSQL).Run(null);
             return GlobalServices.Get<ModelLoadService>(ProviderPlatforms.MSSQL)
                 .Create(new Callback(), new FriendlyName("test"), new[] { snapshot }, null, options ?? new OptionsStorage());
         }

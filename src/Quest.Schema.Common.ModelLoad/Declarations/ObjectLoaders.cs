@@ -22,6 +22,9 @@ namespace Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders
     public abstract class ObjectLoader<TLoadDivisor, TDivisor, THolderContext, TFieldIndexes, TContext>
         where TContext : LoadContext<TDivisor, THolderContext>
     {
+        /// <summary>The values the row's extension properties gave for its type index: the row's properties take them as they are.</summary>
+        protected readonly Dictionary<Interfaces.ObjectProperties.PropertyInfo, IPropertyValue> m_typeIndexValues = new Dictionary<Interfaces.ObjectProperties.PropertyInfo, IPropertyValue>();
+
         /// <summary>The script the loader loads.</summary>
         public ScriptInfo ScriptInfo { get; private set; }
 
@@ -70,10 +73,13 @@ namespace Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders
             context.CurrentObj = obj;
             foreach (var property in propertyLoaders)
             {
-                var value = property.LoadProperty(reader, context, ScriptInfo);
+                IPropertyValue value;
+                if (!m_typeIndexValues.TryGetValue(property.Info, out value))
+                    value = property.LoadProperty(reader, context, ScriptInfo);
                 if (value != null)
                     obj.Properties.Set(property.Info, value);
             }
+            m_typeIndexValues.Clear();
         }
     }
 
@@ -187,7 +193,10 @@ namespace Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders
             {
                 var value = (IPropertyValue<int>)property.LoadProperty(reader, context, ScriptInfo);
                 if (value != null)
+                {
                     result |= value.Value;
+                    m_typeIndexValues[property.Info] = value;
+                }
             }
             return result;
         }
