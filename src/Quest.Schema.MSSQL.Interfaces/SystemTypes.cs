@@ -5,6 +5,7 @@ using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.ObjectProperties.PropertyValues;
 using Quest.Schema.Common.Interfaces.Tree.Search;
 using Quest.Schema.MSSQL.Interfaces.SystemTypes;
+using Quest.Schema.MSSQL.ModelLoad.LoadModel;
 using Quest.Shared.MSSQL.Types;
 using ModelConditions = Quest.Schema.Common.Interfaces.TwoPartDivisor<Quest.Schema.Common.Interfaces.IntervalDivisor<System.Version>, Quest.Schema.Common.Interfaces.ArrayDivisor<Quest.Schema.MSSQL.Interfaces.ServerEngineEditions>>;
 
@@ -13,7 +14,6 @@ namespace Quest.Schema.MSSQL.Interfaces.SystemTypes
     /// <summary>What is known of a system type: its name, reference and the parameters a declaration of it has.</summary>
     public sealed class SystemTypeContent
     {
-        private const int SchemaTypeIndex = 34078720;
         private const int TypeTypeIndex = 3145728;
 
         internal SystemTypeContent(string name, int userTypeId, NativeTypes nativeType, TypeParameters parameters, int version)
@@ -24,7 +24,8 @@ namespace Quest.Schema.MSSQL.Interfaces.SystemTypes
             Parameters = parameters;
             Version = version;
             SubType = PropertyValue<int>.GetCached((parameters & (TypeParameters.Length | TypeParameters.Precision | TypeParameters.Scale)) != 0 || nativeType == NativeTypes.udt ? 5 : 3);
-            SearchLevelsString = new SearchLevels<string>(4, new SearchLevel<string>("sys", SchemaTypeIndex), new SearchLevel<string>(name, TypeTypeIndex));
+            SearchLevelsString = LoadDefaults.SysOwnerLevels.Clone();
+            SearchLevelsString.Add(name, TypeTypeIndex);
         }
 
         public string Name { get; }

@@ -31,7 +31,9 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
         private static SchemaSnapshot Tables(string version = "10.50.1600", SnapshotLoadTypes loadType = SnapshotLoadTypes.FullLoad)
         {
             return TestLoad.Snapshot(version, loadType: loadType)
-                .With("DatabasePrincipals", Row("id", 1, "name", "dbo", "type", "S", "is_system", false), Row("id", 4, "name", "sys", "type", "S", "is_system", true))
+                // SQL Server 2000 has no principal sys: id 4 is the owner of its system types
+                .With("DatabasePrincipals", new[] { Row("id", 1, "name", "dbo", "type", "S", "is_system", false), Row("id", 4, "name", "sys", "type", "S", "is_system", true) }
+                    .Take(version.StartsWith("8.") ? 1 : 2).ToArray())
                 .With("Schemas", Row("id", 1, "name", "dbo", "is_system", true), Row("id", 4, "name", "sys", "is_system", true))
                 .With("SQLTypes", Row("id", 56, "parent_id", 4, "name", "int", "system_type_id", 56, "is_system", true, "length", 4),
                     Row("id", 231, "parent_id", 4, "name", "nvarchar", "system_type_id", 231, "is_system", true, "length", 8000),

@@ -21,6 +21,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.ExtraObjects
 		{
 			Before = new ExtraObjectsFiller() ;
 			Before.AddMethod(Conditions.FullLoad.ExceptAzure.More10, ExtraObjectsFillMethods.FillSystemFulltextStopList) ;
+			Before.AddMethod(Conditions.FullLoad.All.Only8, ExtraObjectsFillMethods.FillSysOwner) ;
 			
 			After = new ExtraObjectsFiller() ;
 			After.AddMethod(Conditions.All.ExceptAzure.More11, ExtraObjectsFillMethods.FillFileTableConstraintNames) ;

@@ -13,7 +13,9 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 	{
 		public static void CreateOwner(int id, ILoadModelObject holder, LoadContext context)
 		{
-			ILoadModelObject obj = context.Model.Add(3, 34078720, holder.Name);
+			// an owner made before its principal (the sys owner of SQL Server 2000) is the principal's owner
+			var made = context.Model.GetCurrentByLevel(3).Children.FindItem(new SearchLevel<string>(holder.Name, 34078720));
+			ILoadModelObject obj = made != null ? context.Model.GetObject(made) : context.Model.Add(3, 34078720, holder.Name);
 
 			obj.Properties.SetProperty<SearchLevels>(ObjProperty.Infos.OwnerHolder, holder.GetSearchLink());
 			obj.SaveProperties();
