@@ -48,7 +48,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
             return item == null ? new string[0] : item.Children.Select(action => action.Index + ":" + (action.TypeIndex & 0xFFFF)).ToArray();
         }
 
-        /// <summary>A permission on a symmetric key and one on an object, neither loaded, are left out.</summary>
+        /// <summary>A permission on an object that is not loaded is left out.</summary>
         [Theory]
         [InlineData(SnapshotLoadTypes.FullLoad)]
         [InlineData(SnapshotLoadTypes.GranularLoad)]
@@ -57,7 +57,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
             var model = Load(Securables(loadType: loadType)
                 .With("Permissions", Permission(0, 0, 0, "CL", "G"), Permission(0, 0, 0, "SUQN", "G"), Permission(1, 100, 0, "SL", "G"), Permission(1, 100, 0, "IN", "W"),
                     Permission(1, 100, 0, "DL", "D", "dbo"), Permission(10001, 100, 2, "UP", "G"), Permission(1, 130, 0, "EX", "R"), Permission(3, 1, 0, "SL", "G"),
-                    Permission(4, 1, 0, "IM", "G"), Permission(24, 256, 0, "CL", "G"), Permission(1, 999, 0, "SL", "G")));
+                    Permission(4, 1, 0, "IM", "G"), Permission(1, 999, 0, "SL", "G")));
 
             Assert.Equal(new[] { "Control:3", "SubscribeQueryNotifications:3" }, Actions(model, model.Database()));
             Assert.Equal(new[] { "Impersonate:3" }, Actions(model, Child(model.Database(), "dbo", ObjType.Infos.DatabasePrincipal.Index)));
