@@ -118,7 +118,10 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 			{
 				var x = (IPropertyValue<int>)property.LoadProperty(reader, context, ScriptInfo);
 				if (!ReferenceEquals(x, null))
+				{
 					result |= x.Value;
+					m_typeIndexValues[property.Info] = x;
+				}
 			}
 			var obj = context.Model.Add(parent, result, name, null);
 			FillObject(reader, obj, context, m_loadersCache.GetValue(result));
