@@ -209,23 +209,23 @@ namespace Quest.Schema.MSSQL.Declarations.ObjectProperties
             public static readonly ContextEnabledMethod<PropertyHolderContext> FederatedColumn = ContextEnabledMethods<PropertyHolderContext>.OptionalIfNull(ObjProperty.Infos.FederatedColumn);
             public static readonly ContextEnabledMethod<PropertyHolderContext> FederatedDistribution = ContextEnabledMethods<PropertyHolderContext>.OptionalIfNull(ObjProperty.Infos.FederatedDistribution);
 
-            private static bool HasColumnOf(IPropertyHolder holder, params NativeTypes[] types)
+            private static bool HasColumnOf(IPropertyHolder holder, bool maxLength, params NativeTypes[] types)
             {
                 var table = holder as ILoadModelObject;
                 return table != null && table.GetChildren(new[] { ObjType.Infos.Column.Index })
-                    .Any(column => types.Contains(GetValue(column, ObjProperty.Infos.NativeType)) || GetValue(column, ObjProperty.Infos.Length) == -1);
+                    .Any(column => types.Contains(GetValue(column, ObjProperty.Infos.NativeType)) || maxLength && GetValue(column, ObjProperty.Infos.Length) == -1);
             }
 
             /// <summary>The text in row limit applies to the tables with text, ntext or image columns.</summary>
             public static PropertyPresence TextInRowLimit(IPropertyHolder holder, PropertyHolderContext context)
             {
-                return PresentIf(HasColumnOf(holder, NativeTypes.text, NativeTypes.ntext, NativeTypes.image));
+                return PresentIf(HasColumnOf(holder, false, NativeTypes.text, NativeTypes.ntext, NativeTypes.image));
             }
 
             /// <summary>Where large values are stored applies to the tables with large value or xml columns.</summary>
             public static PropertyPresence LargeValueTypesOutOfRow(IPropertyHolder holder, PropertyHolderContext context)
             {
-                return PresentIf(HasColumnOf(holder, NativeTypes.xml));
+                return PresentIf(HasColumnOf(holder, true, NativeTypes.xml));
             }
         }
     }

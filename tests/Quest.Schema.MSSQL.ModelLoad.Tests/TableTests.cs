@@ -117,7 +117,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
 
             PropertyPresence Presence(string column, Common.Interfaces.ObjectProperties.PropertyInfo property)
             {
-                var item = table.Children.Single(child => child.Index == column && (child.TypeIndex & ~0xFFFF) == Column);
+                var item = column == null ? table : table.Children.Single(child => child.Index == column && (child.TypeIndex & ~0xFFFF) == Column);
                 Common.Types.Properties.Common.ItemType<Common.ModelLoad.Declarations.PropertyLoaders.IProperty<Common.Interfaces.TwoPartDivisor<Common.Interfaces.IntervalDivisor<System.Version>, Common.Interfaces.ArrayDivisor<ServerEngineEditions>>, PropertyHolderContext, Snapshot.FieldIndexes, LoadModel.LoadContext>,
                     Common.ObjectProperties.Collection.Common.PropertyDeclarationCollection<Common.ModelLoad.Declarations.PropertyLoaders.IProperty<Common.Interfaces.TwoPartDivisor<Common.Interfaces.IntervalDivisor<System.Version>, Common.Interfaces.ArrayDivisor<ServerEngineEditions>>, PropertyHolderContext, Snapshot.FieldIndexes, LoadModel.LoadContext>, PropertyHolderContext>> itemType;
                 Assert.True(set.TryGetItemType(item.TypeIndex, out itemType));
@@ -130,6 +130,9 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
             Assert.Equal(PropertyPresence.NotPresent, Presence("Id", ObjProperty.Infos.Length));
             Assert.Equal(PropertyPresence.NotPresent, Presence("Id", ObjProperty.Infos.Collation));
             Assert.Equal(PropertyPresence.Present, Presence("Notes", ObjProperty.Infos.IsXMLDocument));
+            // the table's xml column is a large value, not a text column
+            Assert.Equal(PropertyPresence.Present, Presence(null, ObjProperty.Infos.LargeValueTypesOutOfRow));
+            Assert.Equal(PropertyPresence.NotPresent, Presence(null, ObjProperty.Infos.TextInRowLimit));
         }
 
         [Fact]
