@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Quest.Schema.Common.Interfaces.Tree.Search;
 using Quest.Schema.Common.Interfaces.Types;
 
@@ -313,7 +314,7 @@ namespace Quest.Schema.Common.Interfaces.Tree.Search
 
         public override int GetHashCode()
         {
-            return Path.GetHashCode();
+            return Item != null ? RuntimeHelpers.GetHashCode(Item) : Path.GetHashCode();
         }
 
         public override string ToString()

@@ -128,6 +128,8 @@ namespace Quest.Schema.Common.Model
         private void Forget(ModelItem item)
         {
             m_links.Remove(item.Link);
+            if (GetCurrentByLevel(item.Level) == item)
+                m_current.Remove(item.Level);
             foreach (ModelItem child in item.Children)
                 Forget(child);
         }

@@ -101,7 +101,8 @@ namespace Quest.Schema.MSSQL.Interfaces.Enums
         ColumnStoreArchive = 4
     }
 
-    /// <summary>The grid densities of a spatial index level (sys.spatial_index_tessellations.level_N_grid).</summary>
+    /// <summary>The grid densities of a spatial index level (sys.spatial_index_tessellations.level_N_grid): the cells of the
+    /// server's LOW, MEDIUM and HIGH grids, in that order, under the names the load methods give them.</summary>
     public enum SpatialGridDensities
     {
         Coarse = 16,

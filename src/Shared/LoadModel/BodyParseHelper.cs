@@ -10,7 +10,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel
 {
     internal sealed class BodyParseHelper
     {
-        const string ComputedColumnBodyInTableValuedFunctionXPath = "/PARSEINFO/CHUNK/CREATE/FUNCTION_BODY/RETURNS/VAR_DECL/TYPE/TABLE/COLUMN_SPEC[QNAME/IDENTIFIER/@value=\"{0}\"]/GENERATED";
+        const string ComputedColumnBodyInTableValuedFunctionXPath = "/PARSEINFO/CHUNK/CREATE/FUNCTION_BODY/RETURNS/VAR_DECL/TYPE/TABLE/COLUMN_SPEC[QNAME/IDENTIFIER/@value={0}]/GENERATED";
 
         const string ExecuteAsPrincipalXPath = "/PARSEINFO/CHUNK/CREATE//AUTHID[@type=\"user_name\"]/LITERAL/@value";
 
@@ -23,7 +23,9 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel
 
             XmlDocument doc = GetDoc(body);
 
-            XmlNode node = doc.SelectSingleNode(string.Format(ComputedColumnBodyInTableValuedFunctionXPath, columnName));
+            // the name as an XPath string: concat() joins the double quotes it may hold
+            string nameLiteral = "concat(\"\", \"" + columnName.Replace("\"", "\", '\"', \"") + "\")";
+            XmlNode node = doc.SelectSingleNode(string.Format(ComputedColumnBodyInTableValuedFunctionXPath, nameLiteral));
 
             if (object.ReferenceEquals(node, null))
             {
