@@ -129,13 +129,13 @@ namespace Quest.Schema.MSSQL.Interfaces
             public const int DatabasePrincipal = 17039360;
 
             /// <summary>The type of the principals permissions are granted to.</summary>
-            public const int PermissionHolder = 17039360;
+            public const int PermissionHolder = DatabasePrincipal;
 
             /// <summary>The type of the permission holder items.</summary>
             public const int PermissionCase = 18874368;
 
             /// <summary>The principals that may own schemas.</summary>
-            public const int SchemaOwner = 17039360;
+            public const int SchemaOwner = DatabasePrincipal;
         }
 
         public static class Types
@@ -238,7 +238,7 @@ namespace Quest.Schema.MSSQL.Interfaces
         public const int DataType = 3145728;
         public const int Schema = 34078720;
         public const int FileGroup = 1310720;
-        public const int FileStreamFileGroup = 1310720 | ApplicationDefFsObject | 5;
+        public const int FileStreamFileGroup = FileGroup | ApplicationDefFsObject | 5;
         public const int PartitionScheme = 1572864;
         public const int InstallerDefFsObject = 256;
         public const int ApplicationDefFsObject = 512;

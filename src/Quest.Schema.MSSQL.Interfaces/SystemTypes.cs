@@ -14,7 +14,7 @@ namespace Quest.Schema.MSSQL.Interfaces.SystemTypes
     /// <summary>What is known of a system type: its name, reference and the parameters a declaration of it has.</summary>
     public sealed class SystemTypeContent
     {
-        private const int TypeTypeIndex = 3145728;
+        private const int TypeTypeIndex = ServerObjectTypes.DataType;
 
         internal SystemTypeContent(string name, int userTypeId, NativeTypes nativeType, TypeParameters parameters, int version)
         {

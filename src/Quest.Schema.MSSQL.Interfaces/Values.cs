@@ -91,7 +91,7 @@ namespace Quest.Schema.MSSQL.Interfaces.ObjectProperties
 
         /// <summary>The stoplist of a full-text index that uses none (STOPLIST OFF).</summary>
         public static readonly PropertyValue<SearchLevels> FullTextStopList_OFF =
-            new PropertyValue<SearchLevels>(new SearchLevels<string>(4, new SearchLevel<string>("OFF", ObjType.Infos.FullTextStopList.Index)));
+            new PropertyValue<SearchLevels>(new SearchLevels<string>(ObjType.SystemObjects.System, new SearchLevel<string>("OFF", ObjType.Infos.FullTextStopList.Index)));
     }
 }
 

@@ -23,8 +23,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.NameLoader
 	{
 		public override String GetName(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo info, ParentSearchContext parentContext)
 		{
-			string value = reader.GetValue<String>(Fields.DatabasePrincipalsAliases.name);
-			return value.TrimStart(new char[] {'\\'});
+			return reader.GetValue<String>(Fields.DatabasePrincipalsAliases.name).TrimStart(new char[] {'\\'});
 		}
 	}
 }

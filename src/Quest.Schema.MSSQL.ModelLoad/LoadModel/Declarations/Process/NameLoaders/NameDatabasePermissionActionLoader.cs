@@ -35,8 +35,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.NameLoader
 			, ScriptInfo info, ParentSearchContext parentContext)
 		{
 			string key = reader.GetValue<string>(Fields.Permissions.action) ;
-			string result = ms_nameCache.GetValue(key) ;
-			return result ;
+			return ms_nameCache.GetValue(key) ;
 		}
 	}
 }

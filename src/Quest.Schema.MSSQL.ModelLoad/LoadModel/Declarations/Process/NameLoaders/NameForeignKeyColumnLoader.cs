@@ -23,7 +23,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.NameLoader
             ScriptInfo info, ParentSearchContext parentContext)
         {
             int id = reader.GetValue<int>(Fields.ForeignKeysColumns.id);
-            var tree = context.GetObjectById(8912896, context.GetParentId(10485760, parentContext.ParentIndexes).Ids.AddToEnd(id));
+            var tree = context.GetObjectById(ObjType.Infos.Column.Index, context.GetParentId(ObjType.Infos.ForeignKey.Index, parentContext.ParentIndexes).Ids.AddToEnd(id));
             return tree.Index;
         }
 

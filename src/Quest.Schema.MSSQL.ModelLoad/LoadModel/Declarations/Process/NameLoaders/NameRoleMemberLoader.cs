@@ -13,7 +13,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.NameLoader
         TwoPartDivisor<IntervalDivisor<Version>, ArrayDivisor<ServerEngineEditions>>,
         PropertyHolderContext, FieldIndexes, LoadContext>
     {
-        private const int RoleMemberType = 17039360;
+        private const int RoleMemberType = ObjType.Id.DatabasePrincipal;
 
         public override string GetName(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo info, ParentSearchContext parentContext)
         {

@@ -71,10 +71,10 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 				}
 				else
 				{
-					var searchLevels = new SearchLevels<string>((Byte)SearchLevels.AssemblyExternalDependencyMinLevel,
+					var searchLevels = new SearchLevels<string>(SearchLevels.AssemblyExternalDependencyMinLevel,
 						new SearchLevel<string>[]
 							{
-								new SearchLevel<string>(reader.GetValue<String>(Fields.AssemblyDependencies.reference), (int)ModelEntityKind.Assembly)
+								new SearchLevel<string>(reader.GetValue<String>(Fields.AssemblyDependencies.reference), ModelEntityKind.Assembly)
 							});
 
 					var dependType = new DependType(DependencyTypes.Requires);
@@ -112,10 +112,10 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 		protected override ILoadModelObject GetAbove(LoadContext context, DataReader<FieldIndexes> reader)
 		{
 			return
-				context.Model.GetObject(new SearchLevels<string>((Byte)SearchLevels.AssemblyExternalDependencyMinLevel,
+				context.Model.GetObject(new SearchLevels<string>(SearchLevels.AssemblyExternalDependencyMinLevel,
 					new SearchLevel<string>[]
 						{
-							new SearchLevel<string>(reader.GetValue<String>(Fields.AssemblyDependencies.reference), (int)ModelEntityKind.Assembly)
+							new SearchLevel<string>(reader.GetValue<String>(Fields.AssemblyDependencies.reference), ModelEntityKind.Assembly)
 						}));
 		}
 	}

@@ -36,16 +36,16 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
             IPropertyValue<Common.Interfaces.Tree.Search.SearchLevels> defaultDefinition;
             if (result.Properties.TryGetNotNullProperty(ObjProperty.Infos.Default, out defaultDefinition))
             {
-                var button = context.Model.GetObject(defaultDefinition.Value);
-                if (!ReferenceEquals(button, null))
+                var defaultObject = context.Model.GetObject(defaultDefinition.Value);
+                if (!ReferenceEquals(defaultObject, null))
                 {
                     result.Properties.SetProperty(ObjProperty.Infos.Default,
-                                                  button.GetSearchLink());
-                    if (BitWorker.ContainsBitMask(button.TypeIndex, 50331648))
+                                                  defaultObject.GetSearchLink());
+                    if (BitWorker.ContainsBitMask(defaultObject.TypeIndex, ObjType.Infos.DefaultDRI.Index))
                     {
-                        button.Properties.SetProperty(ObjProperty.Infos.ReferencedColumn,
+                        defaultObject.Properties.SetProperty(ObjProperty.Infos.ReferencedColumn,
                                                       result.GetSearchLink());
-                        button.SaveProperties();
+                        defaultObject.SaveProperties();
                     }
                 }
             }

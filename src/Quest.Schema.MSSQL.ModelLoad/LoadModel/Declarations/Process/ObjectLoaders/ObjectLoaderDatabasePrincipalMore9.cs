@@ -19,22 +19,22 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 			base.LoadObjects(cancel, reader, context);
 			if (cancel.IsAborted) return;
 
-			ITreeItem<string> databasePrincipalItemStart = context.Model.GetCurrentByLevel((byte)ObjType.Define.LEVEL.DatabasePrincipals);
+			ITreeItem<string> databaseItem = context.Model.GetCurrentByLevel((byte)ObjType.Define.LEVEL.DatabasePrincipals);
 
-			var principalItemsStart = databasePrincipalItemStart.Children.GetItems(ObjType.Id.SchemaOwner);
-			foreach (var principalItem in principalItemsStart)
+			var principalItems = databaseItem.Children.GetItems(ObjType.Id.SchemaOwner);
+			foreach (var principalItem in principalItems)
 			{
 				var principalObject = context.Model.GetObject(principalItem);
-				IPropertyValue<SearchLevels> dependedSchemasValue;
-				if (principalObject.Properties.TryGetNotNullProperty(ObjProperty.Infos.AuthorizationPrincipal, out dependedSchemasValue))
+				IPropertyValue<SearchLevels> authorizationPrincipalValue;
+				if (principalObject.Properties.TryGetNotNullProperty(ObjProperty.Infos.AuthorizationPrincipal, out authorizationPrincipalValue))
 				{
-					if (ReferenceEquals(dependedSchemasValue.Value, null) || dependedSchemasValue.Value is SearchLevels<string>)
+					if (ReferenceEquals(authorizationPrincipalValue.Value, null) || authorizationPrincipalValue.Value is SearchLevels<string>)
 					{
 						continue;
 					}
-					var dependedSchemaItem = context.Model.GetTreeItem(dependedSchemasValue.Value);
+					var authorizationPrincipalItem = context.Model.GetTreeItem(authorizationPrincipalValue.Value);
 
-					if (dependedSchemaItem == null)
+					if (authorizationPrincipalItem == null)
 					{
 						principalObject.Properties.RemoveProperty(ObjProperty.Infos.AuthorizationPrincipal);
 						principalObject.SaveProperties();

@@ -14,8 +14,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 		public static void CreateOwner(int id, ILoadModelObject holder, LoadContext context)
 		{
 			// an owner made before its principal (the sys owner of SQL Server 2000) is the principal's owner
-			var made = context.Model.GetCurrentByLevel(3).Children.FindItem(new SearchLevel<string>(holder.Name, 34078720));
-			ILoadModelObject obj = made != null ? context.Model.GetObject(made) : context.Model.Add(3, 34078720, holder.Name);
+			var made = context.Model.GetCurrentByLevel(3).Children.FindItem(new SearchLevel<string>(holder.Name, ObjType.Infos.Owner.Index));
+			ILoadModelObject obj = made != null ? context.Model.GetObject(made) : context.Model.Add(3, ObjType.Infos.Owner.Index, holder.Name);
 
 			obj.Properties.SetProperty<SearchLevels>(ObjProperty.Infos.OwnerHolder, holder.GetSearchLink());
 			obj.SaveProperties();

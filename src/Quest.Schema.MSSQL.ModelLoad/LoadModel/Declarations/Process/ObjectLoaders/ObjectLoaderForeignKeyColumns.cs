@@ -27,9 +27,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 
         public static SearchLink GetColumnLink(ParentSearchContext parentContext, DataReader<FieldIndexes> reader, LoadContext context)
         {
-            int[] tableItemIndexes = context.GetParentId(10485760, parentContext.ParentIndexes).Ids.AddToEnd(reader.GetValue<int>(Fields.ForeignKeysColumns.id));
-            SearchLink column = context.GetObjectById(ObjType.Infos.Column, tableItemIndexes).GetSearchLink();
-            return column;
+            int[] tableItemIndexes = context.GetParentId(ObjType.Infos.ForeignKey.Index, parentContext.ParentIndexes).Ids.AddToEnd(reader.GetValue<int>(Fields.ForeignKeysColumns.id));
+            return context.GetObjectById(ObjType.Infos.Column, tableItemIndexes).GetSearchLink();
         }
 
         protected override LoadColumn LoadValue(ParentSearchContext parentContext, DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo scriptInfo)

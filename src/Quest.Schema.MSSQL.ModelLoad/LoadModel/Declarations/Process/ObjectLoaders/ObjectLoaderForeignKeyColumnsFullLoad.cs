@@ -25,8 +25,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
             }
             int refTableId = reader.GetValue<int>(Fields.ForeignKeysColumns.ref_object_id);
             int refId = reader.GetValue<int>(Fields.ForeignKeysColumns.ref_id);
-            SearchLink refColumn = context.GetObjectById(8912896, refTableId, refId).GetSearchLink();
-            return refColumn;
+            return context.GetObjectById(ObjType.Infos.Column.Index, refTableId, refId).GetSearchLink();
         }
     }
 }

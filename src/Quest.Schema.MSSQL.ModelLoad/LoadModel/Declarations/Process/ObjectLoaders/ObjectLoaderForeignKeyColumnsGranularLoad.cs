@@ -1,6 +1,7 @@
 using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.Snapshot.Data;
 using Quest.Schema.Common.Interfaces.Tree.Search;
+using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.MSSQL.Snapshot;
 
 namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoaders
@@ -27,9 +28,9 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
             string refName = reader.GetValue<string>(Fields.ForeignKeysColumns.ref_object);
             string refColumnName = reader.GetValue<string>(Fields.ForeignKeysColumns.ref_object_column);
 
-            return new SearchLevels<string>(4, new SearchLevel<string>(refOwner, 34078720),
-                                                new SearchLevel<string>(refName, 6291456),
-                                                new SearchLevel<string>(refColumnName, 8912896));
+            return new SearchLevels<string>(4, new SearchLevel<string>(refOwner, ObjType.Infos.Owner.Index),
+                                                new SearchLevel<string>(refName, ObjType.Infos.Table.Index),
+                                                new SearchLevel<string>(refColumnName, ObjType.Infos.Column.Index));
         }
     }
 }

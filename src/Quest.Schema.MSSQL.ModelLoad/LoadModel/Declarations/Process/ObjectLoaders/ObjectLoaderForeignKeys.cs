@@ -37,8 +37,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
             var result = base.LoadObject(reader, context, searchContext);
 
             context.AddParentId(
-                new KeyId(6291456, new[] { reader.GetValue<int>(Fields.ForeignKeys.parent_id) }),
-                10485760,
+                new KeyId(ObjType.Infos.Table.Index, new[] { reader.GetValue<int>(Fields.ForeignKeys.parent_id) }),
+                ObjType.Infos.ForeignKey.Index,
                 new[] { reader.GetValue<int>(Fields.ForeignKeys.id) });
 
             return result;

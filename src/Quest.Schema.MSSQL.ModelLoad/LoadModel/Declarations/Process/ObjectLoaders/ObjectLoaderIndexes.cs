@@ -21,7 +21,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 		{
 			var result = base.LoadObject(reader, context, searchContext);
 
-			if (searchContext.Parent.TypeIndex.ContainsBitMask(6291456))
+			if (searchContext.Parent.TypeIndex.ContainsBitMask(ObjType.Infos.Table.Index))
 			{
 				bool isTableType = result.TypeIndex.ContainsBitMask(3, 6, 9, 5);
 

@@ -19,16 +19,16 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 		{
 			ILoadModelObject objKey = base.LoadObject(reader, context, searchContext);
 
-			var keyIndex = Convert.ToInt32(reader.GetValue<int>(Fields.Keys.index_id));
+			var keyIndex = reader.GetValue<int>(Fields.Keys.index_id);
 
-			ITreeItem<string> keyItem = context.GetObjectById(ObjType.TypeIndex.Index, searchContext.ParentIndexes.AddToEnd(keyIndex));
-			if (keyItem == null) throw new ApplicationException("Try get key's index failed");
+			ITreeItem<string> indexItem = context.GetObjectById(ObjType.TypeIndex.Index, searchContext.ParentIndexes.AddToEnd(keyIndex));
+			if (indexItem == null) throw new ApplicationException("Try get key's index failed");
 
-			ILoadModelObject objRealIndex = context.Model.GetObject(keyItem);
-			objRealIndex.Properties.SetProperty(ObjProperty.Infos.DependedKey, (SearchLevels)objKey.GetSearchLink());
+			ILoadModelObject objRealIndex = context.Model.GetObject(indexItem);
+			objRealIndex.Properties.SetProperty(ObjProperty.Infos.DependedKey, objKey.GetSearchLink());
 			objRealIndex.SaveProperties();
 
-			objKey.Properties.SetProperty(ObjProperty.Infos.ReferencedIndex, (SearchLevels)objRealIndex.GetSearchLink());
+			objKey.Properties.SetProperty(ObjProperty.Infos.ReferencedIndex, objRealIndex.GetSearchLink());
 
 			return objKey;
 		}

@@ -22,13 +22,13 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 
             switch ((DataCompressions)dataCompression)
             {
-                case (DataCompressions)DataCompressions.None:
+                case DataCompressions.None:
                     return DataCompressions.None;
-                case (DataCompressions)DataCompressions.Compression:
+                case DataCompressions.Compression:
                     return DataCompressions.Compression;
-                case (DataCompressions)DataCompressions.ColumnStore:
+                case DataCompressions.ColumnStore:
                     return DataCompressions.ColumnStore;
-                case (DataCompressions)DataCompressions.ColumnStoreArchive:
+                case DataCompressions.ColumnStoreArchive:
                     return DataCompressions.ColumnStoreArchive;
                 default:
                     throw new ApplicationException("Wrong logical branch.");

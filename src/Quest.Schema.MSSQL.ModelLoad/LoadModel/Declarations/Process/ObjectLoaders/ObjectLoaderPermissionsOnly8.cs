@@ -44,16 +44,16 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 				return null;
 
 			// reading the aggregated permission
-			IList<byte> arrayA = reader.GetValue(Fields.Permissions.columns_array);
+			IList<byte> columnsArray = reader.GetValue(Fields.Permissions.columns_array);
 			bool isGrantedTable;
-			isGrantedTable = ReferenceEquals(arrayA, null) ||
-			                 (arrayA.Count >= 1 && (arrayA[0] & 0x1) == 0x1);
+			isGrantedTable = ReferenceEquals(columnsArray, null) ||
+			                 (columnsArray.Count >= 1 && (columnsArray[0] & 0x1) == 0x1);
 			ITreeItem<string> parentHolder = null;
 			if (!isGrantedTable)
 			{
 				ILoadModelObject subject = null;
 				int n = 0;
-				foreach (var a in arrayA)
+				foreach (var a in columnsArray)
 				{
 					byte value = a;
 					for (int j = 0; j < 8; j++)
@@ -68,12 +68,12 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 							subject.SaveProperties();
 						if ((value & 0x1) == 0x1)
 						{
-							var parents = new[] { searchContext.ParentIndexes[searchContext.ParentIndexes.Length - 1], n };
+							var columnIds = new[] { searchContext.ParentIndexes[searchContext.ParentIndexes.Length - 1], n };
 
-							var objectById = context.GetObjectById(0x880000, parents);
-							if (!ReferenceEquals(objectById, null))
+							var column = context.GetObjectById(ObjType.Infos.Column.Index, columnIds);
+							if (!ReferenceEquals(column, null))
 							{
-								parentHolder = GetPermissionHolder(reader, context, objectById);
+								parentHolder = GetPermissionHolder(reader, context, column);
 								if (ReferenceEquals(parentHolder, null))
 									return null;
 								subject = LoadPermission(reader, context, parentHolder);
@@ -94,10 +94,10 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 		protected virtual ITreeItem<string> GetPermissionHolder(DataReader<FieldIndexes> reader, LoadContext context,
 			ITreeItem<string> parent)
 		{
-			int holderId = Convert.ToInt32(reader.GetValue(Fields.Permissions.holder_id));
+			int holderId = reader.GetValue(Fields.Permissions.holder_id);
 			ITreeItem<string> grantee = context.GetObjectById(ObjType.Id.PermissionHolder, holderId);
 			ITreeItem<string> result;
-			if (grantee != null && parent.Children.TryGetItem(new SearchLevel<string>(grantee.Index, 0x1200000), out result))
+			if (grantee != null && parent.Children.TryGetItem(new SearchLevel<string>(grantee.Index, ObjType.Id.PermissionCase), out result))
 				return result;
 			ILoadModelObject holder = PermissionParentSearcher.CreatePermissionHolder(context, holderId, parent);
 			return holder == null ? null : holder.Item;
@@ -136,10 +136,9 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 		{
 			var holderName = reader.GetValue(Fields.Permissions.holder);
 			ITreeItem<string> result;
-			if (!parent.Children.TryGetItem(new SearchLevel<string>(holderName, 0x1200000), out result))
+			if (!parent.Children.TryGetItem(new SearchLevel<string>(holderName, ObjType.Id.PermissionCase), out result))
 			{
-				var holder = PermissionParentSearcherGranular.CreatePermissionHolder(context, holderName, parent).Item;
-				result = holder;
+				result = PermissionParentSearcherGranular.CreatePermissionHolder(context, holderName, parent).Item;
 			}
 			return result;
 		}

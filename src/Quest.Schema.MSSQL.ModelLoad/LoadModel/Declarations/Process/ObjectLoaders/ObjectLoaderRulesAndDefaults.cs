@@ -1,4 +1,4 @@
-using bridge = Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders;
+using ObjectLoaders = Quest.Schema.Common.ModelLoad.Declarations.ObjectLoaders;
 
 using Quest.Schema.Common.ModelLoad.Declarations.IdLoaders;
 using Quest.Schema.Common.ModelLoad.Declarations.NameLoaders;
@@ -20,7 +20,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 	using Quest.Schema.Common.Interfaces.Snapshot.Data;
 	using Quest.Shared.Processing;
 	
-	class ObjectLoaderRulesAndDefaults : bridge::ObjectLoader<TwoPartDivisor<IntervalDivisor<Version>, TwoPartDivisor<ArrayDivisor<ServerEngineEditions>, ArrayDivisor<SnapshotLoadTypes>>>, TwoPartDivisor<IntervalDivisor<Version>, ArrayDivisor<ServerEngineEditions>>, PropertyHolderContext, FieldIndexes, LoadContext>
+	class ObjectLoaderRulesAndDefaults : ObjectLoaders::ObjectLoader<TwoPartDivisor<IntervalDivisor<Version>, TwoPartDivisor<ArrayDivisor<ServerEngineEditions>, ArrayDivisor<SnapshotLoadTypes>>>, TwoPartDivisor<IntervalDivisor<Version>, ArrayDivisor<ServerEngineEditions>>, PropertyHolderContext, FieldIndexes, LoadContext>
 	{
 		#region · Static ·
 
@@ -74,8 +74,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 			m_idLoader = idLoader;
 			m_nameLoader = nameLoader;
 			m_parentSearcher = parentSearcher;
-			m_default = set.GetObject(4259840).ItemTypes[0];
-			m_rule = set.GetObject(4718592).ItemTypes[0];
+			m_default = set.GetObject(ObjType.Types.Default).ItemTypes[0];
+			m_rule = set.GetObject(ObjType.Types.Rule).ItemTypes[0];
 		}
 
 		#endregion

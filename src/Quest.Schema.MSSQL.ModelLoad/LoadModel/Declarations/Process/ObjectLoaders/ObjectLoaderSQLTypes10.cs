@@ -13,7 +13,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
     internal sealed class ObjectLoaderSQLTypes10 : CommonObjectLoaderWithExtension<TwoPartDivisor<IntervalDivisor<Version>, TwoPartDivisor<ArrayDivisor<ServerEngineEditions>, ArrayDivisor<SnapshotLoadTypes>>>, TwoPartDivisor<IntervalDivisor<Version>, ArrayDivisor<ServerEngineEditions>>, PropertyHolderContext, FieldIndexes, LoadContext>
     {
         private const uint TypeKindMask = 6;
-        private const int TableDumpTypeIndex = 6291459;
+        private const int TableTypeIndex = 6291459;
 
         public override ILoadModelObject LoadObject(DataReader<FieldIndexes> reader, LoadContext context, ParentSearchContext searchContext)
         {
@@ -21,7 +21,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
             if ((obj.TypeIndex & TypeKindMask) == TypeKindMask)
             {
                 int objectId = reader.GetValue<int>(Quest.Schema.MSSQL.Snapshot.Fields.SQLTypes.type_table_id);
-                context.AddAliasToIdDictionary(obj.Item, TableDumpTypeIndex, new int[] { objectId });
+                context.AddAliasToIdDictionary(obj.Item, TableTypeIndex, new int[] { objectId });
             }
             return obj;
         }

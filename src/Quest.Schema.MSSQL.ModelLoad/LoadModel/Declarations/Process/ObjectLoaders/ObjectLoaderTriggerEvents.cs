@@ -25,20 +25,16 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ObjectLoad
 
 		protected override void FillObjectMultiLineProperties(ILoadModelObject obj, List<TriggerEvent> list, DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
 		{
-			var holder = (IPropertyHolder)obj;
-
-			holder.Properties.SetProperty(ObjProperty.Infos.TriggerEvents, list);
+			obj.Properties.SetProperty(ObjProperty.Infos.TriggerEvents, list);
 		}
 
 		protected override TriggerEvent LoadValue(ParentSearchContext parentContext, DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo scriptInfo)
 		{
-			var result = new TriggerEvent
+			return new TriggerEvent
 			{
 				Type = ReadEventType(reader),
 				Order = ReadOrder(reader)
 			};
-
-			return result;
 		}
 
 		private TriggerEventOrder ReadOrder(DataReader<FieldIndexes> reader)

@@ -14,7 +14,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ParentSear
     /// </summary>
     internal class FederationDistributionMemberSearcher : ParentSearcher<TwoPartDivisor<IntervalDivisor<Version>, ArrayDivisor<ServerEngineEditions>>, PropertyHolderContext, FieldIndexes, LoadContext>
     {
-        private const int DistributionMemberTypeIndex = 33816576;
+        private const int DistributionTypeIndex = 33816576;
 
         private readonly ParentSearcher<TwoPartDivisor<IntervalDivisor<Version>, ArrayDivisor<ServerEngineEditions>>, PropertyHolderContext, FieldIndexes, LoadContext> m_federationSearcher;
 
@@ -28,7 +28,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ParentSear
             m_federationSearcher.GetParent(reader, context, searchContext);
             var distrName = reader.GetValue<string>(Quest.Schema.MSSQL.Snapshot.Fields.FederationDistributionMembers.distr_name);
             if (searchContext.IsParentChanged)
-                searchContext.Parent = searchContext.Parent.Children.FindItem(new SearchLevel<string>(distrName, DistributionMemberTypeIndex));
+                searchContext.Parent = searchContext.Parent.Children.FindItem(new SearchLevel<string>(distrName, DistributionTypeIndex));
         }
     }
 }

@@ -22,7 +22,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ParentSear
         {
             LanguageLCID lanId = (LanguageLCID) lcid;
             string lang = Converters.GetFullTextStopLanguageName(lanId);
-            ILoadModelObject language = context.Model.Add(parent, 201326592, lang, CustomCollectionComparers.FullTextStopLanguageChildrenStringComparer);
+            ILoadModelObject language = context.Model.Add(parent, ObjType.Infos.FullTextStopLanguage.Index, lang, CustomCollectionComparers.FullTextStopLanguageChildrenStringComparer);
             language.Properties.SetProperty(ObjProperty.Infos.LanguageLocalize, lanId);
             language.SaveProperties();
             return language;
@@ -38,9 +38,9 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ParentSear
         protected override ITreeItem<string> InternalGetParent(LoadContext context, int[] indexes)
         {
             int lcid = indexes[0];
-            int databaseId = indexes[1];
-            var databaseVs = context.GetObjectById(138412032, databaseId);
-            var language = CreateLanguage(context, lcid, databaseVs);
+            int stopListId = indexes[1];
+            var stopList = context.GetObjectById(ObjType.Infos.FullTextStopList.Index, stopListId);
+            var language = CreateLanguage(context, lcid, stopList);
             return language.Item;
         }
     }

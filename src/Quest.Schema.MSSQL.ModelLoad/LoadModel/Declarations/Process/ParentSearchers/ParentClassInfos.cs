@@ -1,3 +1,4 @@
+using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.Common.ModelLoad.Load.Declarations.ParentSearchers.ParentClasses;
 
 namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ParentSearchers
@@ -10,27 +11,27 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ParentSear
         static ParentClassInfos()
         {
             Database = Create(index: 0, beginTreeLevel: 3, _name: "Database");
-            Schema = Create(index: 3, _name: "Schema", searchLevelTypes: new[] { 2621440 });
-            DatabasePrincipal = Create(index: 4, _name: "DatabasePrincipal", searchLevelTypes: new[] { 17039360 });
-            Assembly = Create(index: 5, _name: "Assembly", searchLevelTypes: new[] { 655360 });
-            Type = Create(index: 6, _name: "Type", searchLevelTypes: new[] { 3145728 });
-            XmlSchemaCollection = Create(index: 10, _name: "XMLSchemaCollection", searchLevelTypes: new[] { 8519680 });
+            Schema = Create(index: 3, _name: "Schema", searchLevelTypes: new[] { ObjType.Infos.Schema.Index });
+            DatabasePrincipal = Create(index: 4, _name: "DatabasePrincipal", searchLevelTypes: new[] { ObjType.Infos.DatabasePrincipal.Index });
+            Assembly = Create(index: 5, _name: "Assembly", searchLevelTypes: new[] { ObjType.Infos.Assembly.Index });
+            Type = Create(index: 6, _name: "Type", searchLevelTypes: new[] { ObjType.Infos.Type.Index });
+            XmlSchemaCollection = Create(index: 10, _name: "XMLSchemaCollection", searchLevelTypes: new[] { ObjType.Infos.XmlSchemaCollection.Index });
             MessageType = Create(index: 15, _name: "MessageType", searchLevelTypes: new[] { 83886080 });
             Contract = Create(index: 16, _name: "Contract", searchLevelTypes: new[] { 100663296 });
             Service = Create(index: 17, _name: "Service", searchLevelTypes: new[] { 134283264 });
             RemoteServiceBinding = Create(index: 18, _name: "RemoteServiceBinding", searchLevelTypes: new[] { 134348800 });
             Route = Create(index: 19, _name: "Route", searchLevelTypes: new[] { 134479872 });
-            Dataspace = Create(index: 20, _name: "Dataspace", searchLevelTypes: new[] { 1074003968 });
-            PartitionFunction = Create(index: 21, _name: "PartitionFunction", searchLevelTypes: new[] { 2162688 });
+            Dataspace = Create(index: 20, _name: "Dataspace", searchLevelTypes: new[] { ObjType.Infos.Dataspace.Index });
+            PartitionFunction = Create(index: 21, _name: "PartitionFunction", searchLevelTypes: new[] { ObjType.Infos.PartitionFunction.Index });
             DatabaseFile = Create(index: 22, _name: "DatabaseFile", searchLevelTypes: new[] { 68157440 });
-            FullTextCatalog = Create(index: 23, _name: "FullTextCatalog", searchLevelTypes: new[] { 69206016 });
-            SymmetricKey = Create(index: 24, _name: "SymmetricKey", searchLevelTypes: new[] { 35651584 });
-            Certificate = Create(index: 25, _name: "Certificate", searchLevelTypes: new[] { 1179648 });
-            AsymmetricKey = Create(index: 26, _name: "AsymmetricKey", searchLevelTypes: new[] { 1114112 });
-            Object = Create(index: 1, _name: "Object", searchLevelTypes: new[] { 537395200 });
-            Parameter = Create(index: 2, _name: "Parameter", searchLevelTypes: new[] { 1073807360, 16842752 });
-            Index = Create(index: 7, _name: "Index", searchLevelTypes: new[] { 570425344, 12582912 });
-            Column = Create(index: 10001, _name: "Column", searchLevelTypes: new[] { 570425344, 8912896 });
+            FullTextCatalog = Create(index: 23, _name: "FullTextCatalog", searchLevelTypes: new[] { ObjType.Infos.FullTextCatalog.Index });
+            SymmetricKey = Create(index: 24, _name: "SymmetricKey", searchLevelTypes: new[] { ObjType.Infos.SymmetricKey.Index });
+            Certificate = Create(index: 25, _name: "Certificate", searchLevelTypes: new[] { ObjType.Infos.Certificate.Index });
+            AsymmetricKey = Create(index: 26, _name: "AsymmetricKey", searchLevelTypes: new[] { ObjType.Infos.AsymmetricKey.Index });
+            Object = Create(index: 1, _name: "Object", searchLevelTypes: new[] { ObjType.Infos.Object.Index });
+            Parameter = Create(index: 2, _name: "Parameter", searchLevelTypes: new[] { ObjType.Infos.ParameterContained.Index, ObjType.Infos.Parameter.Index });
+            Index = Create(index: 7, _name: "Index", searchLevelTypes: new[] { ObjType.Infos.ColumnContainer.Index, ObjType.Infos.Index.Index });
+            Column = Create(index: 10001, _name: "Column", searchLevelTypes: new[] { ObjType.Infos.ColumnContainer.Index, ObjType.Infos.Column.Index });
         }
 
         #endregion

@@ -29,7 +29,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ParentSear
         {
             if (indexes[1] > 1)
             {
-                return context.GetObjectById(67371008, indexes);
+                return context.GetObjectById(ObjType.Infos.NumberedProcedure.Index, indexes);
             }
             return base.InternalGetParent(context, indexes);
         }

@@ -26,7 +26,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ParentSear
     internal sealed class ParentSearcherOwnerGranular : ParentSearcherByFieldsGranular<MsSqlPropertyDivisor, PropertyHolderContext, FieldIndexes, LoadContext>
         {
         public static ITreeItem<string> CreateMissedOwner(SearchLevels<string> levels, LoadContext context) {
-            var group = context.Model.Add(3, 34078720, levels.LastLevel.Index);
+            var group = context.Model.Add(3, ObjType.Infos.Owner.Index, levels.LastLevel.Index);
 
             group.Properties.SetProperty(ObjProperty.Infos.OwnerHolder, context.Model.GetSearchLink(new SearchLevels<string>(
                 4,
@@ -40,7 +40,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.Process.ParentSear
 
         public ParentSearcherOwnerGranular(IFieldIndexesWithParent<FieldIndexes> fields)
             : base(4) {
-            Add(fields.parent, 34078720);
+            Add(fields.parent, ObjType.Infos.Owner.Index);
         }
 
         protected override ITreeItem<string> HandleMissedGranularParent(SearchLevels<string> levels,
