@@ -218,8 +218,7 @@ namespace Quest.Schema.Common.Model
             IEnumerable<ITreeItem<string>> items = new[] { GetCurrentByLevel(level) }.Where(item => item != null);
             foreach (var step in path)
             {
-                var index = step;
-                items = items.SelectMany(item => item.Children.GetItems(index)).ToList();
+                items = items.SelectMany(item => item.Children.GetItems(step)).ToList();
             }
             return items;
         }

@@ -86,12 +86,12 @@ namespace Quest.Schema.MSSQL.ModelLoad
         {
             var serverComparer = GetComparer(SQLServerHelper.CheckCollationForCaseSensetive(snapshot.Metadata.Get<string>(Header.ServerCollation)));
 
-            var server = context.Model.Add((byte)1, 393216, snapshot.Metadata.Get<string>(Header.Server),
+            var server = context.Model.Add(1, ObjType.Infos.Server.Index, snapshot.Metadata.Get<string>(Header.Server),
                 serverComparer);
             server.SetCurrentForLevel();
 
             var databaseComparer = GetComparer(SQLServerHelper.CheckCollationForCaseSensetive(snapshot.Metadata.Get<string>(Header.DatabaseCollation)));
-            int typeIndex = 589824;
+            int typeIndex = ObjType.Infos.Database.Index;
             switch (snapshot.Metadata.Get<DatabaseContainment>(Header.DatabaseContainment))
             {
                 case DatabaseContainment.None:
@@ -107,7 +107,7 @@ namespace Quest.Schema.MSSQL.ModelLoad
                     break;
             }
 
-            var database = context.Model.Add((byte)2, typeIndex,
+            var database = context.Model.Add(2, typeIndex,
                 snapshot.Metadata.Get<string>(Header.Database), databaseComparer);
             database.SetCurrentForLevel();
         }
@@ -126,12 +126,11 @@ namespace Quest.Schema.MSSQL.ModelLoad
             var removeModels = new List<int>();
             if (context.Options.Get<bool>(LoadOptions.CheckForeignKeysColumns))
             {
-                foreach (var tree in context.Model.GetAllItems((byte)3, new ItemsIndex(ObjTreeGroups.Owners,
-                    34078720), new ItemsIndex(ObjTreeGroups.Objects, 6291456),
-                    new ItemsIndex(ObjTreeGroups.Constraints, 10485760)))
+                foreach (var tree in context.Model.GetAllItems(3, new ItemsIndex(ObjTreeGroups.Owners,
+                    ObjType.Infos.Owner.Index), new ItemsIndex(ObjTreeGroups.Objects, ObjType.Infos.Table.Index),
+                    new ItemsIndex(ObjTreeGroups.Constraints, ObjType.Infos.ForeignKey.Index)))
                 {
                     var obj = context.Model.GetObject(tree);
-                    var parent = obj.Parent;
 
                     var reftree = context.Model.GetObject(obj.Properties.GetProperty(ObjProperty.Infos.RefTable).Value);
                     if (reftree == null)
@@ -223,13 +222,13 @@ namespace Quest.Schema.MSSQL.ModelLoad
 
         public override void PreProcessBrokenObject(ITreeItem<string> brokenObject, LoadModel.LoadContext context)
         {
-            if ((brokenObject.TypeIndex & 50331648) == 50331648)
+            if ((brokenObject.TypeIndex & ObjType.Infos.DefaultDRI.Index) == ObjType.Infos.DefaultDRI.Index)
             {
-                var model = context.Model.GetObject(brokenObject);
-                var tree = model.Properties.GetProperty(ObjProperty.Infos.ReferencedColumn).Value;
-                var table = context.Model.GetObject(tree);
-                table.Properties.RemoveProperty(ObjProperty.Infos.Default);
-                table.SaveProperties();
+                var defaultDri = context.Model.GetObject(brokenObject);
+                var tree = defaultDri.Properties.GetProperty(ObjProperty.Infos.ReferencedColumn).Value;
+                var column = context.Model.GetObject(tree);
+                column.Properties.RemoveProperty(ObjProperty.Infos.Default);
+                column.SaveProperties();
             }
         }
 

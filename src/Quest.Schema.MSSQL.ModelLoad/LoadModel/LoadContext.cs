@@ -42,7 +42,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel
             : base(ProviderPlatforms.MSSQL, model, options)
         {
             this.m_bodyParser = new BodyParseHelper();
-            this.m_ownerType = Divisors.Conditions.All.Only8.IsTrue(model.Divisor) ? 17039360 : 2621440;
+            this.m_ownerType = Divisors.Conditions.All.Only8.IsTrue(model.Divisor) ? ObjType.Infos.DatabasePrincipal.Index : ObjType.Infos.Schema.Index;
         }
 
         internal BodyParseHelper BodyParser

@@ -37,7 +37,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Dependencies.Declarations
 
             public static IEnumerable<Depend> DefaultDatabase(String value, IPropertyHolder holder, DependLoadContext context)
             {
-                yield return new Depend(context.Model.GetDirectLink(new SearchLevels<string>(3, new SearchLevel<string>[] { new SearchLevel<string>(value, 589824) }), true), ms_defaultDatabaseDependType);
+                yield return new Depend(context.Model.GetDirectLink(new SearchLevels<string>(3, new SearchLevel<string>[] { new SearchLevel<string>(value, ObjType.Infos.Database.Index) }), true), ms_defaultDatabaseDependType);
             }
             public static IEnumerable<Depend> CredentialName(String value, IPropertyHolder holder, DependLoadContext context)
             {
@@ -77,7 +77,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Dependencies.Declarations
 
             public static IEnumerable<Depend> Default(SearchLevels value, IPropertyHolder holder, DependLoadContext context)
             {
-                if (value.LastLevelStrongTypeIndex != 50331648)
+                if (value.LastLevelStrongTypeIndex != ObjType.Infos.DefaultDRI.Index)
                     yield return new Depend(context.Model.GetDirectLink(value, true), new DependType(3u, ObjProperty.Infos.Default));
             }
 

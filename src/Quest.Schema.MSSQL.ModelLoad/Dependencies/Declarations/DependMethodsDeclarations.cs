@@ -40,10 +40,10 @@ namespace Quest.Schema.MSSQL.ModelLoad.Dependencies
             FillWithoutSystem(conditions.All.More8, roleMember, 69u, ObjProperty.Infos.ReferencedPrincipal,
                               convert);
 
-            CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> user = generator.GetCommonObject(ObjType.Infos.DatabasePrincipalAlias);
+            CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> alias = generator.GetCommonObject(ObjType.Infos.DatabasePrincipalAlias);
 
-            FillWithoutSystem(conditions.All.More8, user, ObjProperty.Infos.AliasedUser, convert);
-            FillWithoutSystem(conditions.All.More8, user, ObjProperty.Infos.ReferencedLogin, convert);
+            FillWithoutSystem(conditions.All.More8, alias, ObjProperty.Infos.AliasedUser, convert);
+            FillWithoutSystem(conditions.All.More8, alias, ObjProperty.Infos.ReferencedLogin, convert);
 
             CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> assembly = generator.GetCommonObject(ObjType.Infos.Assembly);
 
@@ -63,10 +63,10 @@ namespace Quest.Schema.MSSQL.ModelLoad.Dependencies
             Fill(partitionScheme, ObjProperty.Infos.Function);
             FillWithoutSystem(conditions.ExceptAzure.More9, partitionScheme, ObjProperty.Infos.FileGroups, convert);
 
-            CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> featureDistributionSchema =
+            CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> federationDistribution =
                 generator.GetCommonObject(ObjType.Infos.FederationDistribution);
 
-            featureDistributionSchema.SetMethod(ObjProperty.Infos.Type, DependMethods<PropertyHolderContext, DependLoadContext>.Empty<Tree.Search.SearchLevels>);
+            federationDistribution.SetMethod(ObjProperty.Infos.Type, DependMethods<PropertyHolderContext, DependLoadContext>.Empty<Tree.Search.SearchLevels>);
 
             CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> schema = generator.GetCommonObject(ObjType.Infos.Schema);
 
@@ -76,13 +76,13 @@ namespace Quest.Schema.MSSQL.ModelLoad.Dependencies
 
             Fill(owner, 67u, ObjProperty.Infos.OwnerHolder);
 
-            CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> schemaObject = generator.GetCommonObject(ObjType.Infos.Type);
+            CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> type = generator.GetCommonObject(ObjType.Infos.Type);
 
-            FillWithoutSystem(conditions.All.More9, schemaObject, ObjProperty.Infos.AuthorizationPrincipal, convert);
-            FillWithoutSystem(conditions.All.More9, schemaObject, ObjProperty.Infos.Assembly, convert);
-            FillWithoutSystem(conditions.All.More8, schemaObject, ObjProperty.Infos.Type, convert);
-            Fill(schemaObject, ObjProperty.Infos.Default);
-            Fill(schemaObject, ObjProperty.Infos.Rule);
+            FillWithoutSystem(conditions.All.More9, type, ObjProperty.Infos.AuthorizationPrincipal, convert);
+            FillWithoutSystem(conditions.All.More9, type, ObjProperty.Infos.Assembly, convert);
+            FillWithoutSystem(conditions.All.More8, type, ObjProperty.Infos.Type, convert);
+            Fill(type, ObjProperty.Infos.Default);
+            Fill(type, ObjProperty.Infos.Rule);
 
             CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> fullTextCatalog =
                 generator.GetCommonObject(ObjType.Infos.FullTextCatalog);
@@ -97,24 +97,24 @@ namespace Quest.Schema.MSSQL.ModelLoad.Dependencies
 
             FillWithoutSystem(conditions.All.More10, fullTextStopList, ObjProperty.Infos.AuthorizationPrincipal, convert);
 
-            CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> xmlContext = generator.GetCommonObject(ObjType.Infos.XmlSchemaCollection);
+            CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> xmlSchemaCollection = generator.GetCommonObject(ObjType.Infos.XmlSchemaCollection);
 
-            FillWithoutSystem(conditions.All.More9, xmlContext, ObjProperty.Infos.AuthorizationPrincipal, convert);
+            FillWithoutSystem(conditions.All.More9, xmlSchemaCollection, ObjProperty.Infos.AuthorizationPrincipal, convert);
 
-            CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> dmlTrigger = generator.GetCommonObject(ObjType.Infos.DDLTrigger);
+            CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> ddlTrigger = generator.GetCommonObject(ObjType.Infos.DDLTrigger);
 
-            FillWithoutSystem(conditions.All.More9, dmlTrigger, ObjProperty.Infos.ExecutePrincipal, convert);
-            FillWithoutSystem(conditions.All.More9, dmlTrigger, ObjProperty.Infos.Assembly, convert);
-            FillWithoutBody(conditions.All.More9, dmlTrigger, ObjProperty.Infos.Body, BodyParsers.DDLTrigger, convert);
-            FillBodyObjectIndexes(conditions.All.More9, dmlTrigger, 1090519040, convert);
+            FillWithoutSystem(conditions.All.More9, ddlTrigger, ObjProperty.Infos.ExecutePrincipal, convert);
+            FillWithoutSystem(conditions.All.More9, ddlTrigger, ObjProperty.Infos.Assembly, convert);
+            FillWithoutBody(conditions.All.More9, ddlTrigger, ObjProperty.Infos.Body, BodyParsers.DDLTrigger, convert);
+            FillBodyObjectIndexes(conditions.All.More9, ddlTrigger, ObjType.Infos.DDLTriggerBodyObject.Index, convert);
 
-            CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> programable = generator.GetCommonObject(ObjType.Infos.Function);
+            CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> function = generator.GetCommonObject(ObjType.Infos.Function);
 
-            FillWithoutSystem(conditions.All.More9, programable, ObjProperty.Infos.AuthorizationPrincipal, convert);
-            FillWithoutSystem(conditions.All.More9, programable, ObjProperty.Infos.ExecutePrincipal, convert);
-            FillWithoutSystem(conditions.All.More9, programable, ObjProperty.Infos.Assembly, convert);
-            FillWithoutBody(conditions.All.More8, programable, ObjProperty.Infos.Body, BodyParsers.Function, convert);
-            FillBodyObjectIndexes(conditions.All.More8, programable, 1082130432, convert);
+            FillWithoutSystem(conditions.All.More9, function, ObjProperty.Infos.AuthorizationPrincipal, convert);
+            FillWithoutSystem(conditions.All.More9, function, ObjProperty.Infos.ExecutePrincipal, convert);
+            FillWithoutSystem(conditions.All.More9, function, ObjProperty.Infos.Assembly, convert);
+            FillWithoutBody(conditions.All.More8, function, ObjProperty.Infos.Body, BodyParsers.Function, convert);
+            FillBodyObjectIndexes(conditions.All.More8, function, ObjType.Infos.FunctionBodyObject.Index, convert);
 
             CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> aggregate = generator.GetCommonObject(ObjType.Infos.Aggregate);
 
@@ -127,13 +127,13 @@ namespace Quest.Schema.MSSQL.ModelLoad.Dependencies
             FillWithoutSystem(conditions.All.More9, procedure, ObjProperty.Infos.ExecutePrincipal, convert);
             FillWithoutSystem(conditions.All.More9, procedure, ObjProperty.Infos.Assembly, convert);
             FillWithoutBody(conditions.All.More8, procedure, ObjProperty.Infos.Body, BodyParsers.Procedure, convert);
-            FillBodyObjectIndexes(conditions.All.More8, procedure, 1073758208, convert);
+            FillBodyObjectIndexes(conditions.All.More8, procedure, ObjType.Infos.ProcedureBodyObject.Index, convert);
 
             CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> numberedProcedure =
                 generator.GetCommonObject(ObjType.Infos.NumberedProcedure);
 
             FillWithoutBody(conditions.All.More8, numberedProcedure, ObjProperty.Infos.Body, BodyParsers.Procedure, convert);
-            FillBodyObjectIndexes(conditions.All.More8, numberedProcedure, 1073758208, convert);
+            FillBodyObjectIndexes(conditions.All.More8, numberedProcedure, ObjType.Infos.ProcedureBodyObject.Index, convert);
 
             CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> synonym = generator.GetCommonObject(ObjType.Infos.Synonym);
 
@@ -153,33 +153,33 @@ namespace Quest.Schema.MSSQL.ModelLoad.Dependencies
 
             FillWithoutSystem(conditions.All.More9, view, ObjProperty.Infos.AuthorizationPrincipal, convert);
             FillWithoutBody(conditions.All.More8, view, ObjProperty.Infos.Body, BodyParsers.View, convert);
-            FillBodyObjectIndexes(conditions.All.More8, view, 1077936128, convert);
+            FillBodyObjectIndexes(conditions.All.More8, view, ObjType.Infos.ViewBodyObject.Index, convert);
 
             CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> sequence = generator.GetCommonObject(ObjType.Infos.Sequence);
 
             FillWithoutSystem(conditions.All.More11, sequence, ObjProperty.Infos.AuthorizationPrincipal, convert);
             FillWithoutSystem(conditions.All.More11, sequence, ObjProperty.Infos.Type, convert);
 
-            CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> dmlTriggerPartRequest =
+            CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> dmlTrigger =
                 generator.GetCommonObject(ObjType.Infos.DMLTrigger);
 
-            FillWithoutSystem(conditions.All.More9, dmlTriggerPartRequest, ObjProperty.Infos.ExecutePrincipal, convert);
-            FillWithoutSystem(conditions.All.More9, dmlTriggerPartRequest, ObjProperty.Infos.Assembly, convert);
-            FillWithoutBody(conditions.All.More8, dmlTriggerPartRequest, ObjProperty.Infos.Body, BodyParsers.DMLTrigger, convert);
-            FillBodyObjectIndexes(conditions.All.More9, dmlTriggerPartRequest, 1073774592, convert);
+            FillWithoutSystem(conditions.All.More9, dmlTrigger, ObjProperty.Infos.ExecutePrincipal, convert);
+            FillWithoutSystem(conditions.All.More9, dmlTrigger, ObjProperty.Infos.Assembly, convert);
+            FillWithoutBody(conditions.All.More8, dmlTrigger, ObjProperty.Infos.Body, BodyParsers.DMLTrigger, convert);
+            FillBodyObjectIndexes(conditions.All.More9, dmlTrigger, ObjType.Infos.DMLTriggerBodyObject.Index, convert);
 
             CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> constraint = generator.GetCommonObject(ObjType.Infos.DefaultDRI);
 
             constraint.SetFillMethod(ItemDependMethods<PropertyHolderContext, DependLoadContext>.FillWithoutChildren);
             Fill(constraint, 69u, ObjProperty.Infos.ReferencedColumn);
             FillWithoutBody(conditions.All.More8, constraint, ObjProperty.Infos.Body, BodyParsers.DefaultDRI, convert);
-            FillBodyObjectIndexes(conditions.All.More8, constraint, 1140850688, convert);
+            FillBodyObjectIndexes(conditions.All.More8, constraint, ObjType.Infos.DefaultBodyObject.Index, convert);
 
             CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> checkConstraint = generator.GetCommonObject(ObjType.Infos.Check);
 
             checkConstraint.SetFillMethod(ItemDependMethods<PropertyHolderContext, DependLoadContext>.FillWithoutChildren);
             FillWithoutBody(conditions.All.More8, checkConstraint, ObjProperty.Infos.Body, BodyParsers.Check, convert);
-            FillBodyObjectIndexes(conditions.All.More8, checkConstraint, 536903680, convert);
+            FillBodyObjectIndexes(conditions.All.More8, checkConstraint, ObjType.Infos.ObjectPartBodyObject.Index, convert);
 
             CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> column = generator.GetCommonObject(ObjType.Infos.Column);
 
@@ -188,7 +188,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Dependencies
             Fill(column, ObjProperty.Infos.Rule);
             FillWithoutSystem(conditions.All.More8, column, ObjProperty.Infos.Type, convert);
             FillWithoutBody(conditions.All.More8, column, ObjProperty.Infos.Body, BodyParsers.Column, convert);
-            FillBodyObjectIndexes(conditions.All.More8, column, 536903680, convert);
+            FillBodyObjectIndexes(conditions.All.More8, column, ObjType.Infos.ObjectPartBodyObject.Index, convert);
 
             CommonMainType<TDvsr, PropertyHolderContext, DependLoadContext> foreignKey = generator.GetCommonObject(ObjType.Infos.ForeignKey);
 

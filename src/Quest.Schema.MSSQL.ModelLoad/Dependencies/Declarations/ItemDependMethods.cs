@@ -59,8 +59,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Dependencies.Declarations
 			private static ITreeItem<string> GetPrincipal(ITreeItem<string> value, DependLoadContext context)
 			{
 				var levels = new SearchLevels<string>((byte)ObjType.Define.LEVEL.Database, new SearchLevel<string>(value.Index, ObjType.Id.DatabasePrincipal));
-				var principal = context.Model.GetTreeItem(levels);
-				return principal;
+				return context.Model.GetTreeItem(levels);
 			}
 
             private static readonly DependType ms_dependType = new DependType(69u, ObjProperty.Infos.Name);

@@ -9,11 +9,11 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.ExtraObjects {
 
 	internal static partial class ExtraObjectsFillMethods {
         public static void FillFileTableConstraintNames(LoadContext context) {
-			foreach (var obj in context.Model.GetAllItems(3, new ItemsIndex(ObjTreeGroups.Owners, new[] { 34078720 }), 
+			foreach (var obj in context.Model.GetAllItems(3, new ItemsIndex(ObjTreeGroups.Owners, new[] { ObjType.Infos.Owner.Index }), 
                 new ItemsIndex(ObjTreeGroups.Objects, new[] { 6291461 }))) {
-			    var set = context.Model.GetObject(obj);
-			    var properties = set.Properties;
-			    foreach (var constraint in set.GetChildren(new[] { 34603008 })) {
+			    var fileTable = context.Model.GetObject(obj);
+			    var properties = fileTable.Properties;
+			    foreach (var constraint in fileTable.GetChildren(new[] { ObjType.Infos.Key.Index })) {
 			        if (constraint.Properties.GetProperty<bool>(ObjProperty.Infos.IsSystemNamed).Value || !constraint.Properties.GetProperty<bool>(ObjProperty.Infos.IsFileTableConstraint).Value)
                         continue;
 			        if (BitWorker.ContainsBitMask(constraint.TypeIndex, (int)ConstraintObjTypes.Key)) {
@@ -30,7 +30,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations.ExtraObjects {
 					    properties.SetProperty(ObjProperty.Infos.FileTableFullpathUniqueConstraintName, constraint.Name);
 				    }
 			    }
-			    set.SaveProperties();
+			    fileTable.SaveProperties();
 			}
 		}
 	}
