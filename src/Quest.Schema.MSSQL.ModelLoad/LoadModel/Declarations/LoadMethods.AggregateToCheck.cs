@@ -50,7 +50,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 return null;
 
             return new PropertyValue<SearchLevels>(context.Model.GetSearchLink(
-                new SearchLevels<string>(4, new SearchLevel<string>[] { new SearchLevel<string>(name, 0x01040000) }), true));
+                new SearchLevels<string>(4, new SearchLevel<string>[] { new SearchLevel<string>(name, DatabasePrincipalLevelIndex) }), true));
         }
 
         public static PropertyValue<string> Aggregate_Class(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
@@ -81,7 +81,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 return null;
 
             return new PropertyValue<SearchLevels>(context.Model.GetSearchLink(
-                new SearchLevels<string>(4, new SearchLevel<string>[] { new SearchLevel<string>(name, 0x01040000) }), true));
+                new SearchLevels<string>(4, new SearchLevel<string>[] { new SearchLevel<string>(name, DatabasePrincipalLevelIndex) }), true));
         }
 
         public static PropertyValue<string> Assembly_CLRName(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
@@ -149,7 +149,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 return null;
 
             return new PropertyValue<SearchLevels>(context.Model.GetSearchLink(
-                new SearchLevels<string>(4, new SearchLevel<string>[] { new SearchLevel<string>(name, 0x01040000) }), true));
+                new SearchLevels<string>(4, new SearchLevel<string>[] { new SearchLevel<string>(name, DatabasePrincipalLevelIndex) }), true));
         }
 
         public static PropertyValue<int> AsymmetricKey_KeyLength(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
@@ -196,7 +196,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 return null;
 
             return new PropertyValue<SearchLevels>(context.Model.GetSearchLink(
-                new SearchLevels<string>(4, new SearchLevel<string>[] { new SearchLevel<string>(name, 0x01040000) }), true));
+                new SearchLevels<string>(4, new SearchLevel<string>[] { new SearchLevel<string>(name, DatabasePrincipalLevelIndex) }), true));
         }
 
         public static PropertyValue<string> Certificate_CertSerialNumber(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)

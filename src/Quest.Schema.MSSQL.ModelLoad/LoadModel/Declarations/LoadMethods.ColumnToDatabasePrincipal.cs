@@ -91,7 +91,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			int ID = reader.GetValue<int>(QS::Columns.rule_id);
 			if (ID == 0)
 				return null;
-			IT::ITreeItem<string> linkedItem = context.GetObjectById(4718592, ID);
+			IT::ITreeItem<string> linkedItem = context.GetObjectById(IMI::ObjType.Types.Rule, ID);
 			return new PropertyValue<PT::SearchLevels>(linkedItem.GetSearchLink());
 		}
 
@@ -104,8 +104,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 				return null;
 			string ruleOwner = reader.GetValue<string>(QS::Columns.rule_owner);
 			return new PropertyValue<PT::SearchLevels>(new PT::SearchLevels<string>(
-				4, new PT::SearchLevel<string>(ruleOwner, 34078720),
-					new PT::SearchLevel<string>(ruleName, 4718592)));
+				4, new PT::SearchLevel<string>(ruleOwner, IMI::ObjType.Infos.Owner.Index),
+					new PT::SearchLevel<string>(ruleName, IMI::ObjType.Types.Rule)));
 		}
 
 		public static PropertyValue<byte> Column_Scale(ISD::DataReader<FieldIndexes> reader, LoadContext context, IC::Scripts.ScriptInfo script)
@@ -138,7 +138,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			int ID = reader.GetValue<int>(QS::Columns.xml_collection_id);
 			if (ID == 0)
 				return null;
-			IT::ITreeItem<string> linkedItem = context.GetObjectById(8519680, ID);
+			IT::ITreeItem<string> linkedItem = context.GetObjectById(IMI::SearchIds.XMLSchema, ID);
 			return new PropertyValue<PT::SearchLevels>(linkedItem.GetSearchLink());
 		}
 
@@ -151,8 +151,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 				return null;
 			string xmlCollectionOwner = reader.GetValue<string>(QS::Columns.xml_collection_owner);
 			return new PropertyValue<PT::SearchLevels>(new PT::SearchLevels<string>(
-				4, new PT::SearchLevel<string>(xmlCollectionOwner, 34078720),
-					new PT::SearchLevel<string>(xmlCollectionName, 8519680)));
+				4, new PT::SearchLevel<string>(xmlCollectionOwner, IMI::ObjType.Infos.Owner.Index),
+					new PT::SearchLevel<string>(xmlCollectionName, IMI::SearchIds.XMLSchema)));
 		}
 		#endregion
 		#region Database Principal Properties
@@ -161,7 +161,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			if (reader.IsNull(QS::DatabasePrincipals.asymmetric_key_id))
 				return null;
 			int ID = reader.GetValue<int>(QS::DatabasePrincipals.asymmetric_key_id);
-			IT::ITreeItem<string> linkedItem = context.GetObjectById(1114112, ID);
+			IT::ITreeItem<string> linkedItem = context.GetObjectById(AsymmetricKeyLevelIndex, ID);
 			return new PropertyValue<PT::SearchLevels>(linkedItem.GetSearchLink());
 		}
 
@@ -173,7 +173,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			if (string.IsNullOrEmpty(keyName))
 				return null;
 			return new PropertyValue<PT::SearchLevels>(context.Model.GetSearchLink(new PT::SearchLevels<string>(4,
-				new PT::SearchLevel<string>(keyName, 1114112)), true));
+				new PT::SearchLevel<string>(keyName, AsymmetricKeyLevelIndex)), true));
 		}
 
 		public static PropertyValue<PT::SearchLevels> DatabasePrincipal_AuthorizationPrincipal_GranularLoadAllMore8(ISD::DataReader<FieldIndexes> reader, LoadContext context, IC::Scripts.ScriptInfo script)
@@ -184,7 +184,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			if (string.IsNullOrEmpty(principal))
 				return null;
 			return new PropertyValue<PT::SearchLevels>(context.Model.GetSearchLink(new PT::SearchLevels<string>(4,
-				new PT::SearchLevel<string>(principal, 17039360)), true));
+				new PT::SearchLevel<string>(principal, DatabasePrincipalLevelIndex)), true));
 		}
 
 		public static PropertyValue<PT::SearchLevels> DatabasePrincipal_Certificate_FullLoadExceptAzureMore9(ISD::DataReader<FieldIndexes> reader, LoadContext context, IC::Scripts.ScriptInfo script)
@@ -192,7 +192,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			if (reader.IsNull(QS::DatabasePrincipals.certificate_id))
 				return null;
 			int ID = reader.GetValue<int>(QS::DatabasePrincipals.certificate_id);
-			IT::ITreeItem<string> linkedItem = context.GetObjectById(1179648, ID);
+			IT::ITreeItem<string> linkedItem = context.GetObjectById(CertificateLevelIndex, ID);
 			return new PropertyValue<PT::SearchLevels>(linkedItem.GetSearchLink());
 		}
 
@@ -204,7 +204,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			if (string.IsNullOrEmpty(certificateName))
 				return null;
 			return new PropertyValue<PT::SearchLevels>(context.Model.GetSearchLink(new PT::SearchLevels<string>(4,
-				new PT::SearchLevel<string>(certificateName, 1179648)), true));
+				new PT::SearchLevel<string>(certificateName, CertificateLevelIndex)), true));
 		}
 
 		public static PropertyValue<PT::SearchLevels> DatabasePrincipal_DefaultSchema(ISD::DataReader<FieldIndexes> reader, LoadContext context, IC::Scripts.ScriptInfo script)
@@ -215,7 +215,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			if (string.IsNullOrEmpty(schema))
 				return null;
 			return new PropertyValue<PT::SearchLevels>(context.Model.GetSearchLink(new PT::SearchLevels<string>(4,
-				new PT::SearchLevel<string>(schema, 2621440)), true));
+				new PT::SearchLevel<string>(schema, IMI::ObjType.Infos.Schema.Index)), true));
 		}
 		public static PropertyValue<int> DatabasePrincipal_Define(ISD::DataReader<FieldIndexes> reader, LoadContext context, IC::Scripts.ScriptInfo script)
 		{

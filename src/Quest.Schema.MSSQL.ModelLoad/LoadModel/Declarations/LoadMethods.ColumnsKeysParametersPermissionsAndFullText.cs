@@ -137,9 +137,9 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                     context.Model.GetSearchLink(
                         new SearchLevels<string>(
                             SqlServerObjectsSearchLevelsId,
-                            new SearchLevel<string>(serializedOwner, (int)DbObjectsTypes.Schema_for_Schema),
+                            new SearchLevel<string>(serializedOwner, DbObjectsTypes.Schema_for_Schema),
                             new SearchLevel<string>(serializedName,
-                                (int)DbObjectsTypes.Default_in_Database_and_Any_Other_Level)
+                                DbObjectsTypes.Default_in_Database_and_Any_Other_Level)
                         ),
                         true
                     )
@@ -171,8 +171,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 return new PropertyValue<SearchLevels>(
                     new SearchLevels<string>(
                         SqlServerObjectsSearchLevelsId,
-                        new SearchLevel<string>(referencedOwner, (int)DbObjectsTypes.Schema_for_Schema),
-                        new SearchLevel<string>(referencedName, (int)DbObjectsTypes.Table_in_Schema)
+                        new SearchLevel<string>(referencedOwner, DbObjectsTypes.Schema_for_Schema),
+                        new SearchLevel<string>(referencedName, DbObjectsTypes.Table_in_Schema)
                     )
                 );
             }
@@ -207,9 +207,9 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                         context.Model.GetSearchLink(
                             new SearchLevels<string>(
                                 SqlServerObjectsSearchLevelsId,
-                                new SearchLevel<string>(referencedOwner, (int)DbObjectsTypes.Schema_for_Schema),
-                                new SearchLevel<string>(referencedTable, (int)DbObjectsTypes.Table_in_Schema),
-                                new SearchLevel<string>(referencedName, (int)DbObjectsTypes.Index_for_Table)
+                                new SearchLevel<string>(referencedOwner, DbObjectsTypes.Schema_for_Schema),
+                                new SearchLevel<string>(referencedTable, DbObjectsTypes.Table_in_Schema),
+                                new SearchLevel<string>(referencedName, DbObjectsTypes.Index_for_Table)
                             ),
                             true
                         )

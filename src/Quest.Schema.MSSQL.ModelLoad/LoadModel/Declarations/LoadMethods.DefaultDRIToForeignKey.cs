@@ -66,8 +66,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             if (reader.IsNull(Fields.CLRDMLTriggers.execute_principal_id))
                 return null;
             int principalId = reader.GetValue<int>(Fields.CLRDMLTriggers.execute_principal_id);
-            var principal = context.GetObjectById(17039360, new int[1] { principalId });
-            return principal == null ? null : new PropertyValue<SearchLevels>((SearchLevels)principal.GetSearchLink());
+            var principal = context.GetObjectById(DatabasePrincipalLevelIndex, new int[1] { principalId });
+            return principal == null ? null : new PropertyValue<SearchLevels>(principal.GetSearchLink());
         }
 
         public static PropertyValue<SearchLevels> DMLTriggerCLR_ExecutePrincipal_GranularLoadExceptAzureMore9(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
@@ -77,7 +77,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             string principalName = reader.GetValue<string>(Fields.CLRDMLTriggers.execute_principal);
             if (string.IsNullOrEmpty(principalName))
                 return null;
-            return new PropertyValue<SearchLevels>((SearchLevels)context.Model.GetSearchLink(new SearchLevels<string>((byte)4, new SearchLevel<string>(principalName, 17039360)), true));
+            return new PropertyValue<SearchLevels>(context.Model.GetSearchLink(new SearchLevels<string>((byte)4, new SearchLevel<string>(principalName, DatabasePrincipalLevelIndex)), true));
         }
 
         public static PropertyValue<SearchLevels> DMLTriggerSQL_ExecutePrincipal_FullLoadAllMore9(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
@@ -92,7 +92,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             string principalName = reader.GetValue<string>(Fields.ObjectBodies.execute_principal);
             if (string.IsNullOrEmpty(principalName))
                 return null;
-            return new PropertyValue<SearchLevels>((SearchLevels)context.Model.GetSearchLink(new SearchLevels<string>((byte)4, new SearchLevel<string>(principalName, 17039360)), true));
+            return new PropertyValue<SearchLevels>(context.Model.GetSearchLink(new SearchLevels<string>((byte)4, new SearchLevel<string>(principalName, DatabasePrincipalLevelIndex)), true));
         }
 
         public static PropertyValue<Enums.ExecutePrincipalTypes> DMLTriggerCLR_ExecutePrincipalType(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
@@ -226,7 +226,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             if (reader.IsNull(Fields.ForeignKeys.ref_object_id))
                 return null;
             int objectId = reader.GetValue<int>(Fields.ForeignKeys.ref_object_id);
-            return new PropertyValue<SearchLevels>((SearchLevels)context.GetObjectById(6291456, new int[1] { objectId }).GetSearchLink());
+            return new PropertyValue<SearchLevels>(context.GetObjectById(ObjType.Infos.Table.Index, new int[1] { objectId }).GetSearchLink());
         }
     }
 }

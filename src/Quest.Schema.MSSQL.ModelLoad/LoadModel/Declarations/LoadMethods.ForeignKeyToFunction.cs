@@ -47,7 +47,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			string authPrincipal = reader.GetValue<string>(FullTextCatalogs.auth_principal);
 			if (string.IsNullOrEmpty(authPrincipal))
 				return null;
-			return new PropertyValue<SearchLevels>(context.Model.GetSearchLink(new SearchLevels<string>((byte)SearchLevelTypes.Model, new SearchLevel<string>(authPrincipal, ObjectTypes.User)), true));
+			return new PropertyValue<SearchLevels>(context.Model.GetSearchLink(new SearchLevels<string>(SearchLevelTypes.Model, new SearchLevel<string>(authPrincipal, ObjectTypes.User)), true));
 		}
 
 		public static PropertyValue<SearchLevels> FullTextCatalog_Dataspace_FullLoadExceptAzureOnly9(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
@@ -55,8 +55,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			if (reader.IsNull(FullTextCatalogs.data_space_id))
 				return null;
 			int id = reader.GetValue<int>(FullTextCatalogs.data_space_id);
-			ITreeItem<string> l = context.GetObjectById(ObjectTypes.Filegroup, id);
-			return new PropertyValue<SearchLevels>(l.GetSearchLink());
+			ITreeItem<string> fileGroup = context.GetObjectById(ObjectTypes.Filegroup, id);
+			return new PropertyValue<SearchLevels>(fileGroup.GetSearchLink());
 		}
 
 		public static PropertyValue<SearchLevels> FullTextCatalog_Dataspace_GranularLoadExceptAzureOnly9(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
@@ -66,7 +66,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			string dataSpaceName = reader.GetValue<string>(FullTextCatalogs.data_space);
 			if (string.IsNullOrEmpty(dataSpaceName))
 				return null;
-			return new PropertyValue<SearchLevels>(context.Model.GetSearchLink(new SearchLevels<string>((byte)SearchLevelTypes.Model, new SearchLevel<string>(dataSpaceName, ObjectTypes.Filegroup)), true));
+			return new PropertyValue<SearchLevels>(context.Model.GetSearchLink(new SearchLevels<string>(SearchLevelTypes.Model, new SearchLevel<string>(dataSpaceName, ObjectTypes.Filegroup)), true));
 		}
 
 		public static PropertyValue<bool> FullTextCatalog_IsDefault(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
@@ -88,8 +88,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			if (reader.IsNull(FullTextIndexes.data_space_id))
 				return null;
 			int id = reader.GetValue<int>(FullTextIndexes.data_space_id);
-			ITreeItem<string> l = context.GetObjectById(ObjectTypes.Filegroup, id);
-			return new PropertyValue<SearchLevels>(l.GetSearchLink());
+			ITreeItem<string> fileGroup = context.GetObjectById(ObjectTypes.Filegroup, id);
+			return new PropertyValue<SearchLevels>(fileGroup.GetSearchLink());
 		}
 
 		public static PropertyValue<SearchLevels> FullTextIndex_Dataspace_GranularLoadExceptAzureMore10(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
@@ -99,7 +99,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			string dataSpaceName = reader.GetValue<string>(FullTextIndexes.data_space);
 			if (string.IsNullOrEmpty(dataSpaceName))
 				return null;
-			return new PropertyValue<SearchLevels>(context.Model.GetSearchLink(new SearchLevels<string>((byte)SearchLevelTypes.Model, new SearchLevel<string>(dataSpaceName, ObjectTypes.Filegroup)), true));
+			return new PropertyValue<SearchLevels>(context.Model.GetSearchLink(new SearchLevels<string>(SearchLevelTypes.Model, new SearchLevel<string>(dataSpaceName, ObjectTypes.Filegroup)), true));
 		}
 
 		public static PropertyValue<SearchLevels> FullTextIndex_FullTextCatalog_FullLoadExceptAzureMore8(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
@@ -107,8 +107,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			if (reader.IsNull(FullTextIndexes.fulltext_catalog_id))
 				return null;
 			int id = reader.GetValue<int>(FullTextIndexes.fulltext_catalog_id);
-			ITreeItem<string> l = context.GetObjectById(ObjectTypes.FullTextCatalog, id);
-			return new PropertyValue<SearchLevels>(l.GetSearchLink());
+			ITreeItem<string> catalog = context.GetObjectById(ObjectTypes.FullTextCatalog, id);
+			return new PropertyValue<SearchLevels>(catalog.GetSearchLink());
 		}
 
 		public static PropertyValue<SearchLevels> FullTextIndex_FullTextCatalog_GranularLoadExceptAzureMore8(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
@@ -118,7 +118,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			string fulltextCatalogName = reader.GetValue<string>(FullTextIndexes.fulltext_catalog);
 			if (string.IsNullOrEmpty(fulltextCatalogName))
 				return null;
-			return new PropertyValue<SearchLevels>(context.Model.GetSearchLink(new SearchLevels<string>((byte)SearchLevelTypes.Model, new SearchLevel<string>(fulltextCatalogName, ObjectTypes.FullTextCatalog)), true));
+			return new PropertyValue<SearchLevels>(context.Model.GetSearchLink(new SearchLevels<string>(SearchLevelTypes.Model, new SearchLevel<string>(fulltextCatalogName, ObjectTypes.FullTextCatalog)), true));
 		}
 
 		public static PropertyValue<SearchLevels> FullTextIndex_FullTextStopList_FullLoadExceptAzureMore10(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
@@ -126,8 +126,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			if (reader.IsNull(FullTextIndexes.stoplist_id))
 				return null;
 			int id = reader.GetValue<int>(FullTextIndexes.stoplist_id);
-			ITreeItem<string> l = context.GetObjectById(ObjectTypes.FullTextStopList, id);
-			return new PropertyValue<SearchLevels>(l.GetSearchLink());
+			ITreeItem<string> stopList = context.GetObjectById(ObjectTypes.FullTextStopList, id);
+			return new PropertyValue<SearchLevels>(stopList.GetSearchLink());
 		}
 
 		public static PropertyValue<LanguageLCID> FullTextIndexColumn_LanguageLocalize(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
@@ -152,7 +152,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			string authPrincipal = reader.GetValue<string>(FullTextStopLists.auth_principal);
 			if (string.IsNullOrEmpty(authPrincipal))
 				return null;
-			return new PropertyValue<SearchLevels>(context.Model.GetSearchLink(new SearchLevels<string>((byte)SearchLevelTypes.Model, new SearchLevel<string>(authPrincipal, ObjectTypes.User)), true));
+			return new PropertyValue<SearchLevels>(context.Model.GetSearchLink(new SearchLevels<string>(SearchLevelTypes.Model, new SearchLevel<string>(authPrincipal, ObjectTypes.User)), true));
 		}
 
 		public static PropertyValue<bool> FunctionSQL_AnsiNulls(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
@@ -184,7 +184,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			string authPrincipal = reader.GetValue<string>(CLRFunctions.auth_principal);
 			if (string.IsNullOrEmpty(authPrincipal))
 				return null;
-			return new PropertyValue<SearchLevels>(context.Model.GetSearchLink(new SearchLevels<string>((byte)SearchLevelTypes.Model, new SearchLevel<string>(authPrincipal, ObjectTypes.User)), true));
+			return new PropertyValue<SearchLevels>(context.Model.GetSearchLink(new SearchLevels<string>(SearchLevelTypes.Model, new SearchLevel<string>(authPrincipal, ObjectTypes.User)), true));
 		}
 
 		public static PropertyValue<SearchLevels> FunctionSQL_AuthorizationPrincipal_FullLoadAllMore9(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
@@ -199,7 +199,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			string authPrincipal = reader.GetValue<string>(SQLFunctions.auth_principal);
 			if (string.IsNullOrEmpty(authPrincipal))
 				return null;
-			return new PropertyValue<SearchLevels>(context.Model.GetSearchLink(new SearchLevels<string>((byte)SearchLevelTypes.Model, new SearchLevel<string>(authPrincipal, ObjectTypes.User)), true));
+			return new PropertyValue<SearchLevels>(context.Model.GetSearchLink(new SearchLevels<string>(SearchLevelTypes.Model, new SearchLevel<string>(authPrincipal, ObjectTypes.User)), true));
 		}
 
 		public static PropertyValue<string> FunctionSQL_Body_AllAllMore9(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)

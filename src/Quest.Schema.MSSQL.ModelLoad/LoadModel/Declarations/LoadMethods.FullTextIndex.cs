@@ -21,7 +21,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                     return PropertyDefaults.FullTextStopList_OFF;
                 }
                 var objectId = reader.GetValue<int>(stoplist_id);
-                var value = context.GetObjectById(138412032, objectId).GetSearchLink();
+                var value = context.GetObjectById(ObjectTypes.FullTextStopList, objectId).GetSearchLink();
                 return new PropertyValue<SearchLevels>(value);
             }
 
@@ -32,12 +32,12 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                     return PropertyDefaults.FullTextStopList_OFF;
                 }
                 var stoplistName = reader.GetValue<string>(stoplist_name);
-                var typeId = 138412032
+                var typeId = ObjectTypes.FullTextStopList
                     | (string.Equals(stoplistName, "SYSTEM", System.StringComparison.Ordinal)
                         ? 256
                         : 512);
-                var name = new SearchLevels<string>(4, new[] { new SearchLevel<string>(stoplistName, typeId) });
-                var value = context.Model.GetSearchLink(name, true);
+                var levels = new SearchLevels<string>(4, new[] { new SearchLevel<string>(stoplistName, typeId) });
+                var value = context.Model.GetSearchLink(levels, true);
                 return new PropertyValue<SearchLevels>(value);
             }
 

@@ -3,6 +3,7 @@ using Quest.Schema.Common.Interfaces.Scripts;
 using Quest.Schema.Common.Interfaces.Snapshot.Data;
 using Quest.Schema.Common.Interfaces.Snapshot.Data.Structure;
 using Quest.Schema.Common.Interfaces.Tree.Search;
+using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.MSSQL.Snapshot;
 using Quest.Schema.MSSQL.Snapshot.Fields;
 
@@ -26,7 +27,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             {
                 var tableId = reader.GetValue<int>(FullTextIndexColumns.parent_id);
                 var columnId = reader.GetValue<int>(FullTextIndexColumns.id);
-                var value = context.GetObjectById(8912896, tableId, columnId).GetSearchLink();
+                var value = context.GetObjectById(ObjType.TypeIndex.FullTextIndexColumn, tableId, columnId).GetSearchLink();
                 return new PropertyValue<SearchLevels>(value);
             }
 

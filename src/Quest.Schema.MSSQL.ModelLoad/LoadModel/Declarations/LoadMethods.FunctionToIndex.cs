@@ -37,7 +37,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 return null;
 
             int execute_principal_id = reader.GetValue<int>(Fields.CLRFunctions.execute_principal_id);
-            var item = context.GetObjectById(17039360, execute_principal_id);
+            var item = context.GetObjectById(DatabasePrincipalLevelIndex, execute_principal_id);
             return item == null ? null : new PropertyValue_SearchLevels(item.GetSearchLink());
         }
 
@@ -52,7 +52,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 
             return new PropertyValue_SearchLevels(context.Model.GetSearchLink(
               new SearchLevels<string>(4,
-                new SearchLevel<string>(execute_principal, 17039360)), true));
+                new SearchLevel<string>(execute_principal, DatabasePrincipalLevelIndex)), true));
         }
 
         public static PropertyValue_SearchLevels FunctionSQL_ExecutePrincipal_FullLoadAllMore9(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
@@ -71,7 +71,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 
             return new PropertyValue_SearchLevels(context.Model.GetSearchLink(
               new SearchLevels<string>(4,
-                new SearchLevel<string>(execute_principal, 17039360)), true));
+                new SearchLevel<string>(execute_principal, DatabasePrincipalLevelIndex)), true));
         }
 
         public static PropertyValue_ExecutePrincipalTypes FunctionCLR_ExecutePrincipalType(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
@@ -196,7 +196,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 
             return new PropertyValue_SearchLevels(context.Model.GetSearchLink(
               new SearchLevels<string>(4,
-                new SearchLevel<string>(data_space, 1310720)), true));
+                new SearchLevel<string>(data_space, ObjType.Infos.FileGroup.Index)), true));
         }
 
         public static PropertyValue_SearchLevels Index_Dataspace_GranularLoadExceptAzureMore9(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)

@@ -228,10 +228,10 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			if (reader.IsNull(Fields.PartitionSchemes.function_id))
 				return null;
 
-			var partitionSchemeId = reader.GetValue<int>(Fields.PartitionSchemes.function_id);
-			var partitionSchemeItem = context.GetObjectById(SearchIds.PRTN_FUNC, partitionSchemeId);
+			var partitionFunctionId = reader.GetValue<int>(Fields.PartitionSchemes.function_id);
+			var partitionFunction = context.GetObjectById(SearchIds.PRTN_FUNC, partitionFunctionId);
 
-			return new PropertyValue<SearchLevels>(partitionSchemeItem.GetSearchLink());
+			return new PropertyValue<SearchLevels>(partitionFunction.GetSearchLink());
 		}
 
 		// function
@@ -244,10 +244,10 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			if (string.IsNullOrEmpty(functionName))
 				return null;
 
-			var levels1 = new SearchLevels<string>(SearchLevelsCount.Three, new SearchLevel<string>(functionName, SearchIds.PRTN_FUNC));
-			var levels2 = context.Model.GetSearchLink(levels1, true);
+			var levels = new SearchLevels<string>(SearchLevelsCount.Three, new SearchLevel<string>(functionName, SearchIds.PRTN_FUNC));
+			var link = context.Model.GetSearchLink(levels, true);
 
-			return new PropertyValue<SearchLevels>(levels2);
+			return new PropertyValue<SearchLevels>(link);
 		}
 
 		public static PropertyValue<SearchLevels> PermissionAction_Grantor_GranularLoadAllMore8(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
@@ -259,10 +259,10 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			if (string.IsNullOrEmpty(grantorName))
 				return null;
 
-			var levels1 = new SearchLevels<string>(SearchLevelsCount.Three, new SearchLevel<string>(grantorName, SearchIds.User));
-			var levels2 = context.Model.GetSearchLink(levels1, true);
+			var levels = new SearchLevels<string>(SearchLevelsCount.Three, new SearchLevel<string>(grantorName, SearchIds.User));
+			var link = context.Model.GetSearchLink(levels, true);
 
-			return new PropertyValue<SearchLevels>(levels2);
+			return new PropertyValue<SearchLevels>(link);
 		}
 
 		public static PropertyValue<bool> ProcedureSQL_AnsiNulls(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)

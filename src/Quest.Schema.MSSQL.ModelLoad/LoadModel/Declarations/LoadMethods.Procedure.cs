@@ -39,8 +39,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             if (String.IsNullOrEmpty(authPrincipal))
                 return null;
 
-            var result = ((ILoadModel<PropertyHolderContext>)context.Model).GetSearchLink(
-                new SearchLevels<string>(4, new SearchLevel<string>(authPrincipal, 17039360)), true);
+            var result = context.Model.GetSearchLink(
+                new SearchLevels<string>(4, new SearchLevel<string>(authPrincipal, DatabasePrincipalLevelIndex)), true);
             return new PropertyValue<SearchLevels>(result);
         }
 
@@ -75,8 +75,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             if (String.IsNullOrEmpty(authPrincipal))
                 return null;
 
-            var result = ((ILoadModel<PropertyHolderContext>)context.Model).GetSearchLink(
-                new SearchLevels<string>(4, new SearchLevel<string>(authPrincipal, 17039360)), true);
+            var result = context.Model.GetSearchLink(
+                new SearchLevels<string>(4, new SearchLevel<string>(authPrincipal, DatabasePrincipalLevelIndex)), true);
             return new PropertyValue<SearchLevels>(result);
         }
 
@@ -138,8 +138,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 
             var principalId = reader.GetValue<int>(Fields.CLRProcedures.execute_principal_id);
             
-			var aux = context.GetObjectById(17039360, principalId);
-			return aux == null ? null : new PropertyValue<SearchLevels>(aux.GetSearchLink());
+			var principal = context.GetObjectById(DatabasePrincipalLevelIndex, principalId);
+			return principal == null ? null : new PropertyValue<SearchLevels>(principal.GetSearchLink());
         }
 
         /// <summary>
@@ -160,8 +160,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             if (string.IsNullOrEmpty(principal))
                 return null;
 
-            var result = ((ILoadModel<PropertyHolderContext>)context.Model).GetSearchLink(
-                new SearchLevels<string>(4, new SearchLevel<string>(principal, 17039360)), true);
+            var result = context.Model.GetSearchLink(
+                new SearchLevels<string>(4, new SearchLevel<string>(principal, DatabasePrincipalLevelIndex)), true);
             return new PropertyValue<SearchLevels>(result);
         }
 
@@ -195,8 +195,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             if (string.IsNullOrEmpty(principal))
                 return null;
 
-            var result = ((ILoadModel<PropertyHolderContext>)context.Model).GetSearchLink(
-                new SearchLevels<string>(4, new SearchLevel<string>(principal, 17039360)), true);
+            var result = context.Model.GetSearchLink(
+                new SearchLevels<string>(4, new SearchLevel<string>(principal, DatabasePrincipalLevelIndex)), true);
             return new PropertyValue<SearchLevels>(result);
 		}
 

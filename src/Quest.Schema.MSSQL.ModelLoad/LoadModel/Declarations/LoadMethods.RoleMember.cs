@@ -33,7 +33,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 
 			var id = reader.GetValue<int>(Fields.RoleMembers.id);
 
-			var result = context.GetObjectById(17039360, id);
+			var result = context.GetObjectById(DatabasePrincipalLevelIndex, id);
 			return new PropertyValue<SearchLevels>(result.GetSearchLink());
         }
 
@@ -54,7 +54,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 				return null;
 
 			var result = ((ILoadModel<PropertyHolderContext>) context.Model).GetSearchLink(
-				new SearchLevels<string>(4, new SearchLevel<string>(name, 17039360)), true);
+				new SearchLevels<string>(4, new SearchLevel<string>(name, DatabasePrincipalLevelIndex)), true);
 			return new PropertyValue<SearchLevels>(result);
 		}
 

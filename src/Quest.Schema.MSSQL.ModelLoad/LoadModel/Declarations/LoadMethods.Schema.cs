@@ -47,8 +47,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             if (string.IsNullOrEmpty(name))
                 return null;
             
-			var result = ((ILoadModel<PropertyHolderContext>)context.Model).GetSearchLink(
-                new SearchLevels<string>(4, new SearchLevel<string>(name, 17039360)), true);
+			var result = context.Model.GetSearchLink(
+                new SearchLevels<string>(4, new SearchLevel<string>(name, DatabasePrincipalLevelIndex)), true);
             return new PropertyValue<SearchLevels>(result);
         }
 
@@ -62,8 +62,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
         public static PropertyValue<int> Schema_Define(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
         {
 			// System schemas get 256, all others 512.
-		    bool isSystemP = reader.GetValue<bool>(Fields.Schemas.is_system);
-            return PropertyValue<int>.GetCached(isSystemP ? 256 : 512);
+		    bool isSystem = reader.GetValue<bool>(Fields.Schemas.is_system);
+            return PropertyValue<int>.GetCached(isSystem ? 256 : 512);
         }
         
         #endregion

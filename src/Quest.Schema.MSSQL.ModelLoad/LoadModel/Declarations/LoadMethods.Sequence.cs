@@ -49,8 +49,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
             if (string.IsNullOrEmpty(name))
                 return null;
 
-            var result = ((ILoadModel<PropertyHolderContext>)context.Model).GetSearchLink(
-                new SearchLevels<string>(4, new SearchLevel<string>(name, 17039360)), true);
+            var result = context.Model.GetSearchLink(
+                new SearchLevels<string>(4, new SearchLevel<string>(name, DatabasePrincipalLevelIndex)), true);
             return new PropertyValue<SearchLevels>(result);
         }
 
@@ -83,8 +83,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			if (reader.IsNull(Fields.Sequences.cache_size))
 				return null;
 
-		    var cacheSizeP = reader.GetValue<int>(Fields.Sequences.cache_size);
-			return new PropertyValue<int>(cacheSizeP);
+		    var cacheSize = reader.GetValue<int>(Fields.Sequences.cache_size);
+			return new PropertyValue<int>(cacheSize);
 		}
 
 		/// <summary>
@@ -114,8 +114,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			if (reader.IsNull(Fields.Sequences.is_cycling))
 				return null;
 
-		    var isCyclingP = reader.GetValue<bool>(Fields.Sequences.is_cycling);
-			return new PropertyValue<bool>(isCyclingP);
+		    var isCycling = reader.GetValue<bool>(Fields.Sequences.is_cycling);
+			return new PropertyValue<bool>(isCycling);
 	    }
 
 		/// <summary>

@@ -259,7 +259,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 
             return new PropertyValue<SearchLevels>
                 (context.Model.GetSearchLink(new SearchLevels<string>(4,
-                                                                      new SearchLevel<string>(authPrincipal, 17039360)), true));
+                                                                      new SearchLevel<string>(authPrincipal, DatabasePrincipalLevelIndex)), true));
         }
         public static Common.Interfaces.ObjectProperties.PropertyValues.PropertyValue<bool> Table_AnsiNulls(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
         {
@@ -291,7 +291,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 
             return new PropertyValue<SearchLevels>
                 (context.Model.GetSearchLink(new SearchLevels<string>(4,
-                                                                      new SearchLevel<string>(authPrincipal, 17039360)), true));
+                                                                      new SearchLevel<string>(authPrincipal, DatabasePrincipalLevelIndex)), true));
         }
         public static Common.Interfaces.ObjectProperties.PropertyValues.PropertyValue<Quest.Schema.Common.Interfaces.Tree.Search.SearchLevels> Table_FilestreamDataspace_FullLoadExceptAzureMore10(DataReader<FieldIndexes> reader, LoadContext context, ScriptInfo script)
         {

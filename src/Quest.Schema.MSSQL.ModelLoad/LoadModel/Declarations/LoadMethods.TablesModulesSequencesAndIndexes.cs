@@ -43,7 +43,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 
                 var systemTypeId = reader.GetValue<byte>(Fields.SQLTypes.system_type_id);
 
-                var refSystemType = context.GetObjectById(3145728, systemTypeId);
+                var refSystemType = context.GetObjectById(ObjType.Infos.Type.Index, systemTypeId);
                 if (refSystemType != null)
                 {
                     return new PropertyValue<SearchLevels>(refSystemType.GetSearchLink());
@@ -182,7 +182,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                                                             reader.GetValue<String>(
                                                                 Fields.FederatedColumns.distribution_name),
 
-                                                            33816576)
+                                                            ObjType.Infos.FederationDistribution.Index)
                                                     }), true));
             }
 
@@ -316,44 +316,44 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 if (!reader.IsNull(Fields.Synonyms.server_name))
                 {
                     levels.Add(new SearchLevel<string>(reader.GetValue<string>(Fields.Synonyms.server_name),
-                                                       393216));
+                                                       ObjType.Infos.Server.Index));
                 }
 
                 if (!reader.IsNull(Fields.Synonyms.db_name))
                 {
                     levels.Add(new SearchLevel<string>(reader.GetValue<string>(Fields.Synonyms.db_name),
-                                                       589824));
+                                                       ObjType.Infos.Database.Index));
                 }
 
                 if (!reader.IsNull(Fields.Synonyms.schema_name))
                 {
                     levels.Add(new SearchLevel<string>(reader.GetValue<string>(Fields.Synonyms.schema_name),
-                                                       34078720));
+                                                       ObjType.Infos.Owner.Index));
                 }
 
                 levels.Add(new SearchLevel<string>(reader.GetValue<string>(Fields.Synonyms.object_name),
-                                                   1074266112));
+                                                   ObjType.Infos.SchemaObject.Index));
 
-                byte knowledge;
+                byte beginTreeLevel;
                 switch (levels.Count)
                 {
                     case 4:
-                        knowledge = 2;
+                        beginTreeLevel = 2;
                         break;
                     case 3:
-                        knowledge = 3;
+                        beginTreeLevel = 3;
                         break;
                     case 2:
-                        knowledge = 4;
+                        beginTreeLevel = 4;
                         break;
                     case 1:
-                        knowledge = 5;
+                        beginTreeLevel = 5;
                         break;
                     default:
                         throw new ApplicationException("Wrong logical branch!");
                 }
 
-                return new PropertyValue<SearchLevels<string>>(new SearchLevels<String>(knowledge, levels.ToArray()));
+                return new PropertyValue<SearchLevels<string>>(new SearchLevels<String>(beginTreeLevel, levels.ToArray()));
             }
 
             #endregion BaseObjectSearchLevels
@@ -469,8 +469,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                                                      LoadContext context,
                                                      ScriptInfo script)
             {
-                var assemblyId = reader.GetValue<int>(Fields.AssemblyFiles.id);
-                if (assemblyId == 1)
+                var fileId = reader.GetValue<int>(Fields.AssemblyFiles.id);
+                if (fileId == 1)
                     return PropertyValue<int>.GetCached(3);
                 else
                     return PropertyValue<int>.GetCached(5);
@@ -544,7 +544,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                 var parentId = reader.GetValue<int>(Fields.IndexesScript.parent_id);
                 var primaryXmlIndexId = reader.GetValue<int>(Fields.IndexesScript.primary_xml_index_id);
 
-                var primaryIndex = context.GetObjectById(12582912,
+                var primaryIndex = context.GetObjectById(ObjType.Infos.Index.Index,
                                                          parentId,
                                                          primaryXmlIndexId);
 
@@ -562,8 +562,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                                                                                  LoadContext context,
                                                                                  ScriptInfo script)
             {
-                var subType = reader.GetValue<string>(Fields.IndexesScript.xml_index_type);
-                switch (subType)
+                var xmlIndexType = reader.GetValue<string>(Fields.IndexesScript.xml_index_type);
+                switch (xmlIndexType)
                 {
                     case "P":
                         return PropertyValue<XmlSecondaryIndexTypes>.GetCached(XmlSecondaryIndexTypes.Property);
@@ -612,8 +612,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                                                                                 LoadContext context,
                                                                                 ScriptInfo propertycontext)
             {
-                var substring = reader.GetValue<string>(Fields.SpatialIndexTessellations.tessellation_scheme);
-                switch (substring)
+                var scheme = reader.GetValue<string>(Fields.SpatialIndexTessellations.tessellation_scheme);
+                switch (scheme)
                 {
                     case "GEOGRAPHY_GRID":
                         return PropertyValue<TessellationSchemes>.GetCached(TessellationSchemes.GeographyGrid);

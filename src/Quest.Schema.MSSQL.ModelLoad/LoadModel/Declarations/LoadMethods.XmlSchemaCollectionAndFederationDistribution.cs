@@ -35,15 +35,15 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			{
 				return null;
 			}
-			var schemaName = reader.GetValue(XmlSchemaCollections.auth_principal);
-			if (string.IsNullOrEmpty(schemaName))
+			var principalName = reader.GetValue(XmlSchemaCollections.auth_principal);
+			if (string.IsNullOrEmpty(principalName))
 			{
 				return null;
 			}
 			return new PropertyValue<SearchLevels>(context.Model.GetSearchLink(
 				new SearchLevels<string>
 					{
-						new SearchLevel<string>(schemaName,
+						new SearchLevel<string>(principalName,
 												ServerObjectTypes.DatabasePrincipal)
 					}, true));
 		}

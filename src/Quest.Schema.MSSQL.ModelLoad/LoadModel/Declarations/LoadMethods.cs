@@ -26,15 +26,15 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			if (reader.IsNull(field)) return null;
 			int id = reader.GetValue(field);
 
-			var tempObj = context.GetObjectById(17039360, id);
+			var principal = context.GetObjectById(DatabasePrincipalLevelIndex, id);
 			SearchLink searchLink = null;
-			if (ReferenceEquals(tempObj, null))
+			if (ReferenceEquals(principal, null))
 			{
 				try
 				{
 					string name = context.BodyParser.GetExecuteAsPrincipalName(reader.GetValue(fieldBody));
 					var searchLevels = new SearchLevels<string>((byte)4);
-					searchLevels.Add(name, 17039360);
+					searchLevels.Add(name, DatabasePrincipalLevelIndex);
 					searchLink = context.Model.GetSearchLink(searchLevels, true);
 				}
 				catch (Exception)
@@ -46,7 +46,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 			}
 			else
 			{
-				searchLink = tempObj.GetSearchLink();
+				searchLink = principal.GetSearchLink();
 			}
 			return new PropertyValue<SearchLevels>(searchLink);
 		}
@@ -54,13 +54,13 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 		/// <summary>Search of filegroup, which was created at the creation of database.</summary>		
 		public static SearchLevels GetSimpleFilegroup(LoadContext context, int id)
 		{
-			return context.GetObjectById(1310720, id).GetSearchLink();
+			return context.GetObjectById(ObjType.Infos.FileGroup.Index, id).GetSearchLink();
 		}
 
 		/// <summary>Search of filegroup, which was created at the creation of database.</summary>		
 		public static SearchLevels GetSimpleFilegroup(LoadContext context, string name, int subType)
 		{
-			int mask = 1310720;
+			int mask = ObjType.Infos.FileGroup.Index;
 			if (name == "PRIMARY") mask |= 259;
 			else mask |= 512 | subType;
 			var searchLevels = new SearchLevels<string>((byte)4);
@@ -127,7 +127,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                         {
                             string login = reader.GetValue(Fields.DatabasePrincipals.login_name);
                             var searchLevels = new SearchLevels<string>((byte)3);
-                            searchLevels.Add(login, 17301504);
+                            searchLevels.Add(login, LoginLevelIndex);
                             if (!ReferenceEquals(context.Model.GetTreeItem(searchLevels), null)) subType = 3;
                         }
 						break;
@@ -156,14 +156,14 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 						if (!reader.IsNull(Fields.DatabasePrincipals.certificate_id))
 						{
 							id = reader.GetValue(Fields.DatabasePrincipals.certificate_id);
-							typeIndex = 1179648;
+							typeIndex = CertificateLevelIndex;
 						}
 						break;
 					case "K":
 						if (!reader.IsNull(Fields.DatabasePrincipals.asymmetric_key_id))
 						{
 							id = reader.GetValue(Fields.DatabasePrincipals.asymmetric_key_id);
-							typeIndex = 1114112;
+							typeIndex = AsymmetricKeyLevelIndex;
 						}
 						break;
 					case "S":
@@ -176,7 +176,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
                                 !reader.IsNull(Fields.DatabasePrincipals.login_id))
 						{
 							id = reader.GetValue(Fields.DatabasePrincipals.login_id);
-							typeIndex = 17301504;
+							typeIndex = LoginLevelIndex;
 						}
 						break;
 					default:
@@ -188,13 +188,13 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 					var searchedObj = context.GetObjectById(typeIndex, id);
 					if (!ReferenceEquals(searchedObj, null)) switch (typeIndex)
 					{
-						case 1179648:
+						case CertificateLevelIndex:
 							subType = 12;
 							break;
-						case 1114112:
+						case AsymmetricKeyLevelIndex:
 							subType = 10;
 							break;
-						case 17301504:
+						case LoginLevelIndex:
 							subType = 3;
 							break;
 						default:
@@ -203,8 +203,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 					else
 					{
 						var message = new Message(
-							typeIndex == 1179648 ? SourcesLoader.LoadCertificateForDatabasePrincipalFailed :
-							typeIndex == 1114112 ? SourcesLoader.LoadAsymmetricKeyForDatabasePrincipalFailed :
+							typeIndex == CertificateLevelIndex ? SourcesLoader.LoadCertificateForDatabasePrincipalFailed :
+							typeIndex == AsymmetricKeyLevelIndex ? SourcesLoader.LoadAsymmetricKeyForDatabasePrincipalFailed :
 							SourcesLoader.LoadLoginForDatabasePrincipalFailed);
 						message.Add(CommonMsgArguments.Obj, context.CurrentObj.GetSearchLevels());
 						message.Add(CommonMsgArguments.Id, id);
@@ -233,7 +233,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 						{
 							string name = reader.GetValue(Fields.DatabasePrincipals.certificate);
 							searchLevels = new SearchLevels<string>((byte)4);
-							searchLevels.Add(name, 1179648);
+							searchLevels.Add(name, CertificateLevelIndex);
 						}
 						break;
 					case "K":
@@ -241,7 +241,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 						{
 							string name = reader.GetValue(Fields.DatabasePrincipals.asymmetric_key);
 							searchLevels = new SearchLevels<string>((byte)4);
-							searchLevels.Add(name, 1114112);
+							searchLevels.Add(name, AsymmetricKeyLevelIndex);
 						}
 						break;
 					case "S":
@@ -255,7 +255,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 						{
 							string name = reader.GetValue(Fields.DatabasePrincipals.login_name);
 							searchLevels = new SearchLevels<string>((byte)3);
-							searchLevels.Add(name, 17301504);
+							searchLevels.Add(name, LoginLevelIndex);
 						}
 						break;
 					default:
@@ -266,13 +266,13 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 				{
 					if (!String.IsNullOrEmpty(searchLevels.LastLevel.Index)) switch (searchLevels.LastLevelTypeIndex)
 					{
-						case 1179648:
+						case CertificateLevelIndex:
 							subType = 12;
 							break;
-						case 1114112:
+						case AsymmetricKeyLevelIndex:
 							subType = 10;
 							break;
-						case 17301504:
+						case LoginLevelIndex:
 							subType = 3;
 							break;
 						default:
@@ -281,8 +281,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 					else
 					{
 						var message = new Message(
-							searchLevels.LastLevelTypeIndex == 1179648 ? SourcesLoader.LoadCertificateForDatabasePrincipalFailed :
-							searchLevels.LastLevelTypeIndex == 1114112 ? SourcesLoader.LoadAsymmetricKeyForDatabasePrincipalFailed :
+							searchLevels.LastLevelTypeIndex == CertificateLevelIndex ? SourcesLoader.LoadCertificateForDatabasePrincipalFailed :
+							searchLevels.LastLevelTypeIndex == AsymmetricKeyLevelIndex ? SourcesLoader.LoadAsymmetricKeyForDatabasePrincipalFailed :
 							SourcesLoader.LoadLoginForDatabasePrincipalFailed);
 						message.Add(CommonMsgArguments.Obj, context.CurrentObj.GetSearchLevels());
 						message.Add(CommonMsgArguments.Id, 0);
@@ -311,14 +311,14 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 						if (!reader.IsNull(Fields.DatabasePrincipals.certificate_id))
 						{
 							id = reader.GetValue(Fields.DatabasePrincipals.certificate_id);
-							typeIndex = 1179648;
+							typeIndex = CertificateLevelIndex;
 						}
 						break;
 					case "K":
 						if (!reader.IsNull(Fields.DatabasePrincipals.asymmetric_key_id))
 						{
 							id = reader.GetValue(Fields.DatabasePrincipals.asymmetric_key_id);
-							typeIndex = 1114112;
+							typeIndex = AsymmetricKeyLevelIndex;
 						}
 						break;
 					case "S":
@@ -334,7 +334,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 								if (!reader.IsNull(Fields.DatabasePrincipals.login_id))
 								{
 									id = reader.GetValue(Fields.DatabasePrincipals.login_id);
-									typeIndex = 17301504;
+									typeIndex = LoginLevelIndex;
 								}
 								break;
 							case DatabasePrincipalAuthType.AuthTypeDatabase:
@@ -356,13 +356,13 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 					var searchedObj = context.GetObjectById(typeIndex, id);
 					if (!ReferenceEquals(searchedObj, null)) switch (typeIndex)
 					{
-						case 1179648:
+						case CertificateLevelIndex:
 							subType = 12;
 							break;
-						case 1114112:
+						case AsymmetricKeyLevelIndex:
 							subType = 10;
 							break;
-						case 17301504:
+						case LoginLevelIndex:
 							subType = 3;
 							break;
 						default:
@@ -371,8 +371,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.LoadModel.Declarations
 					else
 					{
 						var message = new Message(
-							typeIndex == 1179648 ? SourcesLoader.LoadCertificateForDatabasePrincipalFailed :
-							typeIndex == 1114112 ? SourcesLoader.LoadAsymmetricKeyForDatabasePrincipalFailed :
+							typeIndex == CertificateLevelIndex ? SourcesLoader.LoadCertificateForDatabasePrincipalFailed :
+							typeIndex == AsymmetricKeyLevelIndex ? SourcesLoader.LoadAsymmetricKeyForDatabasePrincipalFailed :
 							SourcesLoader.LoadLoginForDatabasePrincipalFailed);
 						message.Add(CommonMsgArguments.Obj, context.CurrentObj.GetSearchLevels());
 						message.Add(CommonMsgArguments.Id, id);
