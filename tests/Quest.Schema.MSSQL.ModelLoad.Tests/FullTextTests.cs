@@ -44,7 +44,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
         private static ITreeItem<string> Index(ISingleModel model, string table)
         {
             return model.Find("dbo", ObjType.Infos.Owner.Index, table, ObjType.Infos.Object.Index).Children
-                .Single(item => (item.TypeIndex & ~0xFFFF) == ObjType.Infos.FullTextIndex.Index);
+                .Single(item => (item.TypeIndex & TypeInfo.MainTypeMask) == ObjType.Infos.FullTextIndex.Index);
         }
 
         [Theory]
@@ -75,11 +75,11 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
             Assert.Equal(Child(model.Database(), "Docs", ObjType.Infos.FullTextCatalog.Index), model.Target(off.Properties.GetProperty(ObjProperty.Infos.FullTextCatalog).Value));
             Assert.Equal(ChangeTrackingTypes.Automatic, off.Properties.GetProperty(ObjProperty.Infos.ChangeTracking).Value);
             Assert.Equal("[SRV].[DB].[SYSTEM]", Value(model, Index(model, "T1"), ObjProperty.Infos.FullTextStopList).ToString());
-            var shortList = Index(model, "T2");
-            Assert.Equal(Child(model.Database(), "Short", ObjType.Infos.FullTextStopList.Index), model.Target(Value(model, shortList, ObjProperty.Infos.FullTextStopList)));
-            Assert.True(Value(model, shortList, ObjProperty.Infos.IsDisabled));
-            Assert.Equal("PK102", model.Target(Value(model, shortList, ObjProperty.Infos.ReferencedIndex)).Index);
-            var column = shortList.Children.Single();
+            var shortListIndex = Index(model, "T2");
+            Assert.Equal(Child(model.Database(), "Short", ObjType.Infos.FullTextStopList.Index), model.Target(Value(model, shortListIndex, ObjProperty.Infos.FullTextStopList)));
+            Assert.True(Value(model, shortListIndex, ObjProperty.Infos.IsDisabled));
+            Assert.Equal("PK102", model.Target(Value(model, shortListIndex, ObjProperty.Infos.ReferencedIndex)).Index);
+            var column = shortListIndex.Children.Single();
             Assert.Equal("Body", column.Index);
             Assert.Equal(LanguageLCID.German, Value(model, column, ObjProperty.Infos.LanguageLocalize));
         }

@@ -84,7 +84,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
             var report = Find(model, "Report");
             Assert.Equal(ObjType.Infos.Procedure.Index | 131, report.TypeIndex);
             Assert.Equal("CREATE PROCEDURE [dbo].[Report] @from int, @count int OUTPUT AS SELECT 1", Value(model, report, ObjProperty.Infos.Body));
-            var parameters = report.Children.Where(item => (item.TypeIndex & ~0xFFFF) == ObjType.Infos.Parameter.Index).ToList();
+            var parameters = report.Children.Where(item => (item.TypeIndex & TypeInfo.MainTypeMask) == ObjType.Infos.Parameter.Index).ToList();
             Assert.Equal(new[] { "@from", "@count" }, parameters.Select(item => item.Index));
             Assert.Equal(ObjType.Infos.Parameter.Index | 6, parameters[1].TypeIndex);
             var numbered = Child(report, "2", ObjType.Infos.NumberedProcedure.Index);

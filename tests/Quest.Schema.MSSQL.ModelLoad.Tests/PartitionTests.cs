@@ -57,7 +57,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
             var model = Load(WithTable(Partitions(loadType: loadType)));
 
             Assert.Equal(ObjType.Infos.FileGroup.Index | 259, Child(model.Database(), "PRIMARY", ObjType.Infos.FileGroup.Index).TypeIndex);
-            Assert.Equal(ObjType.Infos.FileGroup.Index | 517, Child(model.Database(), "DOCS", ObjType.Infos.FileGroup.Index).TypeIndex);
+            Assert.Equal(ServerObjectTypes.FileStreamFileGroup, Child(model.Database(), "DOCS", ObjType.Infos.FileGroup.Index).TypeIndex);
             Assert.True(Value(model, Child(model.Database(), "ARCHIVE", ObjType.Infos.FileGroup.Index), ObjProperty.Infos.IsReadOnly));
             var sales = model.Find("dbo", ObjType.Infos.Owner.Index, "Sales", ObjType.Infos.Object.Index);
             Assert.Equal(Child(model.Database(), "PRIMARY", ObjType.Infos.FileGroup.Index), model.Target(Value(model, sales, ObjProperty.Infos.LOBDataspace)));

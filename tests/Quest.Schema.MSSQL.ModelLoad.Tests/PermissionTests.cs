@@ -4,6 +4,7 @@ using Quest.Schema.Common.Interfaces.Options;
 using Quest.Schema.Common.Interfaces.Snapshot;
 using Quest.Schema.Common.Interfaces.Tree;
 using Quest.Schema.Common.Interfaces.Tree.Search;
+using Quest.Schema.Common.Interfaces.Types;
 using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.MSSQL.Interfaces.Enums;
 using Xunit;
@@ -45,7 +46,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
         private static string[] Actions(ISingleModel model, ITreeItem<string> securable, string holder = "clerk")
         {
             var item = Child(securable, holder, Holder);
-            return item == null ? new string[0] : item.Children.Select(action => action.Index + ":" + (action.TypeIndex & 0xFFFF)).ToArray();
+            return item == null ? new string[0] : item.Children.Select(action => action.Index + ":" + (action.TypeIndex & ~TypeInfo.MainTypeMask)).ToArray();
         }
 
         /// <summary>A permission on an object that is not loaded is left out.</summary>

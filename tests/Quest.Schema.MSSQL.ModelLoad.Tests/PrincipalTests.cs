@@ -82,7 +82,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
 
             var owner = model.GetObject(model.Find("ann", ObjType.Infos.Owner.Index));
             Assert.Equal(model.Find("ann", ObjType.Infos.Schema.Index), model.Target(owner.Properties.GetProperty(ObjProperty.Infos.OwnerHolder).Value));
-            Assert.Equal(ObjType.Infos.Schema.Index | 256, model.Find("dbo", ObjType.Infos.Schema.Index).TypeIndex);
+            Assert.Equal(ObjType.Infos.Schema.Index | ObjType.Define.SystemDefine, model.Find("dbo", ObjType.Infos.Schema.Index).TypeIndex);
         }
 
         [Theory]

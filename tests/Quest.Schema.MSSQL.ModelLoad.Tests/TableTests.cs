@@ -3,6 +3,7 @@ using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.Model;
 using Quest.Schema.Common.Interfaces.Snapshot;
 using Quest.Schema.Common.Interfaces.Tree;
+using Quest.Schema.Common.Interfaces.Types;
 using Quest.Schema.Common.ObjectProperties;
 using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.MSSQL.Interfaces.Enums;
@@ -94,7 +95,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
         {
             var model = TestLoad.Load(Tables(version));
 
-            var columns = model.Find("dbo", Owner, "Customers", Object).Children.Where(item => (item.TypeIndex & ~0xFFFF) == Column).ToList();
+            var columns = model.Find("dbo", Owner, "Customers", Object).Children.Where(item => (item.TypeIndex & TypeInfo.MainTypeMask) == Column).ToList();
             Assert.Equal(new[] { "Id", "Name", "Phone", "Notes" }, columns.Select(item => item.Index));
             Assert.Equal(new[] { 0, 1, 2, 3 }, columns.Select(item => Value(model, item, ObjProperty.Infos.OrderIndex)));
             Assert.Equal(Column | 6, columns[0].TypeIndex);
@@ -117,7 +118,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
 
             PropertyPresence Presence(string column, Common.Interfaces.ObjectProperties.PropertyInfo property)
             {
-                var item = column == null ? table : table.Children.Single(child => child.Index == column && (child.TypeIndex & ~0xFFFF) == Column);
+                var item = column == null ? table : table.Children.Single(child => child.Index == column && (child.TypeIndex & TypeInfo.MainTypeMask) == Column);
                 Common.Types.Properties.Common.ItemType<Common.ModelLoad.Declarations.PropertyLoaders.IProperty<Common.Interfaces.TwoPartDivisor<Common.Interfaces.IntervalDivisor<System.Version>, Common.Interfaces.ArrayDivisor<ServerEngineEditions>>, PropertyHolderContext, Snapshot.FieldIndexes, LoadModel.LoadContext>,
                     Common.ObjectProperties.Collection.Common.PropertyDeclarationCollection<Common.ModelLoad.Declarations.PropertyLoaders.IProperty<Common.Interfaces.TwoPartDivisor<Common.Interfaces.IntervalDivisor<System.Version>, Common.Interfaces.ArrayDivisor<ServerEngineEditions>>, PropertyHolderContext, Snapshot.FieldIndexes, LoadModel.LoadContext>, PropertyHolderContext>> itemType;
                 Assert.True(set.TryGetItemType(item.TypeIndex, out itemType));
@@ -167,8 +168,8 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
         {
             var model = TestLoad.Load(Tables(loadType: loadType));
 
-            Assert.Equal(ObjType.Infos.Rule.Index, model.Find("dbo", Owner, "PhoneRule", Object).TypeIndex & ~0xFFFF);
-            Assert.Equal(ObjType.Infos.Default.Index, model.Find("dbo", Owner, "NoPhone", Object).TypeIndex & ~0xFFFF);
+            Assert.Equal(ObjType.Infos.Rule.Index, model.Find("dbo", Owner, "PhoneRule", Object).TypeIndex & TypeInfo.MainTypeMask);
+            Assert.Equal(ObjType.Infos.Default.Index, model.Find("dbo", Owner, "NoPhone", Object).TypeIndex & TypeInfo.MainTypeMask);
             var phone = model.Find("dbo", Owner, "Customers", Object, "Phone", Column);
             Assert.Equal(model.Find("dbo", Owner, "PhoneRule", Object), Refers(model, phone, ObjProperty.Infos.Rule));
             Assert.Equal(model.Find("dbo", Owner, "Phone", Type), Refers(model, phone, ObjProperty.Infos.Type));

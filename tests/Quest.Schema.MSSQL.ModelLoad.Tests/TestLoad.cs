@@ -6,6 +6,7 @@ using Quest.Schema.Common.Interfaces.Options;
 using Quest.Schema.Common.Interfaces.Snapshot;
 using Quest.Schema.Common.Interfaces.Tree;
 using Quest.Schema.Common.Interfaces.Tree.Search;
+using Quest.Schema.Common.Interfaces.Types;
 using Quest.Schema.Common.ModelLoad;
 using Quest.Schema.MSSQL.Interfaces;
 using Quest.Schema.MSSQL.ModelLoad;
@@ -75,7 +76,7 @@ namespace Quest.Schema.MSSQL.ModelLoad.Tests
 
         public static ITreeItem<string> Database(this ISingleModel model)
         {
-            return model.Server().Children.Single(item => (item.TypeIndex & ~0xFFFF) == ObjType.Infos.Database.Index);
+            return model.Server().Children.Single(item => (item.TypeIndex & TypeInfo.MainTypeMask) == ObjType.Infos.Database.Index);
         }
 
         /// <summary>The item a reference property names.</summary>
